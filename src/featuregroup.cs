@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[System.Serializable]
+public class featuregroup
+{
+    public featurecategory category;
+    public Transform feat;
+}

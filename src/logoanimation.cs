@@ -1,0 +1,39 @@
+using UnityEngine;
+using DG.Tweening;
+
+public class logoanimation : MonoBehaviour {
+	
+	public Transform tes2;
+    void Awake()
+    {
+		
+	}
+	void Start () {
+	// Child sprites start fully transparent and fade in only after the logo's scale-up and settle
+	// finish.
+	foreach (SpriteRenderer sp in tes2.GetComponentsInChildren<SpriteRenderer>())
+	{
+		sp.color = new Color(sp.color.r,sp.color.g,sp.color.b,0);
+	}
+	
+	GetComponent<Transform>().DOScale(1.2f,1.5f).SetUpdate(true).OnComplete(tes);
+	// From() fades in from alpha 0. It lacks SetUpdate(true), so it stalls while timeScale is 0.
+	GetComponent<SpriteRenderer>().DOFade(0f, 1.9f).From();
+	}
+
+	void tes(){
+        GetComponent<Transform>().DOScale(0.95f, 0.4f).SetUpdate(true).OnComplete(tes3);
+	}
+	
+	void tes3(){
+	foreach (SpriteRenderer sp in tes2.GetComponentsInChildren<SpriteRenderer>())
+	{
+        sp.DOFade(1, 1).SetUpdate(true);;
+	}
+	}
+
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
