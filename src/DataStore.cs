@@ -669,7 +669,7 @@ public class DataStore : MonoBehaviour
 			select x).ToList ();
 		// Male picks skip the first two entries of the filtered list. This throws when no entries
 		// qualify, for example with two or fewer males.
-		if(gender == Gender.Male)
+		if(gender == Gender.male)
 		{
 			temp = 2;
 		}else{

@@ -1,16 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-public enum emot
-{
-    none,
-    repair,
-    book,
-    coffee,
-    custom,
-    play,
-}
-
 public class EmoticonScript : MonoBehaviour {
 
     /// <summary>
@@ -67,7 +57,7 @@ public class EmoticonScript : MonoBehaviour {
                 nextemot = emot.none;
             }
         }
-        // Hides after the parent's spawndelay, with the shrink animation when EmoticonAnimation is
+        // Hides after the parent's spawndelay, with the shrink animation when EmoticonAnimation2 is
         // present.
         StartCoroutine(deactive());
     }
@@ -75,9 +65,9 @@ public class EmoticonScript : MonoBehaviour {
     IEnumerator deactive()
     {
         yield return new WaitForSeconds(GetComponentInParent<EmployeeBehavior>().spawndelay);
-        if (GetComponent<EmoticonAnimation>() != null)
+        if (GetComponent<EmoticonAnimation2>() != null)
         {
-            GetComponent<EmoticonAnimation>().dodisable();
+            GetComponent<EmoticonAnimation2>().dodisable();
         }
         else
         {

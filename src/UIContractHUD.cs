@@ -266,7 +266,7 @@ public class UIContractHUD : MonoBehaviour {
 
 		// These are indexes into CompanyProperties.Employees. Those employees are marked busy
 		// below.
-		int[] selectedemployee = employeepanel.GetComponent<UIEmployeeResearchSelect2> ().GetSelectedEmployeeindex ();
+		int[] selectedemployee = employeepanel.GetComponent<UIEmployeeResearchSelect2> ().GetSelectedEmployeeindex ().ToArray ();
 
 		for(int i = 0; i < selectedemployee.Length;i++)
 		{

@@ -68,9 +68,9 @@ public class UIFurniture : MonoBehaviour
             // b is false during OnEnable so opening the shop plays no lock or click sound.
             if (b)
             GameManager.Instance.playsongs(soundtype.locked);
-            foreach(Image a in Detail.FindChild("ImageDetail").GetComponentsInChildren<Image>())
+            foreach(Image img in Detail.FindChild("ImageDetail").GetComponentsInChildren<Image>())
             {
-                a.color = new Color(a.color.r,a.color.g,a.color.b,1f);
+                img.color = new Color(img.color.r,img.color.g,img.color.b,1f);
             }
             Detail.FindChild("ImageDetail").FindChild("Lock").gameObject.SetActive(true);
             Detail.FindChild("ImageDetail").FindChild("Lock").GetComponent<Image>().color = new Color(Detail.FindChild("ImageDetail").FindChild("Lock").GetComponent<Image>().color.r, Detail.FindChild("ImageDetail").FindChild("Lock").GetComponent<Image>().color.g, Detail.FindChild("ImageDetail").FindChild("Lock").GetComponent<Image>().color.b, .5f);
@@ -97,9 +97,9 @@ public class UIFurniture : MonoBehaviour
             GameManager.Instance.playsongs(soundtype.locked);
             // Only the first child of ImageDetail is dimmed, unlike the other branches which touch
             // every image under it.
-            foreach (Image a in Detail.FindChild("ImageDetail").GetChild(0).GetComponentsInChildren<Image>())
+            foreach (Image img in Detail.FindChild("ImageDetail").GetChild(0).GetComponentsInChildren<Image>())
             {
-                a.color = new Color(a.color.r, a.color.g, a.color.b, 0.5f);
+                img.color = new Color(img.color.r, img.color.g, img.color.b, 0.5f);
             }
             Detail.FindChild("ImageDetail").FindChild("Lock").gameObject.SetActive(false);
             BuyButton.gameObject.SetActive(false);
@@ -111,9 +111,9 @@ public class UIFurniture : MonoBehaviour
         {
             if (b)
             GameManager.Instance.playsongs(soundtype.click);
-            foreach (Image a in Detail.FindChild("ImageDetail").GetComponentsInChildren<Image>())
+            foreach (Image img in Detail.FindChild("ImageDetail").GetComponentsInChildren<Image>())
             {
-                a.color = new Color(a.color.r, a.color.g, a.color.b, 1);
+                img.color = new Color(img.color.r, img.color.g, img.color.b, 1);
             }
             Detail.FindChild("ImageDetail").FindChild("Lock").gameObject.SetActive(false);
             BuyButton.gameObject.SetActive(true);

@@ -97,7 +97,7 @@ public class UiMarketing2 : MonoBehaviour
                 {
                     selectemployee.gameObject.SetActive(true);
                     selectemployee.GetComponent<UIEmployeeResearchSelect>().UpdateEmployeeList();
-                    selectemployee.GetComponent<UIEmployeeResearchSelect>().setDesc(null);
+                    selectemployee.GetComponent<UIEmployeeResearchSelect>().setDesc();
                 }
             }
             else

@@ -1,7 +1,7 @@
 using UnityEngine;
 using DG.Tweening;
 
-public class EmoticonAnimation : MonoBehaviour {
+public class EmoticonAnimation2 : MonoBehaviour {
     public float offsety;
     public bool startautomaticly;
     private Vector3 initscale;
@@ -44,6 +44,14 @@ public class EmoticonAnimation : MonoBehaviour {
         // Pops in from zero to the scale captured in Awake, then starts bobbing.
         transform.localScale = new Vector3(0, 0, 0);
         transform.DOScale(initscale, 0.5f).SetUpdate(true).OnComplete(domoveup);
+    }
+
+    /// <summary>
+    /// Shows the bubble: activating it runs OnEnable, which pops it in and starts the bob.
+    /// </summary>
+    public void begin()
+    {
+        gameObject.SetActive(true);
     }
 
     public void dodisable()
