@@ -366,6 +366,7 @@ public class Company
     }
 
     public void UpdateAdvancement() {
+        if (CompanyFeatures.Count == 0) { return; }
         _companyAdvancement = CompanyFeatures.Max(x => DataStore.Instance.getFeaturebyID(x.featureID).Difficulty);
     }
 

@@ -22,7 +22,9 @@ public class FeatureResult{
 	public float actualincome;
 	public float actualmaintenance;
 
-	public FeatureResult(FeatureResult temp){
+	public FeatureResult(FeatureResult temp) : this(temp.featureID, temp.employeeindex, temp.answer, temp.scoret, temp.scoreu, temp.scorea, temp.score){
+		customname = temp.customname;
+		patent = temp.patent;
 	}
 
 	public FeatureResult(){
