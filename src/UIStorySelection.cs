@@ -30,6 +30,7 @@ public class UIStorySelection : MonoBehaviour
         _choiceButton = new Transform[4];
         _desc = transform.FindChild("Panel").transform.FindChild("Description");
         _cont = transform.FindChild("Panel").transform.FindChild("ContinueButton");
+        _pageNumberText = transform.FindChild("Panel").FindChild("PageNumber");
         _startingPanel = transform.FindChild("StartingPanel");
         _confirm = transform.FindChild("Confirm");
         for (int i = 0; i < 4; i++)

@@ -37,10 +37,12 @@ public static class Scene
 
 	/// <summary>An object named name holding T, with the children that T finds: each "A/B/C" path, optionally
 	/// followed by ":Text,Image" for the components of its last part. It is built inactive, then activated, so
-	/// Awake and OnEnable see the children. parent places it beside the windows it looks for.</summary>
+	/// Awake and OnEnable see the children. parent places it beside the windows it looks for; a child of parent
+	/// of that name (a placeholder the HUD already found) is used instead of a new object.</summary>
 	public static T Window<T>(string name, Transform parent, params string[] children) where T : Component
 	{
-		GameObject go = new GameObject(name);
+		Transform old = parent != null ? parent.FindChild(name) : null;
+		GameObject go = old != null ? old.gameObject : new GameObject(name);
 		go.SetActive(false);
 		if (parent != null) go.transform.SetParent(parent, false);
 		Add(go.transform, children);

@@ -407,6 +407,8 @@ namespace UnityEngine
 			if (obj == null) return;
 			if (obj is GameObject g)
 			{
+				// OnDisable runs for the whole hierarchy while it is still whole, as in the engine
+				foreach (MonoBehaviour mb in g.GetComponentsInChildren<MonoBehaviour>(true)) if (mb.on) SetOn(mb, false);
 				foreach (Transform c in g.transform.children.ToList()) DestroyNow(c.gameObject);
 				foreach (Component c in g.comps.ToList()) if (!(c is Transform)) DestroyNow(c);
 				g.transform._parent?.children.Remove(g.transform);
