@@ -458,7 +458,7 @@ public class UIEmployeeResearchSelect : MonoBehaviour
     public void setDesc(Research research = null)
     {
 
-        isresearch = true;
+        isresearch = research != null;
 
         // This scope text is overwritten at once by setselectedtext.
         _scope.GetComponent<Text>().text = "Scope : ";

@@ -41,12 +41,19 @@ public static class Scene
 	/// of that name (a placeholder the HUD already found) is used instead of a new object.</summary>
 	public static T Window<T>(string name, Transform parent, params string[] children) where T : Component
 	{
+		return Window<T>(name, parent, null, children);
+	}
+
+	/// <summary>As Window, with wire setting the window's inspector fields before its Awake runs.</summary>
+	public static T Window<T>(string name, Transform parent, Action<T> wire, params string[] children) where T : Component
+	{
 		Transform old = parent != null ? parent.FindChild(name) : null;
 		GameObject go = old != null ? old.gameObject : new GameObject(name);
 		go.SetActive(false);
 		if (parent != null) go.transform.SetParent(parent, false);
 		Add(go.transform, children);
 		T t = go.AddComponent<T>();
+		if (wire != null) wire(t);
 		go.SetActive(true);
 		return t;
 	}
