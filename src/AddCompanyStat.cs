@@ -12,7 +12,7 @@ public class AddCompanyStat : ActionTask {
 	public float Marketing;
 	/// <summary>
 	/// Adds to the company stat boosts rather than setting them, so repeated runs stack. The four
-	/// keys must already exist in StatsBoost.
+	/// keys are those Company.initStats creates.
 	/// </summary>
 	protected override void OnExecute() {
 		Debug.Log(string.Format("Boost Company Stat : T={0},U={1},A={2},M={3}",Tech,Usability,Aesthetic,Marketing));

@@ -415,6 +415,7 @@ public class Company
         _statsBoost.Add("tech", 0);
         _statsBoost.Add("aesthetic", 0);
         _statsBoost.Add("usability", 0);
+        _statsBoost.Add("marketing", 0);
 
 
     }

@@ -7,17 +7,6 @@ using Xunit;
 
 public class GameTests
 {
-	/// <summary>Scene.Window under an inactive holder, so wire can set the inspector fields before Awake runs.</summary>
-	internal static T Wired<T>(string name, Action<T> wire, params string[] children) where T : Component
-	{
-		GameObject holder = new GameObject("Canvas");
-		holder.SetActive(false);
-		T t = Scene.Window<T>(name, holder.transform, children);
-		wire(t);
-		holder.SetActive(true);
-		return t;
-	}
-
 	static void Office(string scene)
 	{
 		Assert.Equal(scene, SceneManager.GetActiveScene().name);
@@ -34,7 +23,7 @@ public class GameTests
 	public void Newgame_puts_the_company_in_every_slot_and_loads_the_first_office()
 	{
 		Scene.Title();
-		UIPlay play = Wired<UIPlay>("Play", p => { p.form = p.transform.Find("Form"); p.notif = p.transform.Find("Notif"); p.fade = p.transform.Find("Fade"); },
+		UIPlay play = Scene.Window<UIPlay>("Play", null, p => { p.form = p.transform.Find("Form"); p.notif = p.transform.Find("Notif"); p.fade = p.transform.Find("Fade"); },
 			"Form/Content/RightPanel/CompanyNameInput:InputField", "Form/Content/RightPanel/FounderNameInput:InputField",
 			"Form/Content/RightPanel/CompanyDescriptionInput:InputField", "Notif", "Fade:Image,UIFade");
 		Assert.True(play.form.gameObject.activeSelf);
@@ -113,7 +102,7 @@ public class GameTests
 	public void Loadgame_moves_the_chosen_slot_to_the_front_and_opens_its_office()
 	{
 		Scene.Title();
-		UIContinue cont = Wired<UIContinue>("Continue", u => { u.notif = u.transform.Find("Notif"); u.form = u.transform.Find("Form"); u.fade = u.transform.Find("Fade"); u.inputblock = u.transform.Find("InputBlock"); },
+		UIContinue cont = Scene.Window<UIContinue>("Continue", null, u => { u.notif = u.transform.Find("Notif"); u.form = u.transform.Find("Form"); u.fade = u.transform.Find("Fade"); u.inputblock = u.transform.Find("InputBlock"); },
 			"Notif", "Form", "Fade:Image,UIFade", "InputBlock");
 		Host.Advance(GameProperties.Instance.fadedelay + 0.1f);
 		Assert.True(cont.notif.gameObject.activeSelf && cont.inputblock.gameObject.activeSelf);	// nothing saved: a notice, no load

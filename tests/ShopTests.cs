@@ -11,7 +11,7 @@ public class ShopTests
 	{
 		GameObject row = new GameObject("FurnitureNode", typeof(Button));	// the row prefab
 		Scene.Add(row.transform, "Item/Selected", "Item/Image:Image", "TextBG/Selected", "TextBG/Text:Text", "Lock");
-		return GameTests.Wired<UIFurniture2>("Furniture Shop", f =>
+		return Scene.Window<UIFurniture2>("Furniture Shop", null, f =>
 		{
 			f.furniturenode = row.transform;
 			f.furnitureparent = f.transform.Find("Panel/List");
@@ -30,7 +30,7 @@ public class ShopTests
 	static UIUpgradeOffice Upgrade()
 	{
 		string stats = "Panel/Properties/OfficeDetail/StatDetail/";
-		return GameTests.Wired<UIUpgradeOffice>("UpgradeConfirm", u => { u.upgradeanimation = u.transform.Find("UpgradeAnimation"); u.upgradeanimation.gameObject.SetActive(false); },
+		return Scene.Window<UIUpgradeOffice>("UpgradeConfirm", null, u => { u.upgradeanimation = u.transform.Find("UpgradeAnimation"); u.upgradeanimation.gameObject.SetActive(false); },
 			new[] { "Panel/Image:Image", "Panel/OfficeName:Text", "Panel/OfficeDesc:Text", "PanelMax", "UpgradeAnimation" }
 			.Concat(from s in new[] { "Current/", "Next/" } from t in new[] { "Employee", "Rent", "Cost" } select stats + s + t + ":Text").ToArray());
 	}
