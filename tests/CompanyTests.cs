@@ -34,7 +34,7 @@ public class CompanyTests
 		GameManager.Instance.UpdateCompanyStats();
 		float mine = me.Marketshare;
 
-		Drive.Tasks(new AddCompetitorIndex { index = 0, featureammount = 1 }, new AddCompetitorIndex { index = 9 });
+		Scene.Run(new AddCompetitorIndex { index = 0, featureammount = 1 }, new AddCompetitorIndex { index = 9 });
 		Competitor rival = Assert.Single(g.CompetitorList);
 		Assert.Single(rival.CompanyFeatures);
 		Assert.True(me.Marketshare < mine);
@@ -232,17 +232,6 @@ public class CompanyTests
 // Helpers of CompanyTests and SettingsTests.
 static class Drive
 {
-	/// <summary>Runs the game's event tasks as NodeCanvas would: one state of an FSM on an FSMOwner, started at once.</summary>
-	public static FSMOwner Tasks(params ActionTask[] actions)
-	{
-		FSM fsm = new FSM();
-		fsm.AddState("Run", actions);
-		FSMOwner owner = new GameObject("Event").AddComponent<FSMOwner>();
-		owner.graph = fsm;
-		owner.StartBehaviour();
-		return owner;
-	}
-
 	/// <summary>A window UIHUD found (a placeholder under the HUD's parent), given the children it finds and its
 	/// component, left closed for the game to open once the test has set its inspector fields.</summary>
 	public static T Closed<T>(UIHUD hud, string name, params string[] children) where T : Component

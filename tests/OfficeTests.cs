@@ -71,7 +71,7 @@ public class OfficeTests
 		Assert.Equal(2, anim.GetInteger("State"));
 
 		gm.addevent(new eventtemp(eventname.vacation, e.Employeename, "1"));	// a week by the sea
-		TaskTests.Run(new SendVacationEvent { EventName = eventname.vacation, employeeindex = 1, vacationindex = 2 });
+		Scene.Run(new SendVacationEvent { EventName = eventname.vacation, employeeindex = 1, vacationindex = 2 });
 		Scene.Frames(1);
 		Assert.Equal(3, anim.GetInteger("State"));	// the beam-out animation
 		eb.beammove();	// the animation's event

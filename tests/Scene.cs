@@ -3,6 +3,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using NodeCanvas.Framework;
+using NodeCanvas.StateMachines;
 using UnityEngine;
 using Xunit;
 
@@ -85,5 +87,27 @@ public static class Scene
 	{
 		return new[] { typeof(Game).Assembly, typeof(GameObject).Assembly }.SelectMany(a => a.GetTypes())
 			.First(t => t.Name == name && typeof(Component).IsAssignableFrom(t));
+	}
+
+	/// <summary>The FSM running on a new FSMOwner, as NodeCanvas runs a graph.</summary>
+	public static FSMOwner Owner(FSM fsm)
+	{
+		FSMOwner o = new GameObject("Event").AddComponent<FSMOwner>();
+		o.graph = fsm;
+		o.StartBehaviour();
+		return o;
+	}
+
+	/// <summary>The game's event tasks run in order in one state of an FSM, which then moves on to "Done".</summary>
+	public static FSMOwner Run(params ActionTask[] actions)
+	{
+		FSM fsm = new FSM();
+		fsm.AddState("Run", actions);
+		fsm.AddState("Done");
+		fsm.AddTransition("Run", "Done", null);
+		FSMOwner o = Owner(fsm);
+		Scene.Frames(1);
+		Assert.Equal("Done", o.currentStateName);
+		return o;
 	}
 }

@@ -23,19 +23,19 @@ public class SettingsTests
 		Game g = Scene.NewGame();
 		UIHUD hud = Office.Hud();
 		Func<string, string> text = path => hud.transform.FindChild("Objective/" + path).GetComponent<Text>().text;
-		Drive.Tasks(new AddObjective { objective = "Hire a programmer" }, new AddObjective { objective = "Release a feature" }, new AddObjective { objective = "Hire a programmer" });
+		Scene.Run(new AddObjective { objective = "Hire a programmer" }, new AddObjective { objective = "Release a feature" }, new AddObjective { objective = "Hire a programmer" });
 		Assert.Equal(new[] { "Hire a programmer", "Release a feature" }, g.Objective);
-		Assert.Equal("Objective (2/2)", text("Content1/Title"));
-		Assert.Equal("Release a feature", text("Content1/Content/Text"));
+		Assert.Equal("Objective (1/2)", text("Content1/Title"));	// the list starts again at the first once shown
+		Assert.Equal("Hire a programmer", text("Content1/Content/Text"));
 		Assert.True(hud.transform.FindChild("Objective/BG1").gameObject.activeSelf);
 
-		Drive.Tasks(new RemoveObjective { objective = "Release a feature" });
+		Scene.Run(new RemoveObjective { objective = "Release a feature" });
 		hud = Office.Hud();	// a scene entered later lists the saved objectives
 		Assert.Equal(new[] { "Hire a programmer" }, g.Objective);
 		Assert.Equal("Objective", text("Content1/Title"));
 		Assert.Equal("Hire a programmer", text("Content1/Content/Text"));
 		Assert.False(hud.transform.FindChild("Objective/BG1").gameObject.activeSelf);
-		Drive.Tasks(new RemoveObjective { objective = "Hire a programmer" });
+		Scene.Run(new RemoveObjective { objective = "Hire a programmer" });
 		Assert.Empty(g.Objective);
 		Assert.False(hud.transform.FindChild("Objective").gameObject.activeSelf);
 	}
@@ -49,7 +49,7 @@ public class SettingsTests
 		tut.newfeature = tut.transform.FindChild("NewFeature");
 		tut.newcontract = tut.transform.FindChild("NewContract");
 
-		Drive.Tasks(new StartTutorial { tutorial = tutorialtype.newcontract });
+		Scene.Run(new StartTutorial { tutorial = tutorialtype.newcontract });
 		Assert.True(tut.gameObject.activeSelf);
 		Assert.True(tut.newcontract.gameObject.activeSelf);
 		Assert.False(tut.newfeature.gameObject.activeSelf);
@@ -58,7 +58,7 @@ public class SettingsTests
 		Assert.False(GameManager.Instance.IsPaused);
 
 		hud.settutorial(true);
-		Drive.Tasks(new StartTutorial { tutorial = tutorialtype.newfeature });
+		Scene.Run(new StartTutorial { tutorial = tutorialtype.newfeature });
 		Assert.True(g.Tutorial);
 		Assert.False(tut.gameObject.activeSelf);
 	}

@@ -10,27 +10,6 @@ using Xunit;
 // The game's event tasks, a group a test, run as NodeCanvas runs a graph: an FSM built in code on an FSMOwner.
 public class TaskTests
 {
-	static FSMOwner Owner(FSM fsm)
-	{
-		FSMOwner o = new GameObject("Event").AddComponent<FSMOwner>();
-		o.graph = fsm;
-		o.StartBehaviour();
-		return o;
-	}
-
-	// One state running the actions in order, then "Done".
-	internal static FSMOwner Run(params ActionTask[] actions)
-	{
-		FSM fsm = new FSM();
-		fsm.AddState("Run", actions);
-		fsm.AddState("Done");
-		fsm.AddTransition("Run", "Done", null);
-		FSMOwner o = Owner(fsm);
-		Scene.Frames(1);
-		Assert.Equal("Done", o.currentStateName);
-		return o;
-	}
-
 	// What a transition guarded by the condition answers.
 	static bool Holds(ConditionTask c)
 	{
@@ -38,7 +17,7 @@ public class TaskTests
 		fsm.AddState("Wait");
 		fsm.AddState("Go");
 		fsm.AddTransition("Wait", "Go", c);
-		FSMOwner o = Owner(fsm);
+		FSMOwner o = Scene.Owner(fsm);
 		Scene.Frames(1);
 		bool go = o.currentStateName == "Go";
 		o.StopBehaviour();
@@ -77,7 +56,7 @@ public class TaskTests
 		DateTime end = work.End.AddDays((work.End - work.Begin).TotalDays / 2);
 		double cash = c.Cash, value = c.CompanyValue;
 
-		FSMOwner o = Run(new AddCash { cash = -300 }, new AddCashEvent { cashpecentage = 10 },
+		FSMOwner o = Scene.Run(new AddCash { cash = -300 }, new AddCashEvent { cashpecentage = 10 },
 			new AddCompanyStat { Tech = 1, Usability = 2, Aesthetic = 3, Marketing = 4 },
 			new AddMotivation { motivationprecentage = 10 },
 			new RaiseEmployeeSalaryEvent { currentevent = eventname.raise, salarymodifier = 5 },
@@ -113,7 +92,7 @@ public class TaskTests
 		gm.addevent(new eventtemp(eventname.resign, carol.Employeename));
 		double cash = c.Cash;
 
-		FSMOwner o = Run(new AddEmployee { Name = "Bob", Salary = 400, Tech = 5, Usability = 6, Aesthetic = 7, Marketing = 8, sprit = Sprite.Blank("Bob") },
+		FSMOwner o = Scene.Run(new AddEmployee { Name = "Bob", Salary = 400, Tech = 5, Usability = 6, Aesthetic = 7, Marketing = 8, sprit = Sprite.Blank("Bob") },
 			new SendVacationEvent { EventName = eventname.vacation, employeeindex = 1, vacationindex = 2 },
 			new ExtendVacationEvent { EventName = eventname.vacation, employeeindex = 1, percentage = 50 },
 			new GenerateEmployeeEvent(),
@@ -150,7 +129,7 @@ public class TaskTests
 		g.Availablecontract.Clear();
 		float share = g.CompanyMarketShare;
 
-		Run(new SetMarketShare { NewShare = 25 }, new AddMarketShare { Marketshare = 5 },
+		Scene.Run(new SetMarketShare { NewShare = 25 }, new AddMarketShare { Marketshare = 5 },
 			new MagazineDialog { EventName = eventname.magazine, marketingincrement = 3, TechBad = new[] { "[site] calls it slow." },
 				replace = new[] { new textreplace { texttag = "[site]", replacevar = 3 } } },
 			new BoostMarketShare { Percentage = 20 }, new BoostNumberOfUserByPercentage { Percentage = 10 },
@@ -182,7 +161,7 @@ public class TaskTests
 		fsm.AddTransition("Event", "Days", new WaitingEventDone { EventName = eventname.hacked });
 		fsm.AddTransition("Days", "Seconds", new WaitingDone());
 		fsm.AddTransition("Seconds", "Done", null);
-		FSMOwner o = Owner(fsm);
+		FSMOwner o = Scene.Owner(fsm);
 		Func<int, string> after = n => { Boot.RunDays(n); Scene.Frames(1); return o.currentStateName; };
 
 		Assert.Equal(day0.AddDays(3), g.EventDate);
@@ -226,14 +205,14 @@ public class TaskTests
 		Assert.True(Holds(new UIMEssageboxDone()));
 		GameProggress.Instance.addmessagebox("Hello");
 		Assert.False(Holds(new UIMEssageboxDone()));
-		Run(new rollchance { successrate = 100 });
+		Scene.Run(new rollchance { successrate = 100 });
 		Assert.True(Holds(new checkrollresult()));
-		Run(new rollchance { successrate = 0 });
+		Scene.Run(new rollchance { successrate = 0 });
 		Assert.False(Holds(new checkrollresult()));
 		Checklasteventchoice choice = new Checklasteventchoice { ev = eventname.poach, ammount = 1, checkType = CompareMethod.EqualTo };
 		Assert.False(Holds(choice));
 		gm.dialog = true;
-		Run(new DialogDone(), new SetEventResponse { ev = eventname.poach, response = 1 }, new Unlock { ui = UIName.Training },
+		Scene.Run(new DialogDone(), new SetEventResponse { ev = eventname.poach, response = 1 }, new Unlock { ui = UIName.Training },
 			new AddObjective { objective = "Ship it" }, new AddObjective { objective = "Hire" }, new RemoveObjective { objective = "Hire" }, new DisableSave());
 		Assert.True(Holds(choice));
 		Assert.False(gm.dialog);
@@ -242,9 +221,9 @@ public class TaskTests
 		string save = System.IO.Path.Combine(Application.persistentDataPath, "savedGames143.gd");
 		gm.savegame();
 		Assert.False(System.IO.File.Exists(save));
-		Run(new EnableSave());
+		Scene.Run(new EnableSave());
 		Assert.True(System.IO.File.Exists(save));
-		Run(new ShowGameOver());
+		Scene.Run(new ShowGameOver());
 		Assert.True(g.Gameover);
 	}
 
@@ -277,7 +256,7 @@ public class TaskTests
 		fsm.AddTransition("Boxes", "Mentor", new UIClosed { UIname = UIName.Email });
 		fsm.AddTransition("Mentor", "Tweets", null);
 		fsm.AddTransition("Tweets", "Done", null);
-		FSMOwner o = Owner(fsm);
+		FSMOwner o = Scene.Owner(fsm);
 		Scene.Frames(2);
 
 		Assert.Equal(new[] { "Hello", "Pick", "Rival Labs calls Bob.", "Bob may go.", "Bob got an offer." },
