@@ -8,20 +8,8 @@ namespace ParadoxNotion
 
 	public static class OperationTools
 	{
-		// EqualTo holds within floatingPoint; the other methods compare exactly. src/ also calls these with a double
-		// (company cash) and with floats and no tolerance.
-		public static bool Compare(float a, float b, CompareMethod cm, float floatingPoint = 0)
-		{
-			switch (cm)
-			{
-				case CompareMethod.EqualTo: return Math.Abs(a - b) <= floatingPoint;
-				case CompareMethod.GreaterThan: return a > b;
-				case CompareMethod.LessThan: return a < b;
-				case CompareMethod.GreaterOrEqualTo: return a >= b;
-				default: return a <= b;
-			}
-		}
-
+		// EqualTo holds within floatingPoint; the other methods compare exactly. src/ calls it with ints, floats and a
+		// double (company cash), with and without a tolerance: one form serves them all.
 		public static bool Compare(double a, double b, CompareMethod cm, double floatingPoint = 0)
 		{
 			switch (cm)
@@ -33,8 +21,6 @@ namespace ParadoxNotion
 				default: return a <= b;
 			}
 		}
-
-		public static bool Compare(int a, int b, CompareMethod cm) { return Compare((double)a, b, cm); }
 	}
 }
 
