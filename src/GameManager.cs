@@ -225,6 +225,7 @@ public class GameManager : MonoBehaviour {
 		updatevalue();
 		UpdateProggress();
 		if (hud()) UiHUD.updategraph();
+		if (g.Gameovercount > 0 && hud()) UiHUD.showwarning();
 		UpdateDebugger();
 		dayclock = 0;
 		state = gamestate.play;
@@ -886,7 +887,7 @@ public class GameManager : MonoBehaviour {
 	#region SOUND
 	public void playsongs(soundtype s) {
 		if (s == soundtype.none || !GameSetting.Sfxenable || sfxSource == null || sfx == null || (int)s >= sfx.Length || sfx[(int)s] == null) return;
-		sfxSource.PlayOneShot(sfx[(int)s], GameSetting.Sfx);
+		sfxSource.PlayOneShot(sfx[(int)s]);
 	}
 
 	void playsong(int index) {
@@ -939,10 +940,10 @@ public class GameManager : MonoBehaviour {
 		if (sfxSource != null) sfxSource.volume = GameSetting.Sfxenable ? GameSetting.Sfx : 0;
 	}
 
-	/// <summary>Applies and stores the settings (SaveLoad.Save writes them with the games).</summary>
+	/// <summary>Applies and stores the settings (SaveLoad.Save writes them with the games, so not while saving is blocked).</summary>
 	public void updatevolsetting() {
 		applyvolume();
-		SaveLoad.Save(storystate());
+		if (!GameInstance.Disablesave && state != gamestate.gameover) SaveLoad.Save(storystate());
 	}
 	#endregion
 
