@@ -20,11 +20,9 @@ public static class Boot
 	public const float FrameTime = 0.05f;
 	public static string DataDir;
 
-	/// <summary>data/: env GAME_DATA, else the first folder holding data/ above the current directory or the program.</summary>
+	/// <summary>data/: the first folder holding data/ above the current directory or the program.</summary>
 	public static string FindData()
 	{
-		string env = Environment.GetEnvironmentVariable("GAME_DATA");
-		if (!string.IsNullOrEmpty(env)) return env;
 		foreach (string from in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
 			for (DirectoryInfo d = new DirectoryInfo(from); d != null; d = d.Parent)
 				if (File.Exists(Path.Combine(d.FullName, "data", "DataStore.json"))) return Path.Combine(d.FullName, "data");
@@ -33,10 +31,10 @@ public static class Boot
 
 	/// <summary>A fresh world in the title scene with its persistent object (GameProperties, DataStore, GameManager),
 	/// after its first frame. Returns that object.</summary>
-	public static GameObject Start(string dataDir = null)
+	public static GameObject Start()
 	{
 		Host.Reset();
-		DataDir = dataDir ?? FindData();
+		DataDir = FindData();
 		// statics as a new process has them (tests boot more than once)
 		typeof(DataStore).GetField("m_referenceCount", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
 		SaveLoad.savedGames = new List<Game>();
