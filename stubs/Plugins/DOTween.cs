@@ -19,7 +19,7 @@ namespace DG.Tweening
 	// OutQuad is the default ease.
 	public enum Ease { OutQuad, Linear, OutSine, OutBack }
 
-	public enum RotateMode { Fast, FastBeyond360 }
+	public enum RotateMode { FastBeyond360 }
 
 	public abstract class Tween
 	{

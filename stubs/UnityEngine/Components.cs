@@ -10,11 +10,8 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) => Console.Out.WriteLine(message);
-		public static void Log(object message, Object context) => Log(message);
 		public static void LogWarning(object message) => Console.Out.WriteLine("Warning: " + message);
-		public static void LogWarning(object message, Object context) => LogWarning(message);
 		public static void LogError(object message) => Console.Out.WriteLine("Error: " + message);
-		public static void LogError(object message, Object context) => LogError(message);
 		public static void LogException(Exception exception) => Console.Out.WriteLine("Exception: " + exception);
 	}
 
@@ -68,18 +65,17 @@ namespace UnityEngine
 		public static T[] LoadAll<T>(string path) where T : Object => new T[0];
 	}
 
-	public enum CursorMode { Auto, ForceSoftware }
+	public enum CursorMode { Auto }
 	public static class Cursor
 	{
-		public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode) => Host.cursorTexture = texture;
+		public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode) { }
 	}
 
-	public enum KeyCode { None = 0, Tab = 9, Return = 13, Escape = 27, Space = 32, KeypadEnter = 271, RightShift = 303, LeftShift = 304 }
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+	public enum KeyCode { Tab = 9, Return = 13, Escape = 27, KeypadEnter = 271, RightShift = 303, LeftShift = 304 }
+	public enum TextAnchor { MiddleRight }
 
 	public class Texture2D : Object
 	{
-		public int width, height;
 		public static Texture2D Blank(string name) => new Texture2D { name = name };
 		public Color GetPixel(int x, int y) => Color.white;
 	}
@@ -102,14 +98,12 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1;
-		public bool mute, loop;
 		public bool isPlaying { get; private set; }
 		public void Play() => isPlaying = true;
 		public void Stop() => isPlaying = false;
 		public void Pause() => isPlaying = false;
 		public void UnPause() => isPlaying = clip != null;
 		public void PlayOneShot(AudioClip clip) { }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { }
 	}
 
 	public class Renderer : Component
@@ -126,7 +120,7 @@ namespace UnityEngine
 		public Color color = Color.white;
 	}
 
-	public struct Ray { public Vector3 origin, direction; }
+	public struct Ray { }
 
 	public class Camera : Behaviour
 	{
@@ -135,7 +129,7 @@ namespace UnityEngine
 		public static Camera main => Engine.objects.Where(g => g.tag == "MainCamera" && g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
 		public Vector3 ScreenToWorldPoint(Vector3 p) => p;
 		public Vector3 ViewportToWorldPoint(Vector3 p) => p;
-		public Ray ScreenPointToRay(Vector3 p) => new Ray { origin = p, direction = new Vector3(0, 0, 1) };
+		public Ray ScreenPointToRay(Vector3 p) => new Ray();
 	}
 
 	public class Canvas : Behaviour
@@ -143,7 +137,7 @@ namespace UnityEngine
 		public static void ForceUpdateCanvases() { }
 	}
 
-	public interface ICanvasRaycastFilter { bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera); }
+	public interface ICanvasRaycastFilter { }
 
 	public static class RectTransformUtility
 	{
@@ -154,25 +148,23 @@ namespace UnityEngine
 		}
 	}
 
-	// Animator: no clips play; it holds its parameters (a trigger set reads as true).
+	// Animator: no clips play; it holds its integer parameters.
 	public class Animator : Behaviour
 	{
-		readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
-		public void SetTrigger(string name) => parameters[name] = true;
-		public void SetBool(string name, bool value) => parameters[name] = value;
-		public bool GetBool(string name) => parameters.TryGetValue(name, out object v) && v is bool b && b;
+		readonly Dictionary<string, int> parameters = new Dictionary<string, int>();
+		public void SetTrigger(string name) { }
+		public void SetBool(string name, bool value) { }
 		public void SetInteger(string name, int value) => parameters[name] = value;
-		public int GetInteger(string name) => parameters.TryGetValue(name, out object v) && v is int i ? i : 0;
+		public int GetInteger(string name) => parameters.TryGetValue(name, out int i) ? i : 0;
 	}
 
 	public class Collider2D : Behaviour { }
-	public class Collision2D { public Collider2D collider; public GameObject gameObject => collider?.gameObject; }
+	public class Collision2D { }
 
-	public struct RaycastHit { public Vector3 point; public Transform transform; }
+	public struct RaycastHit { public Vector3 point; }
 	public struct RaycastHit2D
 	{
 		public Collider2D collider;
-		public Transform transform => collider?.transform;
 	}
 
 	// No physics world: a ray hits nothing.
@@ -188,11 +180,10 @@ namespace UnityEngine
 
 namespace UnityEngine.AI
 {
-	// Holds its destination; there is no navigation mesh, so it does not move.
+	// There is no navigation mesh, so it does not move.
 	public class NavMeshAgent : Behaviour
 	{
-		public Vector3 destination { get; set; }
-		public bool SetDestination(Vector3 target) { destination = target; return true; }
+		public bool SetDestination(Vector3 target) => true;
 	}
 }
 

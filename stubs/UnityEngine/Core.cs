@@ -29,7 +29,6 @@ namespace UnityEngine
 			if (go != null) go.transform.root.gameObject.keep = true;
 		}
 
-		public static Object Instantiate(Object original) => Engine.Clone(original);
 		public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original);
 
 		public static T FindObjectOfType<T>() where T : Object =>
@@ -42,7 +41,6 @@ namespace UnityEngine
 		public GameObject gameObject => go;
 		public Transform transform => go?.transform;
 		public override string name { get => go?.name; set => go.name = value; }
-		public string tag { get => go.tag; set => go.tag = value; }
 		public T GetComponent<T>() => go.GetComponent<T>();
 		public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>();
 		public T[] GetComponentsInChildren<T>(bool includeInactive) => go.GetComponentsInChildren<T>(includeInactive);
@@ -66,23 +64,9 @@ namespace UnityEngine
 	{
 		internal bool awoken, started, on;
 
-		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine, null);
-		public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
-		public Coroutine StartCoroutine(string methodName, object value)
-		{
-			MethodInfo m = Engine.FindMethod(GetType(), methodName);
-			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, m.GetParameters().Length == 1 ? new[] { value } : null), methodName);
-		}
-		public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in Engine.coroutines.Where(c => c.owner == this && c.root == routine).ToList()) c.Stop(); }
+		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
 		public void StopCoroutine(Coroutine routine) { if (routine != null && routine.owner == this) routine.Stop(); }
-		public void StopCoroutine(string methodName) { foreach (Coroutine c in Engine.coroutines.Where(c => c.owner == this && c.method == methodName).ToList()) c.Stop(); }
 		internal void StopAllCoroutines() { foreach (Coroutine c in Engine.coroutines.Where(c => c.owner == this).ToList()) c.Stop(); }
-
-		public void Invoke(string methodName, float time) => Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, at = Time.time + time, repeat = -1 });
-		public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, at = Time.time + time, repeat = repeatRate });
-		public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.owner == this);
-		public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
 	}
 
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
@@ -93,10 +77,7 @@ namespace UnityEngine
 		internal bool active = true, keep;
 		public Transform transform { get; private set; }
 		public string tag { get; set; } = "Untagged";
-		public int layer { get; set; }
-		public GameObject gameObject => this;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name, params Type[] components)
 		{
 			this.name = name;
@@ -244,13 +225,10 @@ namespace UnityEngine
 	public class YieldInstruction { }
 	public sealed class WaitForSeconds : YieldInstruction { internal float s; public WaitForSeconds(float seconds) { s = seconds; } }
 	public sealed class WaitForSecondsRealtime : YieldInstruction { internal float s; public WaitForSecondsRealtime(float time) { s = time; } }
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
 
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
-		internal IEnumerator root;
-		internal string method;
 		internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal bool done;
 		internal object wait;
@@ -289,10 +267,9 @@ namespace UnityEngine
 			}
 		}
 
-		internal bool Ready(bool endOfFrame)
+		internal bool Ready()
 		{
-			if (wait is WaitForEndOfFrame) return endOfFrame;
-			if (endOfFrame || frame >= Time.frameCount) return false;
+			if (frame >= Time.frameCount) return false;
 			switch (wait)
 			{
 				case WaitForSeconds _: return Time.time >= until;
@@ -306,25 +283,22 @@ namespace UnityEngine
 
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class TextAreaAttribute : Attribute { public TextAreaAttribute() { } public TextAreaAttribute(int minLines, int maxLines) { } }
+	[AttributeUsage(AttributeTargets.Field)] public sealed class TextAreaAttribute : Attribute { }
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute { internal Type type; public RequireComponent(Type requiredComponent) { type = requiredComponent; } }
 
-	public class UnityException : Exception { public UnityException() { } public UnityException(string message) : base(message) { } }
+	public class UnityException : Exception { }
 
-	// The engine's bookkeeping: every object, script, coroutine and timer, and the calls into the scripts.
+	// The engine's bookkeeping: every object, script and coroutine, and the calls into the scripts.
 	internal static class Engine
 	{
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		internal static List<Coroutine> coroutines = new List<Coroutine>();
-		internal static List<Invocation> invokes = new List<Invocation>();
 		internal static List<Object> pendingDestroy = new List<Object>();
-		internal class Invocation { internal MonoBehaviour owner; internal string method; internal float at, repeat; }
 
 		static readonly Dictionary<(Type, string), (MethodInfo m, int args)> methods = new Dictionary<(Type, string), (MethodInfo, int)>();
-		internal static MethodInfo FindMethod(Type t, string name) => Method(t, name).m;
 		static (MethodInfo m, int args) Method(Type t, string name)
 		{
 			if (methods.TryGetValue((t, name), out var found)) return found;
@@ -343,7 +317,7 @@ namespace UnityEngine
 			try
 			{
 				object r = m.Invoke(mb, args == 1 ? new[] { arg } : null);
-				if (r is IEnumerator e && !mb.destroyed) StartCoroutine(mb, e, null);
+				if (r is IEnumerator e && !mb.destroyed) StartCoroutine(mb, e);
 			}
 			catch (TargetInvocationException ex) { Debug.LogException(ex.InnerException ?? ex); }
 			catch (ArgumentException ex) { Debug.LogException(ex); }
@@ -357,7 +331,7 @@ namespace UnityEngine
 			return any;
 		}
 
-		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string method)
+		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
 		{
 			if (routine == null) return null;
 			if (!mb.gameObject.activeInHierarchy)
@@ -365,7 +339,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the game object '" + mb.name + "' is inactive!");
 				return null;
 			}
-			var c = new Coroutine { owner = mb, root = routine, method = method };
+			var c = new Coroutine { owner = mb };
 			c.stack.Push(routine);
 			coroutines.Add(c);
 			c.Run();
@@ -424,7 +398,6 @@ namespace UnityEngine
 				{
 					if (mb.on) SetOn(mb, false);
 					mb.StopAllCoroutines();
-					mb.CancelInvoke();
 					if (mb.awoken) Call(mb, "OnDestroy");
 					behaviours.Remove(mb);
 				}
@@ -461,7 +434,7 @@ namespace UnityEngine
 
 		static GameObject Build(GameObject src, Dictionary<Object, Object> map)
 		{
-			var g = new GameObject(src.name) { tag = src.tag, layer = src.layer, active = false };
+			var g = new GameObject(src.name) { tag = src.tag, active = false };
 			map[src] = g;
 			Transform tr = g.transform;
 			map[src.transform] = tr;

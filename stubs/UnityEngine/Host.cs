@@ -12,14 +12,12 @@ namespace UnityEngine
 		// Builds a scene's objects; called by SceneManager.LoadScene(name) after the old scene's objects (not
 		// DontDestroyOnLoad) are destroyed and the active scene's name is set; then OnLevelWasLoaded(int) is sent.
 		public static Action<string> SceneBuilder;
-		// Once per frame after Update (and coroutines and Invoke), before LateUpdate.
+		// Once per frame after Update (and coroutines), before LateUpdate.
 		public static event Action Frame;
-		// The texture last given to Cursor.SetCursor.
-		public static Texture2D cursorTexture;
 		internal static bool inFrame;
 
-		// One frame: Time advances, pending Start()s, Update, coroutines, Invoke timers, Frame, LateUpdate,
-		// WaitForEndOfFrame, end-of-frame Destroy, a scene load asked for during the frame.
+		// One frame: Time advances, pending Start()s, Update, coroutines, Frame, LateUpdate, end-of-frame Destroy,
+		// a scene load asked for during the frame.
 		public static void Step(float deltaTime)
 		{
 			Time.frameCount++;
@@ -38,18 +36,11 @@ namespace UnityEngine
 					foreach (MonoBehaviour mb in start) if (!mb.destroyed && !mb.started && mb.on) { mb.started = true; Engine.Call(mb, "Start"); }
 				}
 				foreach (MonoBehaviour mb in Engine.behaviours.ToList()) if (mb.started && mb.on && !mb.destroyed) Engine.Call(mb, "Update");
-				foreach (Coroutine c in Engine.coroutines.ToList()) if (!c.done && c.Ready(false)) c.Run();
-				foreach (var i in Engine.invokes.ToList())
-				{
-					if (Time.time < i.at || !Engine.invokes.Contains(i)) continue;
-					if (i.repeat > 0) i.at += i.repeat; else Engine.invokes.Remove(i);
-					if (!i.owner.destroyed && !Engine.Call(i.owner, i.method)) Debug.LogError("Trying to Invoke method: " + i.owner.GetType().Name + "." + i.method + " couldn't be called.");
-				}
+				foreach (Coroutine c in Engine.coroutines.ToList()) if (!c.done && c.Ready()) c.Run();
 				if (Frame != null)
 					foreach (Action a in Frame.GetInvocationList())
 						try { a(); } catch (Exception ex) { Debug.LogException(ex); }
 				foreach (MonoBehaviour mb in Engine.behaviours.ToList()) if (mb.started && mb.on && !mb.destroyed) Engine.Call(mb, "LateUpdate");
-				foreach (Coroutine c in Engine.coroutines.ToList()) if (!c.done && c.Ready(true)) c.Run();
 				while (Engine.pendingDestroy.Count > 0)
 				{
 					Object o = Engine.pendingDestroy[0];
@@ -73,10 +64,9 @@ namespace UnityEngine
 		{
 			foreach (GameObject g in Engine.objects.Where(g => g.transform.parent == null).ToList())
 				try { Engine.DestroyNow(g); } catch (Exception ex) { Debug.LogException(ex); }
-			Engine.objects.Clear(); Engine.behaviours.Clear(); Engine.coroutines.Clear(); Engine.invokes.Clear();
+			Engine.objects.Clear(); Engine.behaviours.Clear(); Engine.coroutines.Clear();
 			Engine.pendingDestroy.Clear();
 			Frame = null;
-			cursorTexture = null;
 			Time.time = Time.deltaTime = Time.unscaledTime = Time.unscaledDeltaTime = 0;
 			Time.frameCount = 0;
 			Time.timeScale = 1;
@@ -95,31 +85,27 @@ namespace UnityEngine
 		public static float timeScale { get; set; } = 1;
 	}
 
-	// Input as the host sets it: a key or button pressed with SetKey/SetMouseButton is "down" during the next frame.
+	// Input as the host sets it: a button pressed with SetMouseButton is "down" during the next frame; no key is pressed,
+	// the mouse stays at (0, 0) and no axis moves.
 	public static class Input
 	{
-		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
 		static readonly HashSet<int> mouseHeld = new HashSet<int>(), mouseDown = new HashSet<int>(), mouseUp = new HashSet<int>();
-		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
-		public static Vector3 mousePosition { get; private set; }
+		public static Vector3 mousePosition { get; }
 
-		public static bool GetKey(KeyCode key) => held.Contains(key);
-		public static bool GetKeyDown(KeyCode key) => down.Contains(key);
+		public static bool GetKey(KeyCode key) => false;
+		public static bool GetKeyDown(KeyCode key) => false;
 		public static bool GetMouseButtonDown(int button) => mouseDown.Contains(button);
 		public static bool GetMouseButtonUp(int button) => mouseUp.Contains(button);
-		public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out float v) ? v : 0;
+		public static float GetAxis(string axisName) => 0;
 
-		public static void SetKey(KeyCode key, bool pressed) { if (pressed) { if (held.Add(key)) down.Add(key); } else held.Remove(key); }
 		public static void SetMouseButton(int button, bool pressed)
 		{
 			if (pressed) { if (mouseHeld.Add(button)) mouseDown.Add(button); }
 			else if (mouseHeld.Remove(button)) mouseUp.Add(button);
 		}
-		public static void SetMousePosition(Vector3 position) => mousePosition = position;
-		public static void SetAxis(string axisName, float value) => axes[axisName] = value;
 
-		internal static void EndFrame() { down.Clear(); mouseDown.Clear(); mouseUp.Clear(); }
-		internal static void Clear() { EndFrame(); held.Clear(); mouseHeld.Clear(); axes.Clear(); mousePosition = Vector3.zero; }
+		internal static void EndFrame() { mouseDown.Clear(); mouseUp.Clear(); }
+		internal static void Clear() { EndFrame(); mouseHeld.Clear(); }
 	}
 
 	public class AsyncOperation : YieldInstruction

@@ -14,9 +14,7 @@ namespace UnityEngine.Events
 
 	public class UnityEvent<T0>
 	{
-		readonly List<Action<T0>> calls = new List<Action<T0>>();
-		public void AddListener(Action<T0> call) => calls.Add(call);
-		public void Invoke(T0 arg) { foreach (Action<T0> a in calls.ToArray()) a(arg); }
+		public void AddListener(Action<T0> call) { }
 	}
 }
 
@@ -36,15 +34,15 @@ namespace UnityEngine.EventSystems
 	public class BaseEventData { }
 	public class PointerEventData : BaseEventData
 	{
-		public enum InputButton { Left, Right, Middle }
+		public enum InputButton { Left }
 		public InputButton button;
 	}
 
-	public interface IPointerDownHandler { void OnPointerDown(PointerEventData eventData); }
-	public interface IPointerEnterHandler { void OnPointerEnter(PointerEventData eventData); }
-	public interface IPointerExitHandler { void OnPointerExit(PointerEventData eventData); }
+	public interface IPointerDownHandler { }
+	public interface IPointerEnterHandler { }
+	public interface IPointerExitHandler { }
 
-	public enum EventTriggerType { PointerEnter, PointerExit, PointerDown, PointerUp, PointerClick }
+	public enum EventTriggerType { PointerEnter, PointerExit }
 
 	public class EventTrigger : MonoBehaviour
 	{
@@ -76,7 +74,7 @@ namespace UnityEngine.UI
 
 	public class Image : Graphic
 	{
-		public enum Type { Simple, Sliced, Tiled, Filled }
+		public enum Type { Simple, Sliced }
 		public Sprite sprite;
 		public Type type;
 		public float fillAmount = 1;
