@@ -704,9 +704,9 @@ public class UIResult : MonoBehaviour
         GameManager.GameInstance.FeatureOnProgress.Remove(result);
         result.featurecancel();
         GameManager.Instance.UpdateProggress();
-        // A cancelled feature goes back into AvailableFeatures so it can be chosen again. The
-        // check stops it from being added twice.
-        if (!GameManager.GameInstance.CompanyProperties.containFeature(result.FeatureID))
+        // A cancelled feature goes back into AvailableFeatures so it can be chosen again, unless it
+        // is released or still listed there.
+        if (!GameManager.GameInstance.CompanyProperties.containFeature(result.FeatureID) && !GameManager.GameInstance.CompanyProperties.AvailableFeatures.Contains(result.FeatureID))
             GameManager.GameInstance.CompanyProperties.AvailableFeatures.Add(result.FeatureID);
         checkqueue();
         GameManager.Instance.savegame();

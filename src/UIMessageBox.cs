@@ -42,6 +42,7 @@ public class UIMessageBox : MonoBehaviour
 	int[] scramblechoice;
     List<int> scramblechoicetemp;
 	int randomtemp;
+	messageboxnode shown;
 
 
 	void Awake()
@@ -196,6 +197,7 @@ public class UIMessageBox : MonoBehaviour
 
 	public void setContent(messageboxnode node)
 	{
+		shown = node;
 		setContent(node.content, node.title, node.Image, node.choice, node.candidate, node.ev, node.sound);
 	}
 
@@ -246,10 +248,11 @@ public class UIMessageBox : MonoBehaviour
 	{
 		if (!needanswer)
 		{
-			// Index 0 is the message on screen; removing it exposes the next one in the queue.
+			// The message on screen is removed; a higher priority one queued meanwhile may stand
+			// before it, and the next one in the queue is shown.
 			if (GameProggress.Instance.messageboxlist.Count > 0)
 			{
-				GameProggress.Instance.messageboxlist.RemoveAt(0);
+				GameProggress.Instance.messageboxlist.Remove(shown);
                 if (GameProggress.Instance.messageboxlist.Count > 0)
                 {
                     // Toggling the layout off and on reruns its OnEnable and OnDisable handlers

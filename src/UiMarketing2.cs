@@ -454,7 +454,7 @@ public class UiMarketing2 : MonoBehaviour
     {
         dm.FindChild("Image").GetComponent<Image>().sprite = DataStore.Instance.MarketingList[content.Marketingindex].spriteImage;
         dm.FindChild("MarketingName").GetComponent<Text>().text = DataStore.Instance.MarketingList[content.Marketingindex].name;
-        dm.FindChild("Content").FindChild("Variant").GetComponent<Text>().text = DataStore.Instance.MarketingList[content.Marketingindex].variant[content.Marketingindex].name;
+        dm.FindChild("Content").FindChild("Variant").GetComponent<Text>().text = DataStore.Instance.MarketingList[content.Marketingindex].variant[content.Variant].name;
         dm.FindChild("Content").FindChild("Date").gameObject.SetActive(false);
         dm.FindChild("Score").gameObject.SetActive(false);
         dm.FindChild("Proggress").gameObject.SetActive(true);

@@ -23,7 +23,7 @@ public class MessageTests
 		UIHUD hud = Office.Hud();
 		Random.InitState(3);
 		GameProggress.Instance.addmessagebox("The rent is due.", "Rent");
-		GameProggress.Instance.addmessagebox("Sponsor our show?", "Offer", 0, null, new[] { "Yes", "No", "Later" }, null, eventname.sponsor);
+		GameProggress.Instance.addmessagebox("Sponsor our show?", "Offer", 2, null, new[] { "Yes", "No", "Later" }, null, eventname.sponsor);
 		Transform box = hud.Messagebox;
 		const string text = "MessageBoxLayout/Content/";
 		Assert.True(box.gameObject.activeSelf && GameManager.Instance.IsPaused);

@@ -60,6 +60,22 @@ public class WorkTests
 	}
 
 	[Fact]
+	public void A_feature_cancelled_at_its_result_is_offered_again_once()
+	{
+		Game g = NewGame();
+		UIHUD hud = Office.Hud();
+		UIFeature3 w = Feature(hud.transform.parent);
+		w.selectEmployee();
+		Click(w.selectemployee.GetComponent<UIEmployeeResearchSelect2>().parentnode.GetChild(0));
+		w.goDevelopFeature();
+		Until(() => Shown(hud, "FeaturePanel2"));
+		hud.Result.GetComponent<UIResult>().featureCancel();
+		Assert.Empty(g.FeatureOnProgress);
+		Assert.Empty(g.CompanyProperties.CompanyFeatures);
+		Assert.Single(g.CompanyProperties.AvailableFeatures, 10001);
+	}
+
+	[Fact]
 	public void A_feature_is_refused_without_the_cash_or_outside_the_company_focus()
 	{
 		Game g = NewGame();
@@ -195,21 +211,23 @@ public class WorkTests
 
 		w.selectregion(0);
 		w.selectmarketing.gameObject.SetActive(true);
-		pick.setselectedmarketing(0);	// Flyers
-		pick.setselectedvariant(1);
+		pick.setselectedmarketing(1);	// Online Ads, its one variant
+		pick.setselectedvariant(0);
 		w.gotoselectemployee();
 		Click(w.selectemployee.Find("Panel/Content/List").GetChild(0));
 		w.godevelopmarketing();
 
 		MarketingProggress m = g.MarketingOnProggress.Single();
-		Assert.Equal(new[] { 0, 1, 0 }, new[] { m.Marketingindex, m.Variant, m.Region });
+		Assert.Equal(new[] { 1, 0, 0 }, new[] { m.Marketingindex, m.Variant, m.Region });
+		Transform row = (w.detailpanel1.gameObject.activeSelf ? w.detailpanel1 : w.detailpanel2).Find("Panel/Content/ActiveMarketing/Scroll/ScrollHelper/Content/0");
+		Assert.Equal("Everyone", row.Find("Content/Variant").GetComponent<Text>().text);
 		Assert.False(ceo.Available);
-		Assert.Equal(cash - 500, c.Cash);
+		Assert.Equal(cash - 2000, c.Cash);
 
 		w.gameObject.SetActive(false);	// closed: the game goes on
 		Until(() => g.MarketingOnProggress.Count == 0);
 		MarketingResult done = c.Companymarketing.Single();
-		Assert.Equal(new[] { 0, 1, 0 }, new[] { done.marketingindex, done.marketingvariant, done.region });
+		Assert.Equal(new[] { 1, 0, 0 }, new[] { done.marketingindex, done.marketingvariant, done.region });
 		Assert.True(done.score > 0);
 		Assert.True(ceo.Available);
 	}
