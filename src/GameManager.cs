@@ -44,6 +44,7 @@ public class GameManager : MonoBehaviour {
 	public string eventlisttemp = string.Empty;
 	public UIHUD UiHUD;
 	float[] _marketshare = new float[1];
+	marketincrement[] _cellshares = new marketincrement[0];
 	float dayclock;
 	DateTime lastcashdate;
 	int currentsong, datacount;
@@ -85,7 +86,7 @@ public class GameManager : MonoBehaviour {
 
 	/// <summary>One game day per daypersecond seconds of scaled time, so windows that zero timeScale freeze it.</summary>
 	void Update() {
-		if (bgmSource != null && songs != null && songs.Length > 0 && !bgmSource.isPlaying && !musicpaused && !musicstopped) playnextsongs(1);
+		if (bgmSource != null && songs != null && songs.Length > 0 && !bgmSource.isPlaying && !musicpaused && !musicstopped) { playnextsongs(1); if (hud()) UiHUD.updatesongs(); }
 		if (state != gamestate.play || IsPaused || GameInstance.Gameover) return;
 		dayclock += Time.deltaTime;
 		if (dayclock >= GameProperties.Instance.daypersecond) {
@@ -266,7 +267,7 @@ public class GameManager : MonoBehaviour {
 	}
 
 	public void savegame() {
-		if (GameInstance.Disablesave || state == gamestate.gameover) return;
+		if (GameInstance.Disablesave || GameInstance.Gameover || state == gamestate.gameover) return;
 		savestates();
 		SaveLoad.Save(storystate());
 	}
@@ -615,13 +616,15 @@ public class GameManager : MonoBehaviour {
 
 	/// <summary>
 	/// Per region and group each company takes its weight over all weights plus the unclaimed
-	/// marketingoffset, plus its boost; a cell's shares never sum above 1.
+	/// marketingoffset, which the company stores; the shown share adds its boost, and a cell's
+	/// shown shares never sum above 1.
 	/// </summary>
 	void computeshares() {
 		Game g = GameInstance;
 		List<Company> cs = companies();
 		float pop = Mathf.Max(1, g.Country.Sum(x => x.population));
 		float[] shown = new float[cs.Count];
+		marketincrement[] cells = cs.Select(c => new marketincrement(5, 4)).ToArray();
 		for (int r = 0; r < g.Country.Length; r++) {
 			for (int d = 0; d < g.Country[r].demography.Length; d++) {
 				float[] w = cs.Select(c => weight(c, r, d)).ToArray();
@@ -629,7 +632,8 @@ public class GameManager : MonoBehaviour {
 				float[] cell = w.Select((x, i) => Mathf.Max(0, (total > 0 ? x / total : 0) + g.MarketShareBoost[i])).ToArray();
 				float sum = Mathf.Max(1, cell.Sum());
 				for (int i = 0; i < cs.Count; i++) {
-					cs[i].updatemarketshare(r, d, cell[i] / sum);
+					cs[i].updatemarketshare(r, d, total > 0 ? w[i] / total : 0);
+					cells[i].regionincrement[r].demographyincrement[d] = cell[i] / sum;
 					shown[i] += Mathf.Clamp01(cell[i] / sum + g.MarketShareIncrement[i].regionincrement[r].demographyincrement[d]) * g.Country[r].demography[d].precentage / 100f * g.Country[r].population / pop;
 				}
 			}
@@ -637,6 +641,7 @@ public class GameManager : MonoBehaviour {
 		foreach (Company c in cs) c.updatemarketshare();
 		g.updateresult();
 		_marketshare = shown;
+		_cellshares = cells;
 	}
 
 	public void updateMarketShare() {
@@ -644,13 +649,10 @@ public class GameManager : MonoBehaviour {
 		if (hud()) UiHUD.UpdateMarketShare();
 	}
 
+	/// <summary>Each company's shown share per region and group, boost included, as the last computeshares left it.</summary>
 	public marketincrement[] getallmarketingdetail() {
-		return companies().Select(c => {
-			marketincrement m = new marketincrement(5, 4);
-			for (int r = 0; r < 5; r++)
-				for (int d = 0; d < 4; d++) m.regionincrement[r].demographyincrement[d] = c.getmarketshare(r, d);
-			return m;
-		}).ToArray();
+		if (_cellshares.Length != GameInstance.CompetitorList.Count + 1) computeshares();
+		return _cellshares;
 	}
 
 	public void addboostcompanymarketshare(float value, int companyIndex) {
@@ -678,12 +680,20 @@ public class GameManager : MonoBehaviour {
 	#region FURNITURE
 	public void AddFurniture(Furniture f) {
 		GameInstance.CompanyProperties.addfurniture(f);
+		boostfurniture(f, 1);
 		if (furnituremanager != null) { furnituremanager.addfurniture(f); furnituremanager.checkallcondition(); }
 	}
 
 	public void DeleteFurniture(Furniture f) {
 		GameInstance.CompanyProperties.removefurniture(f);
+		boostfurniture(f, -1);
 		if (furnituremanager != null) { furnituremanager.removefurniture(f); furnituremanager.checkallcondition(); }
+	}
+
+	/// <summary>An owned piece adds its four stats to the company's boosts (sign 1), a removed one takes them off (sign -1).</summary>
+	void boostfurniture(Furniture f, int sign) {
+		Dictionary<string, float> b = GameInstance.CompanyProperties.StatsBoost;
+		b["tech"] += sign * f.tech; b["usability"] += sign * f.usability; b["aesthetic"] += sign * f.aesthetic; b["marketing"] += sign * f.marketing;
 	}
 
 	public bool alreadyhavebetterquality(Furniture f) {
@@ -943,7 +953,7 @@ public class GameManager : MonoBehaviour {
 	/// <summary>Applies and stores the settings (SaveLoad.Save writes them with the games, so not while saving is blocked).</summary>
 	public void updatevolsetting() {
 		applyvolume();
-		if (!GameInstance.Disablesave && state != gamestate.gameover) SaveLoad.Save(storystate());
+		if (!GameInstance.Disablesave && !GameInstance.Gameover && state != gamestate.gameover) SaveLoad.Save(storystate());
 	}
 	#endregion
 

@@ -107,6 +107,9 @@ public class SettingsTests
 		hud.resumemusic();
 		Assert.True(gm.bgmSource.isPlaying);
 		Assert.Equal(next + " ", shown());
+		gm.bgmSource.Stop();	// the track ends: the next one plays and the HUD names it
+		Scene.Frames(1);
+		Assert.Equal(songs[(i + 2) % songs.Length] + " ", shown());
 
 		SaveLoad.Load();
 		Assert.Equal(0.3f, GameManager.GameSetting.Bgm);

@@ -48,6 +48,7 @@ public class ShopTests
 
 		shop.buyanim.SendMessage("moveend");	// the animation event
 		Assert.Equal(3, Assert.Single(c.FurnitureList).furnitureindex);
+		Assert.Equal(1, c.StatsBoost["tech"]);	// the desk's "Tech +1"
 		Assert.False(Shown(shop, 3));
 		Assert.True(Shown(shop, 10));	// the better desk stays on offer
 		Assert.False(shop.gameObject.activeSelf);
@@ -67,6 +68,7 @@ public class ShopTests
 
 		GameManager.Instance.DeleteFurniture(list[10]);
 		Assert.Empty(c.FurnitureList);
+		Assert.Equal(0, c.StatsBoost["tech"]);
 		shop.gameObject.SetActive(false);
 		shop.gameObject.SetActive(true);
 		Assert.True(Shown(shop, 3) && Shown(shop, 10));

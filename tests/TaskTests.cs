@@ -126,20 +126,23 @@ public class TaskTests
 		gm.AddFurniture(DataStore.Instance.FurnitureList[0]);
 		Param(eventname.broken, unlocktrigger.FurnitureMinimumMonth, 1);
 		gm.addevent(new eventtemp(eventname.magazine, "t", "bad", "Daily Byte"));
+		Scene.Run(new BoostMarketShare { Percentage = 5 }, new AddMarketShare { Marketshare = 8 }, new SetMarketShare { NewShare = 30 });
+		Boot.RunDays(7);	// the added share eases in over the days
+		Assert.Equal(0.30f, gm.currentmarketshare[0], 3);
 		g.Availablecontract.Clear();
-		float share = g.CompanyMarketShare;
+		float boost = g.BoostCompanyMarketShare, users = gm.ActualUser;
 
-		Scene.Run(new SetMarketShare { NewShare = 25 }, new AddMarketShare { Marketshare = 5 },
+		Scene.Run(new BoostNumberOfUserByPercentage { Percentage = 10 },
 			new MagazineDialog { EventName = eventname.magazine, marketingincrement = 3, TechBad = new[] { "[site] calls it slow." },
 				replace = new[] { new textreplace { texttag = "[site]", replacevar = 3 } } },
-			new BoostMarketShare { Percentage = 20 }, new BoostNumberOfUserByPercentage { Percentage = 10 },
+			new BoostMarketShare { Percentage = 20 },
 			new AddCompetitor { CompanyName = "Huba", featureammount = 2 },
 			new AddCompetitorIndex { index = 0, featureammount = 1 }, new AddCompetitorIndex { index = 9 },
 			new AddAvailableResearch { ResearchName = "Encryption" }, new RefreshContract(), new RemoveFurnitureEvent());
 
-		Assert.Equal(0.25f - share + 0.05f - 0.03f + 0.2f, g.BoostCompanyMarketShare, 4);
+		Assert.Equal(boost - 0.03f + 0.2f, g.BoostCompanyMarketShare, 4);
 		Assert.Equal("Daily Byte calls it slow.", GameProggress.Instance.messageboxlist.Last().content);
-		Assert.Equal(10, g.BoostUser, 3);
+		Assert.Equal(users / 10, g.BoostUser, 3);
 		Assert.Equal(new[] { "Huba:2", "Rival Labs:1" }, g.CompetitorList.Select(x => x.CompanyName + ":" + x.CompanyFeatures.Count));
 		Assert.Contains(c.AvailableResearch, r => r.Name == "Encryption");
 		Assert.Equal(Enumerable.Repeat("Bakery Website", 5), g.Availablecontract.Select(x => x.ContractName));	// the first list: the easiest
@@ -223,8 +226,12 @@ public class TaskTests
 		Assert.False(System.IO.File.Exists(save));
 		Scene.Run(new EnableSave());
 		Assert.True(System.IO.File.Exists(save));
-		Scene.Run(new ShowGameOver());
+		Scene.Run(new ShowGameOver { gameovertype = 1 });	// an ending that keeps the saves
 		Assert.True(g.Gameover);
+		System.IO.File.Delete(save);
+		gm.savegame();
+		gm.updatevolsetting();
+		Assert.False(System.IO.File.Exists(save));
 	}
 
 	[Fact]
