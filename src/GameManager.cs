@@ -629,10 +629,11 @@ public class GameManager : MonoBehaviour {
 			for (int d = 0; d < g.Country[r].demography.Length; d++) {
 				float[] w = cs.Select(c => weight(c, r, d)).ToArray();
 				float total = w.Sum() + GameProperties.Instance.marketingoffset;
-				float[] cell = w.Select((x, i) => Mathf.Max(0, (total > 0 ? x / total : 0) + g.MarketShareBoost[i])).ToArray();
+				float[] share = w.Select(x => total > 0 ? x / total : 0).ToArray();
+				float[] cell = share.Select((x, i) => Mathf.Max(0, x + g.MarketShareBoost[i])).ToArray();
 				float sum = Mathf.Max(1, cell.Sum());
 				for (int i = 0; i < cs.Count; i++) {
-					cs[i].updatemarketshare(r, d, total > 0 ? w[i] / total : 0);
+					cs[i].updatemarketshare(r, d, share[i]);
 					cells[i].regionincrement[r].demographyincrement[d] = cell[i] / sum;
 					shown[i] += Mathf.Clamp01(cell[i] / sum + g.MarketShareIncrement[i].regionincrement[r].demographyincrement[d]) * g.Country[r].demography[d].precentage / 100f * g.Country[r].population / pop;
 				}
