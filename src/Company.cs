@@ -240,7 +240,7 @@ public class Company
     public int companylevel
     {
         get {
-            List<OfficeData> tempoffice = DataStore.Instance.office.Where(x => x.officeID == GameManager.GameInstance.CompanyProperties.companyID).ToList();
+            List<OfficeData> tempoffice = DataStore.Instance.office.Where(x => x.officeID == companyID).ToList();
             if (tempoffice.Count < 1) { return 0; }
             return tempoffice[0].officelevel;
         }
@@ -327,10 +327,11 @@ public class Company
     }
     #endregion
 
-    public Company(Company copy)
+    public Company(Company copy) : this()
     {
         PlayerName = copy.PlayerName;
         CompanyName = copy.CompanyName;
+        CompanyProfile = copy.CompanyProfile;
         Playtime = copy.Playtime;
         CompanyValue = copy.CompanyValue;
         Board = new List<Board>();
@@ -338,12 +339,12 @@ public class Company
         Employees = new List<Employee>();
         foreach (Employee temp in copy.Employees) { Employees.Add(new Employee(temp)); }
 
-        _furniturelist = copy._furniturelist;
+        _furniturelist = new List<furnituredatehelper>(copy._furniturelist);
 
-        Stats = copy.Stats;
-        StatsBoost = copy.StatsBoost;
+        Stats = copy.Stats.ToDictionary(x => x.Key, x => new FloatWithMax(x.Value.Value, x.Value.Min, x.Value.Max));
+        StatsBoost = new Dictionary<string, float>(copy.StatsBoost);
 
-        Comfort = copy.Comfort;
+        Comfort = new FloatWithMax(copy.Comfort.Value, copy.Comfort.Min, copy.Comfort.Max);
 
         Cash = copy.Cash;
 
@@ -363,6 +364,11 @@ public class Company
         foreach (int temp in copy.AvailableFeatures) { AvailableFeatures.Add(temp); }
         foreach (Research temp in copy.CompanyResearch) { CompanyResearch.Add(new Research(temp)); }
         foreach (Research temp in copy.AvailableResearch) { AvailableResearch.Add(new Research(temp)); }
+
+        foreach (contractresult temp in copy.Companycontract) { Companycontract.Add(new contractresult(temp)); }
+        Companymarketing = new List<MarketingResult>(copy.Companymarketing);
+        Companyinvestor = new List<investorshare>(copy.Companyinvestor);
+        _companyrating = copy._companyrating;
     }
 
     public void UpdateAdvancement() {
@@ -445,6 +451,7 @@ public class Company
     }
 
     public int GetAverageEmployeeMotivation() {
+        if (_employees.Count == 0) { return 0; }
         return (int)_employees.Average(x=>x.Motivation.Value);
     }
 

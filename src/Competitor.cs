@@ -39,6 +39,7 @@ public class Competitor: Company {
         scoreoffest = _featurescoreoffest;
         this._featuredelayrate = _featuredelayrate;
         this._featuredelayoffest = _featuredelayoffest;
+        _marketingPoint = _marektingpoint;
         CompanyFeatures = new List<FeatureResult>();
         AvailableFeatures = new List<int>();
         actionprobability = act;
@@ -53,9 +54,10 @@ public class Competitor: Company {
         scoreoffest = copy.scoreoffest;
         _featuredelayrate = copy._featuredelayrate;
         _featuredelayoffest = copy._featuredelayoffest;
+        _marketingPoint = copy._marketingPoint;
 
-        Stats = copy.Stats;
-        StatsBoost = copy.StatsBoost;
+        Stats = copy.Stats.ToDictionary(x => x.Key, x => new FloatWithMax(x.Value.Value, x.Value.Min, x.Value.Max));
+        StatsBoost = new Dictionary<string, float>(copy.StatsBoost);
         actionprobability = copy.actionprobability;
 
         CompanyFeatures = new List<FeatureResult>();

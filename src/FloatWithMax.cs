@@ -13,9 +13,9 @@ public class FloatWithMax {
 
     public FloatWithMax(float _value = 0, float _min = 0, float _max = float.MaxValue)
     {
-        Value = _value;
         Min = _min;
         Max = _max;
+        Value = _value;
     }
 
 	public float Min { 

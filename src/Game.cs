@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
+using System.Linq;
 
 /// <summary>
 /// One saved playthrough. Nested objects and lists are rebuilt by the copy constructor; the story
@@ -178,7 +179,10 @@ public class Game
 		Totaluser = copy.Totaluser;
 
 		disablesave = copy.disablesave;
-		MarketShareBoost = copy.MarketShareBoost;
+		MarketShareBoost = (float[])copy.MarketShareBoost?.Clone();
+		MarketShareIncrement = copy.MarketShareIncrement.Select(m => new marketincrement { regionincrement = m.regionincrement.Select(r => new regionincrement { demographyincrement = (float[])r.demographyincrement.Clone() }).ToArray() }).ToArray();
+		Userincrement = copy.Userincrement;
+		Useroffset = copy.Useroffset;
 		
 		VacationOnProgress = new List<VacationProggress>();
 		foreach (var item in copy.VacationOnProgress)
@@ -277,7 +281,7 @@ public class Game
 		Gameover = copy.Gameover;
 		BoostCompanyMarketShare = copy.BoostCompanyMarketShare;
 		PlayerName = copy.PlayerName;
-		Objective = copy.Objective;
+		Objective = new List<string>(copy.Objective);
 		Marketoffset = copy.Marketoffset;
 		
 		Gameovercount = copy.Gameovercount;
@@ -291,6 +295,7 @@ public class Game
 		Trainingcount = copy.Trainingcount;
 
 		PlayerID = copy.PlayerID;
+		Eventresponse = new Dictionary<eventname, int>(copy.Eventresponse);
 	}
 
 

@@ -226,9 +226,9 @@ public class countryproperties
 }
 
 /// <summary>
-/// Not Serializable, so the Inspector does not show regionname, and any setup has to come from
-/// code.
+/// One region of the regionname array set in the Inspector: its name and population.
 /// </summary>
+[Serializable]
 public class regionrandomhelper
 {
   public string name;

@@ -123,6 +123,12 @@ public class GameTests
 	{
 		Game g = Scene.NewGame();
 		SaveLoad.savedGames[1].CompanyProperties.CompanyName = "Older";
+		Scene.Run(new AddCompetitorIndex { index = 0 });
+		g.CompanyProperties.CompanyFeatures.Add(new FeatureResult(10001, null, null, 9, 9, 9, 9));
+		GameManager.Instance.seteventresponse(2, eventname.raise);
+		g.Userincrement = 30;
+		g.Useroffset = 0.5f;
+		g.MarketShareIncrement[0].regionincrement[1].demographyincrement[2] = 0.25f;
 		Boot.RunDays(DateTime.DaysInMonth(1, 1));
 
 		Assert.Same(g, SaveLoad.savedGames[0]);
@@ -130,6 +136,26 @@ public class GameTests
 		Assert.NotSame(g, SaveLoad.savedGames[1]);
 		Assert.Equal(new DateTime(1, 2, 1), SaveLoad.savedGames[1].Date);
 		Assert.Equal("Ada's Company", SaveLoad.savedGames[1].CompanyProperties.CompanyName);
+		// the backup holds what the game held, and keeps it while the game goes on
+		Game back = SaveLoad.savedGames[1];
+		Company c = g.CompanyProperties, bc = back.CompanyProperties;
+		Assert.Equal(2, back.Eventresponse[eventname.raise]);
+		Assert.Equal(new[] { g.Userincrement, g.Useroffset, g.MarketShareIncrement[0].regionincrement[1].demographyincrement[2] }, new[] { back.Userincrement, back.Useroffset, back.MarketShareIncrement[0].regionincrement[1].demographyincrement[2] });
+		SaveLoad.currentgame = 1;
+		GameManager.Instance.updateMarketShare();	// as continuing the backup does
+		SaveLoad.currentgame = 0;
+		Assert.True(bc.getmarketshare(1, 2) > 0);
+		Assert.Equal(c.getmarketshare(1, 2), bc.getmarketshare(1, 2));
+		Func<float[]> held = () => new[] { back.BoostCompanyMarketShare, bc.Stats["tech"].Value, bc.StatsBoost["tech"], bc.Comfort.Value, back.CompetitorList[0].Stats["tech"].Value, back.Objective.Count, bc.FurnitureList.Count };
+		float[] before = held();
+		g.BoostCompanyMarketShare += 0.5f;
+		GameManager.Instance.addobjective("Hire");
+		c.Stats["tech"].Value += 5;
+		c.StatsBoost["tech"] += 5;
+		c.Comfort.Value += 5;
+		c.addfurniture(DataStore.Instance.FurnitureList[0]);
+		g.CompetitorList[0].Stats["tech"].Value += 5;
+		Assert.Equal(before, held());
 		SaveLoad.Load();
 		Assert.Equal(new[] { "Ada's Company", "Ada's Company", "Older" }, SaveLoad.savedGames.Select(s => s.CompanyProperties.CompanyName));
 	}
