@@ -49,7 +49,7 @@ public class ContractProggress
 
     /// <summary>
     /// The staff list is copied element by element. The sorted lists and Answer are shared with the
-    /// source by reference.
+    /// source by reference; the image and the points gathered so far carry over.
     /// </summary>
     public ContractProggress(ContractProggress copy)
     {
@@ -74,6 +74,10 @@ public class ContractProggress
         Activity = new ActivityProgress(copy.Activity.Begin, copy.Activity.End);
         Answer = copy.Answer;
         _basetime = copy._basetime;
+        imgIndex = copy.imgIndex;
+        Featurepoint = copy.Featurepoint;
+        Featurepoinu = copy.Featurepoinu;
+        Featurepoina = copy.Featurepoina;
     }
 
     public ActivityProgress Activity

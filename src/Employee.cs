@@ -68,8 +68,7 @@ public class Employee
 	/// </summary>
 	/// <value>Its a Dictionary contains stats</value>
 	public Dictionary<string,FloatWithMax> Stats{
-		// Lazy initialization also replaces Skillslist with an empty list, so skills added before
-		// the first Stats access are lost.
+		// Lazy initialization keeps the skills and the activity set before the first Stats access.
 		get{ 
 			if (_stats == null) {
 				initStats ();
@@ -227,13 +226,13 @@ public class Employee
 	/// </summary>
 	void initStats()
 	{
-		Skillslist = new List<int> ();
+		Skillslist = Skillslist ?? new List<int> ();
 		_stats = new Dictionary<string, FloatWithMax> ();
 		_stats.Add ("tech", new FloatWithMax(9f,0f,50));
 		_stats.Add ("aesthetic", new FloatWithMax(9f,0f,50));
 		_stats.Add ("usability", new FloatWithMax(9f,0f,50));
 		_stats.Add ("marketing", new FloatWithMax(9f,0f,50));
-		_activity = "Free";
+		_activity = _activity ?? "Free";
 	}
 
 

@@ -97,9 +97,11 @@ public class EmployeeBehavior : MonoBehaviour {
 			seekroute ();
 
 		}
+		// Clamped as in setroute, so employee numbers past the desk count share the last desk.
+		int a = Mathf.Clamp (employeenumber, 0, route.mode.Length - 1);
 		// A fired employee still heading to the desk route is left to the switch; otherwise they
 		// leave by the exit route at once and are marked disposed so this runs only once.
-		if (fired && Status != stats.disposed && smove.pathContainer != route.WorkingRoute[employeenumber]) {
+		if (fired && Status != stats.disposed && smove.pathContainer != route.WorkingRoute[a]) {
 			anim.SetInteger ("State", 1);
 			smove.SetPath (route.ExitRoute);
 			Status = stats.disposed;
@@ -132,12 +134,12 @@ public class EmployeeBehavior : MonoBehaviour {
 
 			case stats.goToWork:
 				anim.SetInteger ("State", 1);
-				smove.SetPath (route.WorkingRoute [employeenumber]);
+				smove.SetPath (route.WorkingRoute [a]);
 				break;
 
 			case stats.goToWalk:
 				anim.SetInteger ("State", 1);
-				smove.SetPath (route.ExitWorkingRoute [employeenumber]);
+				smove.SetPath (route.ExitWorkingRoute [a]);
 				break;
 
 			case stats.Walking:
@@ -149,7 +151,7 @@ public class EmployeeBehavior : MonoBehaviour {
 					walkcounter *= 2.5f;
 				} else {
 					Status = stats.goToWork;
-					smove.SetPath(route.WorkingRoute[employeenumber]);
+					smove.SetPath(route.WorkingRoute[a]);
 				}
 
 				break;
@@ -363,8 +365,8 @@ public class EmployeeBehavior : MonoBehaviour {
     }
 		anim.SetInteger ("State", 1);
 		Status = stats.vacation;
-		// Stays paused until the pending goWait or a later path change resumes it.
-		smove.Pause (0);
+		// Resumed, as in fire2, so a walk held by a trigger goes on and ends.
+		smove.Resume ();
 	}
 
 

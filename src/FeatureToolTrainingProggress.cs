@@ -50,7 +50,7 @@ public class FeatureToolTrainingProggress
 
 	public void applyeffect()
     {
-		if (employeename != string.Empty && featuretoolID != -1)
+		if (!string.IsNullOrEmpty(employeename) && featuretoolID != -1)
 		{
 			Debug.Log("apply");
 			// Adds the tool id to the skills list with no check for duplicates.

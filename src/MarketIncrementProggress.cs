@@ -61,8 +61,8 @@ public class MarketIncrementProggress
     }
     public bool isdone()
     {
-        // Only positive remainders count as pending; negative ones are ignored by this check.
-        return !totalmarketincrement.Any(x => x.regionincrement.Any(d => d.demographyincrement.Any(f => f > 0)));
+        // Any remainder not yet paid back, a rise or a drop, counts as pending.
+        return !totalmarketincrement.Any(x => x.regionincrement.Any(d => d.demographyincrement.Any(f => f != 0)));
     }
     void Update()
     {

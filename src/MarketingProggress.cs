@@ -37,8 +37,7 @@ public class MarketingProggress
 
     }
     /// <summary>
-    /// Starts a fresh activity from today's date rather than copying the original's timing, and
-    /// Points is not copied.
+    /// Keeps the original's timing and the points gathered so far.
     /// </summary>
     public MarketingProggress(MarketingProggress copy)
     {
@@ -54,7 +53,8 @@ public class MarketingProggress
         }
         Variant = copy.Variant;
         Region = copy.Region;
-        Activity = new ActivityProgress(GameManager.Instance.Date, GameManager.Instance.GetMarketingtime(copy.Marketingindex, copy._employee));
+        Activity = new ActivityProgress(copy.Activity.Begin, copy.Activity.End);
+        Points = copy.Points;
         _employeesort = _employee.OrderByDescending(x => GameManager.Instance.getemployeebyname(x).Stats["marketing"].Value * GameManager.Instance.getemployeebyname(x).geteffeiciency()).ToList();
     }
     public float Points { get { return _points; } set { _points = value; } }
@@ -71,7 +71,7 @@ public class MarketingProggress
         {
             if (i < _employee.Count)
             {
-                Points += GameManager.Instance.getemployeebyname(_employeesort[i]).Stats["tech"].Value * GameManager.Instance.getemployeebyname(_employeesort[i]).geteffeiciency();
+                Points += GameManager.Instance.getemployeebyname(_employeesort[i]).Stats["marketing"].Value * GameManager.Instance.getemployeebyname(_employeesort[i]).geteffeiciency();
             }
             else
             {
@@ -82,8 +82,8 @@ public class MarketingProggress
         // adds a third.
         for (int i = marketing.recommendedemployee; i < _employee.Count; i++)
         {
-            // Points use the tech stat even though sorting used marketing.
-            Points += GameManager.Instance.getemployeebyname(_employeesort[i]).Stats["tech"].Value * GameManager.Instance.getemployeebyname(_employeesort[i]).geteffeiciency() / (_employeesort.Count - marketing.recommendedemployee + 1);
+            // Points use the marketing stat, the one the sorting used.
+            Points += GameManager.Instance.getemployeebyname(_employeesort[i]).Stats["marketing"].Value * GameManager.Instance.getemployeebyname(_employeesort[i]).geteffeiciency() / (_employeesort.Count - marketing.recommendedemployee + 1);
         }
     }
     public float getduration()

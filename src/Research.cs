@@ -52,6 +52,7 @@ public class Research {
 		_cost = copy._cost;
 		Description = copy.Description;
 		Paten = copy.Paten;
+		unlockable = copy.unlockable;
 	}
 
 	public string Description {

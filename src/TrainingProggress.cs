@@ -69,16 +69,16 @@ public class TrainingProggress
                     _employee.Stats["marketing"].Max += i.value;
                     break;
                 case stattype.aesthetic:
-                    _employee.Stats["aesthetic"].Value += Mathf.Max(UnityEngine.Random.Range(i.value - Mathf.CeilToInt(i.value / 2), i.value + 1), 1);
+                    _employee.Stats["aesthetic"].Value += Mathf.Max(UnityEngine.Random.Range(i.value - Mathf.CeilToInt(i.value / 2f), i.value + 1), 1);
                     break;
                 case stattype.tech:
-                    _employee.Stats["tech"].Value += Mathf.Max(UnityEngine.Random.Range(i.value - Mathf.CeilToInt(i.value / 2), i.value + 1), 1);
+                    _employee.Stats["tech"].Value += Mathf.Max(UnityEngine.Random.Range(i.value - Mathf.CeilToInt(i.value / 2f), i.value + 1), 1);
                     break;
                 case stattype.usability:
-                    _employee.Stats["usability"].Value += Mathf.Max(UnityEngine.Random.Range(i.value - Mathf.CeilToInt(i.value / 2), i.value + 1), 1);
+                    _employee.Stats["usability"].Value += Mathf.Max(UnityEngine.Random.Range(i.value - Mathf.CeilToInt(i.value / 2f), i.value + 1), 1);
                     break;
                 case stattype.marketing:
-                    _employee.Stats["marketing"].Value += Mathf.Max(UnityEngine.Random.Range(i.value - Mathf.CeilToInt(i.value / 2), i.value + 1), 1);
+                    _employee.Stats["marketing"].Value += Mathf.Max(UnityEngine.Random.Range(i.value - Mathf.CeilToInt(i.value / 2f), i.value + 1), 1);
                     break;
             }
         }

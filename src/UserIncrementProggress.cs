@@ -17,7 +17,7 @@ public class UserIncrementProggress{
     public void incrementproggress()
     {
         float temp = Mathf.Max(Mathf.CeilToInt(totaluserincrement / 2), 1);
-        temp = Mathf.Min(temp, (int)totaluserincrement);
+        temp = Mathf.Min(temp, totaluserincrement);
         totaluserincrement -= temp;
         GameManager.GameInstance.Userincrement += temp;
     }

@@ -88,6 +88,15 @@ public class OfficeTests
 		Assert.Equal(new Vector3(20, -2, 0), eb.transform.position);
 		Assert.False(eb.Beam);
 
+		o.TriggerState("GoWork");	// off to the desk once more, held on the way by a floor trigger and sent away:
+		Host.Advance(1);
+		eb.wait(60);
+		eb.sendvacation2();
+		Host.Advance(6);	// the walk goes on, and the beam out starts at the desk
+		Assert.Equal(3, anim.GetInteger("State"));
+		eb.Status = stats.work;	// back at the desk, as a vacation's end sets it
+		o.TriggerState("Work");
+
 		gm.FireEmployee(e);
 		Host.Advance(10);
 		Assert.Null(gm.getemployeebehavior(e));

@@ -147,6 +147,8 @@ public class TaskTests
 		Assert.Contains(c.AvailableResearch, r => r.Name == "Encryption");
 		Assert.Equal(Enumerable.Repeat("Bakery Website", 5), g.Availablecontract.Select(x => x.ContractName));	// the first list: the easiest
 		Assert.Empty(c.FurnitureList);
+		Boot.RunDays(7);	// the bad review's drop comes in over the days, in full
+		Assert.All(g.MarketShareIncrement.SelectMany(x => x.regionincrement).SelectMany(r => r.demographyincrement), f => Assert.Equal(0, f));
 	}
 
 	[Fact]

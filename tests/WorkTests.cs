@@ -219,6 +219,10 @@ public class WorkTests
 
 		MarketingProggress m = g.MarketingOnProggress.Single();
 		Assert.Equal(new[] { 1, 0, 0 }, new[] { m.Marketingindex, m.Variant, m.Region });
+		ceo.Stats["tech"].Value = 1;	// weaker in tech than in marketing
+		float points = m.Points;
+		m.domarketing();	// a day's work counts the marketing stat, the one the staff were ranked by
+		Assert.Equal(points + ceo.Stats["marketing"].Value * ceo.geteffeiciency(), m.Points, 3);
 		Transform row = (w.detailpanel1.gameObject.activeSelf ? w.detailpanel1 : w.detailpanel2).Find("Panel/Content/ActiveMarketing/Scroll/ScrollHelper/Content/0");
 		Assert.Equal("Everyone", row.Find("Content/Variant").GetComponent<Text>().text);
 		Assert.False(ceo.Available);
