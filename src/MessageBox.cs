@@ -32,17 +32,17 @@ public class CustomEventMessageBox : ActionTask {
 	public int sound;
 	public string Title="Notification";
 	/// <summary>
-	/// Replacement writes back into the Message field, so after the first run the tags are gone and
-	/// later runs reuse the first values.
+	/// Replacement fills in a copy of Message, so each run shows the event's current values.
 	/// </summary>
 	protected override void OnExecute() {
+		string m=Message;
 		if(EventName!=eventname.none && replace.Length>0){
 			foreach (textreplace rep in replace) {
-				Message=Message.Replace(rep.texttag,GameManager.Instance.getvar(EventName,rep.replacevar));
+				m=m.Replace(rep.texttag,GameManager.Instance.getvar(EventName,rep.replacevar));
 			}
 		}
-		Debug.Log("Message Box : "+Message);
-		GameManager.Instance.ShowMessage(Message,Title,sound,priority,image,null,null,EventName);
+		Debug.Log("Message Box : "+m);
+		GameManager.Instance.ShowMessage(m,Title,sound,priority,image,null,null,EventName);
 		base.OnExecute();
 		EndAction(true);
 	}
@@ -80,15 +80,16 @@ public class CustomEventRandomMessageBox : ActionTask {
 				m=m.Replace(rep.texttag,GameManager.Instance.getvar(EventName,rep.replacevar));
 			}
 		}
+		string[] c=(string[])choice.Clone();
 		for(int i=0;i<choice.Length;i++){
-			matches=regex.Matches(choice[i]);
+			matches=regex.Matches(c[i]);
 			int ml=matches.Count;
 			for(int j=0;j<ml;j++){
-				// e.g. $$15$$ with income 2000 becomes $300. Choices are rewritten in place, so a
-				// second run finds no $$ left.
+				// e.g. $$15$$ with income 2000 becomes $300. A copy of the choices is rewritten, so
+				// each run uses the current income.
 				parse=double.Parse(matches[j].ToString().Replace("$",string.Empty))*GameManager.Instance.getcompanyincome()/100;
 				parse=Math.Round(parse,0);
-				choice[i]=choice[i].Replace(matches[j].ToString(),"$"+parse);
+				c[i]=c[i].Replace(matches[j].ToString(),"$"+parse);
 			}
 		}
 		if(image.Length==1){
@@ -103,7 +104,7 @@ public class CustomEventRandomMessageBox : ActionTask {
 			}
 		}
 		Debug.Log("Message Box : "+m);
-		GameManager.Instance.ShowMessage(m,Title,sound,priority,selectedsprite,choice,null,EventName);
+		GameManager.Instance.ShowMessage(m,Title,sound,priority,selectedsprite,c,null,EventName);
 		base.OnExecute();
 		EndAction(true);
 	}
@@ -141,17 +142,18 @@ public class CustomEventMessageBoxWithChoice : ActionTask {
 	public int sound;
 	public string Title="Notification";
 	/// <summary>
-	/// Same in-place rewrite of Message as CustomEventMessageBox.
+	/// Same replacement into a copy of Message as CustomEventMessageBox.
 	/// </summary>
 	protected override void OnExecute() {
+		string m=Message;
 		if(EventName!=eventname.none && replace.Length>0){
 			foreach (textreplace rep in replace) {
-				Message=Message.Replace(rep.texttag,GameManager.Instance.getvar(EventName,rep.replacevar));
+				m=m.Replace(rep.texttag,GameManager.Instance.getvar(EventName,rep.replacevar));
 			}
 		}
 		
-		Debug.Log("Message Box : "+Message);
-		GameManager.Instance.ShowMessage(Message,Title,sound,priority,image,choice,null,EventName);
+		Debug.Log("Message Box : "+m);
+		GameManager.Instance.ShowMessage(m,Title,sound,priority,image,choice,null,EventName);
 		base.OnExecute();
 		EndAction(true);
 	}

@@ -5,7 +5,7 @@ using UnityEngine;
 
 /// <summary>
 /// Action task that picks one employee who joined within the minimum-month window for the given
-/// event and overwrites that employee's salary.
+/// event and raises that employee's salary by salarymodifier percent.
 /// </summary>
 public class RaiseEmployeeSalaryEvent : ActionTask {
     List<Employee> fpool = new List<Employee>();
@@ -21,9 +21,10 @@ public class RaiseEmployeeSalaryEvent : ActionTask {
             }
         }
         if(fpool.Count > 0) {
-            // The salary is replaced, not scaled: a modifier of 5 gives (int)(500 + 5) = 505.
+            // The salary is scaled: a modifier of 5 turns 500 into 525.
             // Nothing changes when no employee is in the window.
-            fpool[Random.Range(0, fpool.Count)].Salary = (int)((salarymodifier * 100) + salarymodifier);
+            Employee e = fpool[Random.Range(0, fpool.Count)];
+            e.Salary = (int)(e.Salary * (100 + salarymodifier) / 100);
         }
 
         base.OnExecute();

@@ -30,8 +30,8 @@ public class WaitInDays : ActionTask
         // Random.Range with ints excludes its upper bound, so an offset of 5 adds 0 to 4 days, and
         // 0 adds nothing.
         GameManager.GameInstance.EventDate = GameManager.GameInstance.EventDate.AddDays(daytowait + Random.Range(0, randomdayoffset));
-        // A week counts as 4 days here, so 2 weeks adds 8 days.
-        GameManager.GameInstance.EventDate = GameManager.GameInstance.EventDate.AddDays((weektowait+Random.Range(0,randomweekoffset))*4);
+        // A week is 7 days, so 2 weeks adds 14 days.
+        GameManager.GameInstance.EventDate = GameManager.GameInstance.EventDate.AddDays((weektowait+Random.Range(0,randomweekoffset))*7);
         // Months are added after days, so end-of-month clamping applies to the date already moved
         // by days.
         GameManager.GameInstance.EventDate = GameManager.GameInstance.EventDate.AddMonths(monthtowait + Random.Range(0, randommonthoffset));

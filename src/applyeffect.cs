@@ -82,10 +82,10 @@ public class applyeffect : ActionTask
                     case 1:
                         break;
                     case 2:
-                        // The choice index is range-checked, but the effect list of that choice is
-                        // iterated without a null check.
+                        // The choice index is range-checked, and a null effect list applies nothing.
                         if (DataStore.Instance.investordata[investorindex].requestevent[eventindex].choice != null &&
-                            DataStore.Instance.investordata[investorindex].requestevent[eventindex].choice.Length >choice) {
+                            DataStore.Instance.investordata[investorindex].requestevent[eventindex].choice.Length >choice &&
+                            DataStore.Instance.investordata[investorindex].requestevent[eventindex].choice[choice].action.effect != null) {
                             foreach (var e in DataStore.Instance.investordata[investorindex].requestevent[eventindex].choice[choice].action.effect) {
                                 addeffect(e.type, e.value);
                             }
@@ -100,10 +100,11 @@ public class applyeffect : ActionTask
                         break;
                     case 2:
                         // Both the choice and response indexes are bounds-checked before the
-                        // response effects are read.
+                        // response effects are read; a null effect list applies nothing.
                         if (DataStore.Instance.investordata[investorindex].requestevent[eventindex].choice != null &&
                             DataStore.Instance.investordata[investorindex].requestevent[eventindex].choice.Length > choice&&
-                            DataStore.Instance.investordata[investorindex].requestevent[eventindex].choice[choice].response.Length > response) {
+                            DataStore.Instance.investordata[investorindex].requestevent[eventindex].choice[choice].response.Length > response&&
+                            DataStore.Instance.investordata[investorindex].requestevent[eventindex].choice[choice].response[response].effect != null) {
                             foreach (var e in DataStore.Instance.investordata[investorindex].requestevent[eventindex].choice[choice].response[response].effect) {
                                 addeffect(e.type, e.value);
                             }

@@ -47,6 +47,7 @@ public class TaskTests
 		Employee e = gm.generateEmployee2(3, null);
 		gm.AddEmployee(e);
 		foreach (Employee x in c.Employees) x.Motivation.Value = 40;
+		e.Salary = 500;
 		Param(eventname.raise, unlocktrigger.EmployeeMinimumMonth, 2);
 		gm.addevent(new eventtemp(eventname.raise, e.Employeename));
 		gm.addevent(new eventtemp(eventname.investorask, "2", "0"));	// a request event of investor 0
@@ -73,11 +74,18 @@ public class TaskTests
 		Assert.Equal(new[] { 1f, 2, 3, 4 }, new[] { "tech", "usability", "aesthetic", "marketing" }.Select(k => c.StatsBoost[k]));
 		Assert.Equal(44, c.Employees[0].Motivation.Value, 3);
 		Assert.Equal(88, e.Motivation.Value, 3);
-		Assert.Equal(555, e.Salary);	// set to 5 * 100 + 5, then raised by 10 %
+		Assert.Equal(577, e.Salary);	// 500 raised by 5 %, then by 10 %
 		Assert.Equal(4, c.CompanyFeatures[0].score);
 		Assert.Equal(end, work.End);
 		Assert.Equal(new[] { 2, 2, 1 }, new[] { "Type", "choicecount", "responsecount" }.Select(o.blackboard.GetValue<int>));
 		Assert.Equal(0.05f, g.BoostCompanyMarketShare, 4);	// the choice's popularity effect
+
+		eventchoice yes = DataStore.Instance.investordata[0].requestevent[0].choice[0];
+		yes.action.effect = yes.response[0].effect = null;	// a choice and a response that change nothing
+		cash = c.Cash;
+		Scene.Run(new SetEventType { EventName = eventname.investorask, eventindex = 1, investorindex = 2 }, new SetVar { state = eventstate.choice },
+			new applyeffect { state = eventstate.choice }, new SetVar { state = eventstate.response }, new applyeffect { state = eventstate.response });
+		Assert.Equal(cash, c.Cash);
 	}
 
 	[Fact]
@@ -157,7 +165,7 @@ public class TaskTests
 		FSM fsm = new FSM();
 		fsm.AddState("Quick", new QuickWait { daytowait = 3 });
 		fsm.AddState("Event", new EventWaitInDays { EventName = eventname.hacked, daytowait = 2 });
-		fsm.AddState("Days", new WaitInDays { daytowait = 1, weektowait = 1 });	// a week counts as 4 days
+		fsm.AddState("Days", new WaitInDays { daytowait = 1, weektowait = 1 });	// a week is 7 days
 		fsm.AddState("Seconds", new WaitInSecond { timeToWait = 2 });
 		fsm.AddState("Done", new EventDone { ev = eventname.hacked });
 		fsm.AddTransition("Quick", "Event", new WaitingDone());
@@ -171,8 +179,8 @@ public class TaskTests
 		Assert.Equal(new[] { "Quick", "Event" }, new[] { after(2), after(1) });
 		Assert.Equal(day0.AddDays(5), GameManager.Instance.geteventdate(eventname.hacked));
 		Assert.Equal(new[] { "Event", "Days" }, new[] { after(1), after(1) });
-		Assert.Equal(day0.AddDays(10), g.EventDate);
-		Assert.Equal(new[] { "Days", "Seconds" }, new[] { after(4), after(1) });
+		Assert.Equal(day0.AddDays(13), g.EventDate);
+		Assert.Equal(new[] { "Days", "Seconds" }, new[] { after(7), after(1) });
 		Host.Advance(1.8f);
 		Assert.Equal("Seconds", o.currentStateName);
 		Host.Advance(0.3f);
@@ -244,13 +252,14 @@ public class TaskTests
 		gm.usertemp = 1000;	// income 160
 		gm.addevent(new eventtemp(eventname.poach, "Bob", "Rival Labs"));
 		textreplace[] tags = { new textreplace { texttag = "[who]", replacevar = 1 }, new textreplace { texttag = "[rival]", replacevar = 2 } };
+		ActionTask[] boxes = { new CustomEventMessageBox { EventName = eventname.poach, replace = tags, Message = "[rival] calls [who]." },
+			new CustomEventMessageBoxWithChoice { EventName = eventname.poach, replace = tags, Message = "[who] may go.", choice = new[] { "Keep" } },
+			new CustomEventRandomMessageBox { EventName = eventname.poach, replace = tags, Message = new[] { "[who] got an offer." },
+				image = new Sprite[0], choice = new[] { "Match: $$10$$", "Let go" } } };
 		FSM fsm = new FSM();
 		fsm.AddState("Boxes", new CustomMessageBox { Message = "Hello", Title = "Hi" },
 			new CustomMessageBoxWithChoice { Message = "Pick", choice = new[] { "A", "B" } },
-			new CustomEventMessageBox { EventName = eventname.poach, replace = tags, Message = "[rival] calls [who]." },
-			new CustomEventMessageBoxWithChoice { EventName = eventname.poach, replace = tags, Message = "[who] may go.", choice = new[] { "Keep" } },
-			new CustomEventRandomMessageBox { EventName = eventname.poach, replace = tags, Message = new[] { "[who] got an offer." },
-				image = new Sprite[0], choice = new[] { "Match: $$10$$", "Let go" } },
+			boxes[0], boxes[1], boxes[2],
 			new CustomEmail { Sendername = "Ann", Senderaddress = "ann@example.com", Subject = "Hi", Message = "Welcome to [companyname].", response = new[] { "Thanks" } });
 		fsm.AddState("Mentor", new Email { Sendername = "Mentor", Subject = "Tip", Message = "Hire early.", response = new string[0] });
 		fsm.AddState("Tweets", new TweetCustom { actor = "[companyname]", tweet = "We ship!" }, new TweetCategory { Category = twitkategoty.goodscore, actor = "Fan", count = 3 },
@@ -286,5 +295,12 @@ public class TaskTests
 		string log = System.IO.File.ReadAllLines(System.IO.Path.Combine(Application.persistentDataPath, "proggressdata.json")).Last();
 		Assert.Contains("\"EventName\":\"Launch\",\"EventInformation\":\"story\"", log);
 		Assert.False(hud.transform.FindChild("ButtonLayout/Employee/Child/HireEmployee/Disabled").gameObject.activeSelf);	// the hire button unlocked
+
+		gm.removeevent(eventname.poach);
+		gm.addevent(new eventtemp(eventname.poach, "Carol", "Huba"));	// the same event again, with new values
+		gm.usertemp = 2000;	// income 320
+		Scene.Run(boxes);
+		Assert.Equal(new[] { "Huba calls Carol.", "Carol may go.", "Carol got an offer." }, GameProggress.Instance.messageboxlist.TakeLast(3).Select(m => m.content));
+		Assert.Equal(new[] { "Match: $32", "Let go" }, GameProggress.Instance.messageboxlist.Last().choice);
 	}
 }
