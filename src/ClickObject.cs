@@ -67,6 +67,7 @@ public class ClickObject : MonoBehaviour
         else if (dispose > disposedelay)
         {
             clicked = false;
+            dispose = 0;
         }
         else if (clicked)
         {

@@ -14,6 +14,7 @@ public class UIChirup : MonoBehaviour {
     private Animator anim;
     private bool tweetstarted;
     private bool hide;
+    private Coroutine hiding;
     public List<TweetNode> TweetList = new List<TweetNode>();
 
 
@@ -91,16 +92,20 @@ public class UIChirup : MonoBehaviour {
         TweetNode temp = getweet();
         TweetTransform.FindChild("Text").GetComponent<Text>().text = "<b>" + temp.Name + "</b> " + temp.Tweet;
         hide = true;
-        StartCoroutine(tweethide());
+        hiding = StartCoroutine(tweethide());
     }
 
     /// <summary>
-    /// Manual hide; clearing hide makes the pending tweethide do nothing, so a tweet is never
-    /// hidden twice.
+    /// Manual hide; the pending tweethide is stopped, so a tweet is never hidden twice and the
+    /// next tweet keeps its full chirupdelay.
     /// </summary>
     public void gohide()
     {
         anim.SetTrigger("Click");
+        if (hiding != null)
+        {
+            StopCoroutine(hiding);
+        }
         if (TweetList.Count > 0)
         {
             StartCoroutine(tweetproccess());

@@ -237,15 +237,14 @@ public class UICompanyProfile : MonoBehaviour {
 			_marketing2.parent.gameObject.SetActive (false);
 		}
 		_rent.GetComponent<Text> ().text = GameManager.Instance.shortenNumber (rent) + " $";
-		// Marketing is shown above but is not subtracted from this balance.
-		_balance.GetComponent<Text> ().text = GameManager.Instance.shortenNumber (income-maintenance-salary-rent)+" $";
+		_balance.GetComponent<Text> ().text = GameManager.Instance.shortenNumber (income-maintenance-salary-rent-marketing)+" $";
 		// The share and company rows only appear when investors hold part of the company; with a
 		// 60% player share and a balance of 1,000, the company line shows 600.
 		if (Mathf.RoundToInt(sum) != 100) {
 			_share2.parent.gameObject.SetActive (true);
 			_company.parent.gameObject.SetActive (true);
 			_share2.GetComponent<Text> ().text = Mathf.RoundToInt(sum) + "%";
-			_company.GetComponent<Text> ().text = GameManager.Instance.shortenNumber ((income-maintenance-salary-rent) * sum / 100) + " $";
+			_company.GetComponent<Text> ().text = GameManager.Instance.shortenNumber ((income-maintenance-salary-rent-marketing) * sum / 100) + " $";
 		} else {
 			_share2.parent.gameObject.SetActive (false);
 			_company.parent.gameObject.SetActive (false);

@@ -108,7 +108,7 @@ public class UIStorySelection : MonoBehaviour
             {
                 _choiceButton[i].gameObject.SetActive(true);
                 _choiceButton[i].FindChild("Name").GetComponent<Text>().text = DataStore.Instance.StoryList[i + _page * _choiceButton.Length].StoryName;
-                _choiceButton[i].GetComponent<Image>().sprite = Resources.Load<Sprite>("DummyAsset/"+DataStore.Instance.StoryList[i + _page * _choiceButton.Length].Sprite);
+                _choiceButton[i].GetComponent<Image>().sprite = DataStore.Instance.StoryList[i + _page * _choiceButton.Length].Sprite;
                 Sprite temp = Resources.Load<Sprite>("DummyAsset/" + DataStore.Instance.StoryList[i + _page * _choiceButton.Length].Sprite);
             }
         }

@@ -81,8 +81,8 @@ public class UiMarketing2 : MonoBehaviour
         {
 
             // The cost is checked against cashtemp, but godevelopmarketing deducts it from
-            // CompanyProperties.Cash.
-            if (DataStore.Instance.MarketingList[selectedmarketing].developmentcost <= GameManager.Instance.cashtemp)
+            // CompanyProperties.Cash. With no campaign chosen there is no cost, and the warning below shows.
+            if (selectedmarketing == -1 || DataStore.Instance.MarketingList[selectedmarketing].developmentcost <= GameManager.Instance.cashtemp)
             {
                 selectedmarketing = selectmarketing.GetComponent<UISelectMarketing>().Selectedmarketing;
                 selectedvariant = selectmarketing.GetComponent<UISelectMarketing>().Selectedvariant;
@@ -205,9 +205,8 @@ public class UiMarketing2 : MonoBehaviour
 
     /// <summary>
     /// Returns the colour of the region's leader, but only if its lead passes the threshold. temp
-    /// holds the gap between the winner and whoever led just before it in list order, which is not
-    /// always the runner-up. Example: company 0.30, competitor 0.45, marketingoffset 10 gives a gap
-    /// of 0.15, which is above 0.10, so the competitor colour is used.
+    /// holds the gap between the winner and the runner-up. Example: company 0.30, competitor 0.45,
+    /// marketingoffset 10 gives a gap of 0.15, which is above 0.10, so the competitor colour is used.
     /// </summary>
     Color getcontinentcolor(int region = -1)
     {
@@ -240,6 +239,10 @@ public class UiMarketing2 : MonoBehaviour
                     max = min;
                     // competitorcolor needs at least as many entries as CompetitorList.
                     res = GameProperties.Instance.competitorcolor[i];
+                }
+                else if (max - min < temp)
+                {
+                    temp = max - min;
                 }
             }
         }

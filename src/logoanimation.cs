@@ -17,8 +17,8 @@ public class logoanimation : MonoBehaviour {
 	}
 	
 	GetComponent<Transform>().DOScale(1.2f,1.5f).SetUpdate(true).OnComplete(tes);
-	// From() fades in from alpha 0. It lacks SetUpdate(true), so it stalls while timeScale is 0.
-	GetComponent<SpriteRenderer>().DOFade(0f, 1.9f).From();
+	// From() fades in from alpha 0, on unscaled time like the scale tweens, so it runs while timeScale is 0.
+	GetComponent<SpriteRenderer>().DOFade(0f, 1.9f).From().SetUpdate(true);
 	}
 
 	void tes(){

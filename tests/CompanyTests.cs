@@ -103,6 +103,8 @@ public class CompanyTests
 		double profit = gm.getcompanyincome() - c.CompanyFeatures.Sum(x => x.actualmaintenance) * 4 * gm.usertemp - gm.payEmployeeSalary() - c.getrentcost();
 		Assert.Equal(cash + profit * (100 - inv.share) / 100, c.Cash, 1);
 
+		c.Companymarketing.Add(new MarketingResult(1));	// Online Ads, $50 a day
+		double balance = profit - 50 * 30;
 		hud.openUI("Profile");
 		Func<string, string> text = path => profile.transform.FindChild(path).GetComponent<Text>().text;
 		Assert.Equal("$" + gm.shortenNumber(gm.cashtemp), text(info + "Cash/Ammount"));
@@ -111,6 +113,8 @@ public class CompanyTests
 		Assert.Equal(gm.shortenNumber(gm.getcompanyincome()) + " $", text(fin + "Income/Ammount"));
 		Assert.Equal(gm.shortenNumber(gm.payEmployeeSalary()) + " $", text(fin + "Salary/Ammount"));
 		Assert.Equal(gm.shortenNumber(c.getrentcost()) + " $", text(fin + "Rent/Ammount"));
+		Assert.Equal(gm.shortenNumber(balance) + " $", text(fin + "Balance/Ammount"));
+		Assert.Equal(gm.shortenNumber(balance * (100 - inv.share) / 100) + " $", text(fin + "Company/Ammount"));
 		Assert.Equal(Mathf.RoundToInt(100 - inv.share) + "%", text(info + "PlayerShare/Ammount"));
 		Assert.Equal(Mathf.RoundToInt(inv.share) + "%", text(stock + "CompanyListPanel/R1/Bar/Value"));
 		Assert.False(profile.transform.FindChild(stock + "CompanyListPanel/R2").gameObject.activeSelf);

@@ -39,6 +39,18 @@ public class GameTests
 	}
 
 	[Fact]
+	public void The_logo_fades_in_while_the_game_is_paused()
+	{
+		Scene.Title();
+		GameObject logo = new GameObject("Logo");
+		SpriteRenderer sprite = logo.AddComponent<SpriteRenderer>();
+		logo.AddComponent<logoanimation>().tes2 = new GameObject("Text").transform;
+		Time.timeScale = 0;
+		Host.Advance(2);
+		Assert.Equal(1f, sprite.color.a);
+	}
+
+	[Fact]
 	public void StartGame_starts_the_chosen_story_with_its_default_feature()
 	{
 		Scene.Title();
@@ -47,6 +59,7 @@ public class GameTests
 			.Concat(Enumerable.Range(1, 4).SelectMany(i => new[] { "Panel/ChoiceButton" + i + ":Image", "Panel/ChoiceButton" + i + "/Name:Text" })).ToArray());
 		Scene.Frames();
 		Assert.Equal("1/ 1", s.transform.Find("Panel/PageNumber").GetComponent<UnityEngine.UI.Text>().text);
+		Assert.Same(DataStore.Instance.StoryList[1].Sprite, s.transform.Find("Panel/ChoiceButton2").GetComponent<UnityEngine.UI.Image>().sprite);
 		s.SelectStory(1);
 		s.Begin();
 		Assert.True(s.transform.Find("StartingPanel").gameObject.activeSelf);

@@ -121,5 +121,13 @@ public class MessageTests
 		Assert.Equal("First", line.text);
 		Scene.Frames(70);	// slide in, wait, slide out
 		Assert.Equal("Second", line.text);
+
+		// the feed window: each tweet shows 2 s after the last one left, for chirupdelay (5 s) unless hidden by hand
+		UIChirup feed = Scene.Window<UIChirup>("Feed", null, "Image:Animator", "Image/Text:Text");
+		foreach (string t in new[] { "one", "two", "three" }) feed.addTweet("Bob", t);
+		Host.Advance(2.5f);
+		feed.gohide();	// "two" shows at 4.5 s, until 9.5 s
+		Host.Advance(6.75f);
+		Assert.Equal("<b>Bob</b> two", Text(feed.transform, "Image/Text").text);
 	}
 }

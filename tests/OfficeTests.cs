@@ -102,6 +102,21 @@ public class OfficeTests
 	}
 
 	[Fact]
+	public void A_clicked_lamp_stays_clickable_for_another_disposedelay_then_hides()
+	{
+		Scene.NewGame();
+		GameObject lamp = new GameObject("Lamp");
+		lamp.transform.SetParent(new GameObject("Lamps").transform, false);
+		ClickObject click = lamp.AddComponent<ClickObject>();
+		click.disposedelay = 1;
+		lamp.SendMessage("OnMouseDown");
+		Host.Advance(1.5f);
+		Assert.True(lamp.activeSelf);
+		Host.Advance(1);
+		Assert.False(lamp.activeSelf);
+	}
+
+	[Fact]
 	public void StartDialogue_hides_its_trigger_for_the_dialogue_and_shows_it_at_the_end()
 	{
 		Scene.NewGame();

@@ -249,6 +249,8 @@ public class WorkTests
 		Transform notif = w.selectemployee.Find("Panel/Content/Notif");
 		w.selectregion(0);
 		w.selectmarketing.gameObject.SetActive(true);
+		w.gotoselectemployee();	// no campaign chosen
+		Assert.True(w.selectmarketing.Find("Warning").gameObject.activeSelf);
 		pick.setselectedmarketing(0);
 		pick.setselectedvariant(0);
 		w.gotoselectemployee();
