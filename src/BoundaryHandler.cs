@@ -6,7 +6,7 @@ public class BoundaryHandler : MonoBehaviour {
 	public int floor;
 	public Vector3 targetposition;
 	public Vector3 targetposition2;
-	private Vector3 velo;
+	private Vector3 velo, velo2;
 	private float currentdelay;
 	public bool moving;
 	public float delay = 0.5f;
@@ -42,7 +42,7 @@ public class BoundaryHandler : MonoBehaviour {
 		if (moving) {
 			Vector3 transformvalue = Vector3.SmoothDamp (transform.position, targetposition, ref velo, delay);
 			transform.position = new Vector3 (transform.position.x, transformvalue.y, transform.position.z);
-			Vector3 mainvalue = Vector3.SmoothDamp (Camera.main.transform.position, targetposition2, ref velo, delay);
+			Vector3 mainvalue = Vector3.SmoothDamp (Camera.main.transform.position, targetposition2, ref velo2, delay);
 			Camera.main.transform.position = new Vector3 (Camera.main.transform.position.x, mainvalue.y, Camera.main.transform.position.z);
 			currentdelay -= Time.deltaTime;
 		}

@@ -88,7 +88,7 @@ public class FurnitureManager : MonoBehaviour {
             {
                 foreach (Transform _obj in obj.pos)
                 {
-                    _obj.GetComponent<UnityEngine.UI.Image>().sprite = null;
+                    _obj.GetComponent<SpriteRenderer>().sprite = null;
                 }
             }
         }

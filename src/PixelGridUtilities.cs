@@ -39,6 +39,9 @@ public class PixelGridUtilities
 			Debug.Log ("Transform is null when trying to get pixel perfect position. Returning invalidPosition.");
 			return invalidPosition;
 		}
+		// No anchor could be found (no camera), so there is no snapped position either.
+		if(anchorPosition == invalidPosition)
+			return invalidPosition;
 		
 		// If it has a renderer, use the bounds of the renderer
 		Renderer renderer = t.GetComponent<Renderer>();

@@ -23,7 +23,7 @@ public class RandomAnimationHelper : MonoBehaviour {
                 // Integer Random.Range excludes its upper bound, so +1 lets maximumindex be
                 // picked; 0 and 2 give 0, 1 or 2.
                 StartCoroutine(
-                    random(Random.Range(minimumdelay, maximumdelay + 1f), Random.Range(minimumindex, maximumindex + 1)));
+                    random(Random.Range(minimumdelay, maximumdelay), Random.Range(minimumindex, maximumindex + 1)));
             }
             else {
                 Debug.LogWarning("Maximum Delay < Minimum Delay");
@@ -38,7 +38,7 @@ public class RandomAnimationHelper : MonoBehaviour {
         anim.SetInteger(parametername, index);
         yield return new WaitForSeconds(delay);
         // Each pass starts the next, repeating indefinitely.
-        StartCoroutine(random(Random.Range(minimumdelay, maximumdelay + 1f), Random.Range(minimumindex, maximumindex + 1)));
+        StartCoroutine(random(Random.Range(minimumdelay, maximumdelay), Random.Range(minimumindex, maximumindex + 1)));
     }
 
     // Update is called once per frame

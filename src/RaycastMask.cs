@@ -22,6 +22,9 @@ public class RaycastMask : MonoBehaviour, ICanvasRaycastFilter
     {
         // Read on every call so a changed sprite is honoured.
         _sprite = _image.sprite;
+        // Without a sprite the Image draws a plain rect, so every point of it is a hit.
+        if (_sprite == null)
+            return true;
 
         RectTransform t = (RectTransform)transform;
 

@@ -34,13 +34,13 @@ public class UIEndDemo : MonoBehaviour
     {
         // One slot per row under info, plus a last slot for the label under info2. Every child of
         // info must have a Text component with a Text child at index 0.
-        text = new string[info.childCount + 1];
+        text = text ?? new string[info.childCount + 1];
 
         for (int i = 0; i < info.childCount; i++)
         {
-            // The labels set in the scene are kept so they can be typed back later. Both the label
-            // and its value are cleared so every row starts blank.
-            text[i] = info.GetChild(i).GetComponent<Text>().text;
+            // The labels set in the scene are kept, on the first init only, so they can be typed back
+            // later. Both the label and its value are cleared so every row starts blank.
+            text[i] = text[i] ?? info.GetChild(i).GetComponent<Text>().text;
             info.GetChild(i).GetComponent<Text>().text = string.Empty;
 
             info.GetChild(i).GetChild(0).GetComponent<Text>().text = string.Empty;
@@ -48,7 +48,7 @@ public class UIEndDemo : MonoBehaviour
 
         // The last slot holds the final label taken from info2, so text.Length - 1 points to it
         // and info2 needs at least two Text children.
-        text[text.Length - 1] = info2.GetChild(0).GetComponent<Text>().text;
+        text[text.Length - 1] = text[text.Length - 1] ?? info2.GetChild(0).GetComponent<Text>().text;
         info2.GetChild(0).GetComponent<Text>().text = string.Empty;
 
         info2.GetChild(1).GetComponent<Text>().text = string.Empty;

@@ -9,6 +9,8 @@ using UnityEngine.UI;
 /// </summary>
 public class UIFade : MonoBehaviour
 {
+    Coroutine fadeoutroutine;
+
     void Start()
     {
 
@@ -28,11 +30,11 @@ public class UIFade : MonoBehaviour
 
         if (GameProperties.Instance != null)
         {
-            StartCoroutine(fadeOut(GetComponent<Image>(), GameProperties.Instance.fadedelay));
+            fadeoutroutine = StartCoroutine(fadeOut(GetComponent<Image>(), GameProperties.Instance.fadedelay));
         }
         else
         {
-            StartCoroutine(fadeOut(GetComponent<Image>(), 1));
+            fadeoutroutine = StartCoroutine(fadeOut(GetComponent<Image>(), 1));
         }
     }
 
@@ -40,6 +42,9 @@ public class UIFade : MonoBehaviour
     {
         GetComponent<Image>().enabled = true;
         gameObject.SetActive(true);
+        // A fade-out still running would hide the object under the fade-in.
+        if (fadeoutroutine != null)
+            StopCoroutine(fadeoutroutine);
 
         if (GameProperties.Instance != null)
         {

@@ -308,9 +308,9 @@ public class UIFurniture : MonoBehaviour
     public void executebuy()
     {
         GameManager.Instance.AddFurniture(DataStore.Instance.FurnitureList[selected]);
-        setContent();
-        // lastselected is the slot index on the current page, not the list index.
-        setdetail(lastselected);
+        // Goes back to the bought item's page, which may not be the one shown, and redraws it.
+        changepageinit(selected / 12 - page, false);
+        setdetail(selected % 12);
     }
 
     // Update is called once per frame

@@ -81,7 +81,7 @@ public class UIFurniture2 : MonoBehaviour {
                     if (g.gameObject.name != "Selected")
                         g.color = new Color(g.color.r, g.color.g, g.color.b, 0.5f);
                 }
-                furnitureparent.GetChild(i).FindChild("Lock").gameObject.SetActive(false);
+                furnitureparent.GetChild(i).FindChild("Lock").gameObject.SetActive(true);
             }
             else if (GameManager.Instance.alreadyhavebetterquality(DataStore.Instance.FurnitureList[i]))
             {

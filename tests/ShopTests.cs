@@ -27,6 +27,26 @@ public class ShopTests
 
 	static bool Shown(UIFurniture2 shop, int i) => shop.furnitureparent.GetChild(i).gameObject.activeSelf;
 
+	// The paged shop: twelve slots, each with its highlight, price, picture and lock.
+	static UIFurniture PagedShop()
+	{
+		string[] slots = Enumerable.Range(0, 12).SelectMany(i => new[] { "Panel/List/" + i + ":Image", "Panel/List/" + i + "/Content/Text:Text",
+			"Panel/List/" + i + "/Content/ImageBG/Image:Image", "Panel/List/" + i + "/Lock:Image" }).ToArray();
+		return Scene.Window<UIFurniture>("Furniture Shop", null, f =>
+		{
+			f.Itemlist = f.transform.Find("Panel/List");
+			f.Detail = f.transform.Find("Panel/Detail");
+			f.Notif = f.transform.Find("Panel/Notif");
+			f.BuyButton = f.transform.Find("Panel/Buy");
+			f.pagetransform = f.transform.Find("Panel/Page");
+			f.leftArrow = f.transform.Find("Panel/Left");
+			f.rightArrow = f.transform.Find("Panel/Right");
+			f.buyanim = f.transform.Find("BuyAnimation");
+		}, slots.Concat(new[] { "Panel/Detail/Name:Text", "Panel/Detail/ImageDetail/BG/Image:Image", "Panel/Detail/ImageDetail/Lock:Image",
+			"Panel/Detail/Price/Box/Text:Text", "Panel/Detail/Description:Text", "Panel/Detail/Effect:Text", "Panel/Notif/Icon", "Panel/Notif/Box/Text:Text",
+			"Panel/Buy", "Panel/Page:Text", "Panel/Left", "Panel/Right", "BuyAnimation" }).ToArray());
+	}
+
 	static UIUpgradeOffice Upgrade()
 	{
 		string stats = "Panel/Properties/OfficeDetail/StatDetail/";
@@ -73,11 +93,38 @@ public class ShopTests
 		shop.gameObject.SetActive(true);
 		Assert.True(Shown(shop, 3) && Shown(shop, 10));
 
+		// a piece placed in the office as a sprite leaves it when deleted
+		GameObject plant = new GameObject("Plant", typeof(SpriteRenderer));
+		Scene.Add(plant.transform, "Smoke:Animator,FurnitureAnimation");
+		Object.FindObjectOfType<FurnitureManager>().furnitureposition = new[] { new furnitureposition { type = furnituretype.Bunga, pos = new[] { plant.transform } } };
+		GameManager.Instance.AddFurniture(list[0]);
+		plant.transform.Find("Smoke").SendMessage("changefurniture");	// the animation event
+		Assert.Equal(list[0]._spriteimage, plant.GetComponent<SpriteRenderer>().sprite);
+		GameManager.Instance.DeleteFurniture(list[0]);
+		Assert.Null(plant.GetComponent<SpriteRenderer>().sprite);
+		Assert.Empty(c.FurnitureList);
+
 		GameManager.Instance.Addcash(100 - c.Cash);
 		shop.furnitureparent.GetChild(4).GetComponent<Button>().onClick.Invoke();
 		shop.buyfurniture();
 		Assert.Equal(100, c.Cash);
 		Assert.False(shop.buyanim.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void The_paged_shop_shows_the_piece_it_bought_after_paging_to_a_shorter_page()
+	{
+		Company c = Scene.NewGame().CompanyProperties;
+		List<Furniture> list = DataStore.Instance.FurnitureList;
+		list.AddRange(Enumerable.Range(0, 3).Select(i => new Furniture { FurnitureName = "Stool " + i }));	// a second page of two
+		UIFurniture shop = PagedShop();
+		shop.setdetail(1);
+		shop.changePage(1);
+		shop.buyfurniture();
+		shop.executebuy();	// the end of the animation
+		Assert.Equal(1, Assert.Single(c.FurnitureList).furnitureindex);
+		Assert.Equal(list[1].FurnitureName, shop.Detail.Find("Name").GetComponent<Text>().text);
+		Assert.Equal("You Already Bought This Furniture", shop.Notif.GetChild(1).GetChild(0).GetComponent<Text>().text);
 	}
 
 	[Fact]
