@@ -430,7 +430,7 @@ public class UIEmployeeResearchSelect : MonoBehaviour
         _featureproperties.FindChild("Detail").FindChild("Income").FindChild("Value").GetComponent<Text>().text = "$" + Math.Round((double)(feature.IncomePerUserPerMonth * 0.1f),2) + " ~ $" + Math.Round((double)feature.IncomePerUserPerMonth,2);
         _featureproperties.FindChild("Detail").FindChild("Maintenance Cost").FindChild("Value").GetComponent<Text>().text = "$" + feature.MaintenenceCostPerUserPerMonth;
         // The shown value is four times developmentTime.
-        _featureproperties.FindChild("Detail").FindChild("Development Time").FindChild("Value").GetComponent<Text>().text = "$" + feature.developmentTime * 4;
+        _featureproperties.FindChild("Detail").FindChild("Development Time").FindChild("Value").GetComponent<Text>().text = string.Empty + feature.developmentTime * 4;
         _featureproperties.FindChild("Detail").FindChild("Reccomended Employee").FindChild("Value").GetComponent<Text>().text = string.Empty + feature.RecommendedEmployee;
     }
 

@@ -460,8 +460,10 @@ public class UIEmployeeSelect : MonoBehaviour
 
     public void SetSalary(string salary)
     {
-        // int.Parse throws on empty or non-numeric input, and on values outside the int range.
-        GameManager.GameInstance.CompanyProperties.Employees[Selected].Salary = int.Parse(salary);
+        // Empty or non-numeric input, or a value outside the int range, leaves the salary as it was.
+        int value;
+        if (int.TryParse(salary, out value))
+            GameManager.GameInstance.CompanyProperties.Employees[Selected].Salary = value;
         setDetail(Selected);
     }
 }

@@ -86,7 +86,7 @@ public class UIFeature3 : MonoBehaviour {
 
 		foreach (int f in GameManager.GameInstance.CompanyProperties.AvailableFeatures.Where(x => {
 			return GameManager.GameInstance.CompanyProperties.CompanyFeatures.Count <= 0 || 
-				GameManager.GameInstance.CompanyProperties.CompanyFeatures.Any(d => d.featureID != x);
+				GameManager.GameInstance.CompanyProperties.CompanyFeatures.All(d => d.featureID != x);
 		})) {
 			Feature a = DataStore.Instance.getFeaturebyID (f);
 			if(a.category == featurecategory.generic || a.category == GameManager.GameInstance.CompanyProperties.Companytype || GameManager.GameInstance.CompanyProperties.Companytype == featurecategory.generic){
@@ -139,7 +139,7 @@ public class UIFeature3 : MonoBehaviour {
 
 		foreach (int f in GameManager.GameInstance.CompanyProperties.AvailableFeatures.Where(x => {
 			return GameManager.GameInstance.CompanyProperties.CompanyFeatures.Count <= 0 || 
-				GameManager.GameInstance.CompanyProperties.CompanyFeatures.Any(d => d.featureID != x);
+				GameManager.GameInstance.CompanyProperties.CompanyFeatures.All(d => d.featureID != x);
 		})) {
 			Feature a = DataStore.Instance.getFeaturebyID (f);
 			if (GameManager.Instance.needresearch (a)) {

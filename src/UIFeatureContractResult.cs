@@ -76,9 +76,11 @@ public class UIFeatureContractResult : MonoBehaviour {
     featurereview = DataStore.Instance.getfeaturereview(Featureresult.scoret, Featureresult.scoreu, Featureresult.scorea);
 
 
-    reviewava = featurereview.ava;
-    reviewtext = featurereview.review;
-    reviewname = featurereview.avaname;
+    if (featurereview != null) {
+      reviewava = featurereview.ava;
+      reviewtext = featurereview.review;
+      reviewname = featurereview.avaname;
+    }
   }
   // feature에 대한 재능의 평가 result를 보여줌
   //setdetail에서 실행
@@ -245,7 +247,7 @@ public class UIFeatureContractResult : MonoBehaviour {
     yield return new WaitForSecondsRealtime(0.3f);
     setfeaturereview(true);
     // dialogdone is cleared by setfeaturereview(true) and set again by textanim. When there is no
-    // review it is never cleared, so this wait relies on the value left by the previous run.
+    // review setfeaturereview sets it at once.
     while (!dialogdone) {
       yield return null;
     }
@@ -318,6 +320,10 @@ public class UIFeatureContractResult : MonoBehaviour {
       scoredetail.FindChild("Tech").FindChild("Previous Score").gameObject.SetActive(true);
       scoredetail.FindChild("Usability").FindChild("Previous Score").gameObject.SetActive(true);
       scoredetail.FindChild("Aesthetic").FindChild("Previous Score").gameObject.SetActive(true);
+      resultdetail.FindChild("Score").FindChild("Prev").GetComponent<Text>().text = "Before : " + Math.Round(searchresult.score, 1);
+      scoredetail.FindChild("Tech").FindChild("Previous Score").GetComponent<Text>().text = "Previous Score : " + Math.Round(searchresult.scoret, 1);
+      scoredetail.FindChild("Usability").FindChild("Previous Score").GetComponent<Text>().text = "Previous Score : " + Math.Round(searchresult.scoreu, 1);
+      scoredetail.FindChild("Aesthetic").FindChild("Previous Score").GetComponent<Text>().text = "Previous Score : " + Math.Round(searchresult.scorea, 1);
 
       if (Math.Round(Featureresult.scoret, 1) > Math.Round(searchresult.scoret, 1)) {
         scoredetail.FindChild("Tech").FindChild("ValueText").GetComponent<Text>().color = GameProperties.Instance.Easy;
@@ -616,6 +622,7 @@ public class UIFeatureContractResult : MonoBehaviour {
     //reiview 가 없으면 dialog창을 닫음
     if (featurereview == null) {
       review.parent.gameObject.SetActive(false);
+      dialogdone = true;
       return;
     }
 
@@ -642,6 +649,7 @@ public class UIFeatureContractResult : MonoBehaviour {
 
     if (featurereview == null) {
       review.parent.gameObject.SetActive(false);
+      dialogdone = true;
       return;
     }
 
@@ -668,6 +676,7 @@ public class UIFeatureContractResult : MonoBehaviour {
     }
     review.FindChild("Text").FindChild("BG").FindChild("Content").GetComponent<Text>().text = reviewtext;
     review.FindChild("Avatar").FindChild("BG").FindChild("Image").GetComponent<Image>().sprite = DataStore.Instance.charadata[Contractresult.Imgindex].spriteavatar;
+    review.FindChild("Avatar").FindChild("AvaName").GetComponent<Text>().text = featurereview.avaname;
     for (int i = 0; i < (int)Contractresult.CustomerRating; i++) {
       review.FindChild("Avatar").FindChild("CustomerRating").GetChild(i).gameObject.SetActive(true);
     }

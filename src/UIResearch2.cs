@@ -134,7 +134,7 @@ public class UIResearch2 : MonoBehaviour
     {
         button.FindChild("Name").GetComponent<Text>().text = res.Name;
         button.FindChild("Image").FindChild("ActButton").FindChild("Text").GetComponent<Text>().text = "$" + res._cost;
-        button.FindChild("Desc").GetComponent<Text>().text = "$" + res.Description;
+        button.FindChild("Desc").GetComponent<Text>().text = res.Description;
     }
 
     void OnDisable()

@@ -25,7 +25,9 @@ public class UIResearchScript : MonoBehaviour
 
     public void SetSelected(int a)
     {
-        _selected = a;
+        // An index past the list keeps the research the panel still shows.
+        if (DataStore.Instance.ResearchList.Count > a)
+            _selected = a;
         SetDetail();
     }
 
@@ -54,9 +56,9 @@ public class UIResearchScript : MonoBehaviour
             GameManager.GameInstance.ResearchOnProgress.Add(new ResearchProggress(DataStore.Instance.ResearchList[_selected], _employeelist.GetComponent<UIEmployeeResearchSelect>().GetSelectedEmployee()));
             GameManager.Instance.UpdateProggress();
 
-            // Selection returns to the first entry, but the detail panel is not refreshed until
-            // SetSelected or SetDetail runs again.
+            // Selection returns to the first entry, and the detail panel shows it.
             _selected = 0;
+            SetDetail();
         }
     }
 

@@ -163,6 +163,9 @@ public class UITraining : MonoBehaviour
         {
             _selected = 0;
         }
+        // A skill with no training leaves its slot null; the step goes on past it.
+        for (int i = 0; i < _trainingList.Length && _trainingList[_selected] == null; i++)
+            _selected = (_selected + (a < 0 ? _trainingList.Length - 1 : 1)) % _trainingList.Length;
 
         // Arrows are hidden when the data store holds at most one training, whatever the slot
         // count.
@@ -199,9 +202,9 @@ public class UITraining : MonoBehaviour
             // to the full value; an increment of 5 reads "+ 3 ~ 5".
             int resulttemp = Mathf.CeilToInt(a.value / 2f);
             if (resulttemp > 1)
-                texttemp += a.stat + " + " + resulttemp + " ~ " + a.value;
+                texttemp += a.stat + " + " + resulttemp + " ~ " + a.value + "\n";
             else
-                texttemp += a.stat + " + " + 1 + " ~ " + a.value;
+                texttemp += a.stat + " + " + 1 + " ~ " + a.value + "\n";
 
         }
         _effect.GetComponent<Text>().text = texttemp;

@@ -130,15 +130,18 @@ public class UITraining2 : MonoBehaviour
     }
 
     /// <summary>
-    /// Rebuilds all four cards from scratch, so buttons from a previous employee never stay around.
+    /// Rebuilds a card for each filled slot from scratch, so buttons from a previous employee never
+    /// stay around.
     /// </summary>
     void UpdateTrainingList()
     {
         RemoveAllTraining();
         for (int i = 0; i < _trainingList.Length; i++)
         {
+            // A stat with no training leaves its slot null, and gets no card.
+            if (_trainingList[i] == null)
+                continue;
             Transform but = Instantiate(trainingvacationnode);
-            // A null slot from SetTrainingList would throw inside setprop.
             setprop(but, _trainingList[i]);
             but.SetParent(buttonParent);
             but.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
@@ -207,11 +210,11 @@ void setprop(Transform button, Training training)
             resulttemp = Mathf.CeilToInt((float)(st.value / 2));
             if (resulttemp > 1)
             {
-                texttemp += st.stat + " + " + resulttemp + " ~ " + st.value;
+                texttemp += st.stat + " + " + resulttemp + " ~ " + st.value + "\n";
             }
             else
             {
-                texttemp += st.stat + " + " + 1 + " ~ " + st.value;
+                texttemp += st.stat + " + " + 1 + " ~ " + st.value + "\n";
             }
         }
         button.FindChild("Detail").FindChild("Effect").GetComponent<Text>().text = texttemp;

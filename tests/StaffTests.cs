@@ -138,6 +138,32 @@ public class StaffTests
 	}
 
 	[Fact]
+	public void A_skill_with_no_training_is_passed_over_by_both_training_screens()
+	{
+		Scene.NewGame();
+		UIHUD hud = Office.Hud();
+		Employee e = Newcomer();
+		DataStore.Instance.TrainingList.RemoveAt(1);	// no usability training
+		UITraining2 cards = Scene.Window<UITraining2>("Training", hud.transform.parent, "Panel/List");
+		cards.buttonParent = cards.transform.FindChild("Panel/List");
+		cards.trainingvacationnode = Card();
+		cards.SetSelectedEmployee(e);
+		Assert.Equal(new[] { "Coding Course", "Design Class", "Marketing Seminar" },
+			Enumerable.Range(0, cards.buttonParent.childCount).Select(i => cards.buttonParent.GetChild(i).FindChild("Detail/Name").GetComponent<Text>().text));
+
+		if (EventSystem.current == null) new GameObject("EventSystem").AddComponent<EventSystem>();
+		const string p = "Panel/Content/";
+		UITraining one = Scene.Window<UITraining>("OneTraining", hud.transform.parent, p + "TrainingImage:Image", p + "TrainingName:Text",
+			p + "TrainingDescription:Text", p + "Button/Text:Text", p + "LeftArrowButton", p + "RightArrowButton", p + "TrainingEffect:Text", p + "TrainingTime:Text");
+		one.SetSelectedEmployee(e);
+		Text name = one.transform.FindChild(p + "TrainingName").GetComponent<Text>();
+		one.setSelected(1);
+		Assert.Equal("Design Class", name.text);
+		one.setSelected(-1);
+		Assert.Equal("Coding Course", name.text);
+	}
+
+	[Fact]
 	public void Sendtraining_adds_the_tool_to_the_employees_skills_the_next_day()
 	{
 		Game g = Scene.NewGame();

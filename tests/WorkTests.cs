@@ -76,6 +76,32 @@ public class WorkTests
 	}
 
 	[Fact]
+	public void A_feature_result_without_a_review_ends_and_skipped_for_an_owned_feature_shows_the_earlier_scores()
+	{
+		Game g = NewGame();
+		UIHUD hud = Office.Hud();
+		DataStore d = DataStore.Instance;
+		foreach (FeatureReview r in new[] { d.featurereviewneutral, d.featurereviewgoodtech, d.featurereviewbadtech, d.featurereviewgoodusab,
+			d.featurereviewbadusab, d.featurereviewgoodaes, d.featurereviewbadaes }) r.review = new string[0];
+		FeatureProggress f = new FeatureProggress(10001, new List<string> { g.CompanyProperties.Employees[0].Employeename }, new float[] { 3, 3, 4 });
+		g.FeatureOnProgress.Add(f);
+		Until(() => Shown(hud, "FeaturePanel2"));
+		Transform panel = hud.Result.Find("FeaturePanel2"), skip = panel.Find("FeaturePanelLayout/Skip");
+		Until(() => !skip.gameObject.activeSelf);	// the animation ends with no review to show
+		Assert.False(panel.Find("FeaturePanelLayout/Content/Review").gameObject.activeSelf);
+		hud.transform.parent.Find("Feature").gameObject.AddComponent<UIFeature3>();	// UIHUD hands it the features the release unlocks
+		hud.Result.GetComponent<UIResult>().applyresult();
+		FeatureResult done = g.CompanyProperties.CompanyFeatures.Single();
+
+		panel.GetComponent<UIFeatureContractResult>().setdetail(f);	// the owned feature's next result, skipped at once
+		panel.GetComponent<UIFeatureContractResult>().stopfeatureanimation();
+		Transform score = panel.Find("FeaturePanelLayout/Content/ScoreDetailLayout");
+		Assert.Equal(new[] { done.scoret, done.scoreu, done.scorea }.Select(x => "Previous Score : " + Math.Round(x, 1)),
+			new[] { "Tech", "Usability", "Aesthetic" }.Select(s => score.Find(s + "/Previous Score").GetComponent<Text>().text));
+		Assert.Equal("Before : " + Math.Round(done.score, 1), panel.Find("FeaturePanelLayout/Content/Result/Score/Prev").GetComponent<Text>().text);
+	}
+
+	[Fact]
 	public void A_feature_is_refused_without_the_cash_or_outside_the_company_focus()
 	{
 		Game g = NewGame();
@@ -196,6 +222,31 @@ public class WorkTests
 		Assert.True(c.containAvailableResearch("Encryption"));
 		Assert.True(ceo.Available);
 		Assert.Empty(g.ResearchOnProgress);
+	}
+
+	[Fact]
+	public void The_research_list_starts_the_research_its_panel_shows()
+	{
+		Game g = NewGame();
+		for (int i = 0; i < 2; i++) GameManager.Instance.AddEmployee(GameManager.Instance.generateEmployee2(1, new string[0]));
+		Transform t = Place(null, "Research");
+		UIEmployeeResearchSelect staff = Win<UIEmployeeResearchSelect>(Place(t, "SelectEmployee"), "employeeNode=Node buttonParent=Panel/Content/List", Staff);
+		Build(t, "ResearchDetail/{ResearchName|ResearchPrice|ResearchDesc|ResearchScope}:Text");
+		UIResearchScript w = t.gameObject.AddComponent<UIResearchScript>();
+		t.gameObject.SetActive(true);
+		staff.gameObject.SetActive(true);
+		Text shown = t.Find("ResearchDetail/ResearchName").GetComponent<Text>();
+
+		w.SetSelected(1);
+		for (int i = 0; i < 3; i++)
+		{
+			if (i == 2) w.SetSelected(DataStore.Instance.ResearchList.Count);	// past the list: the panel keeps what it shows
+			string name = shown.text;
+			staff.UpdateEmployeeList();
+			Click(staff.transform.Find("Panel/Content/List").GetChild(i));
+			w.goResearch();	// the first time the second research, then again without choosing
+			Assert.Equal(name, g.ResearchOnProgress[i].ResearchID.Name);
+		}
 	}
 
 	[Fact]
@@ -322,15 +373,17 @@ public class WorkTests
 		Win<UISelectMarketing>(Place(t.Find("MarketingPanel"), "SelectMarketing"), "marketinglist=List variantlist=Variants/List warning=Warning",
 			"List/{0|1}/{SelectedBG:Image|Image:Image|Content/{Name|Name/DevCost|Cost|Desc}:Text}", "Variants:HorizontalLayoutGroup",
 			"Variants/List/{0|1}/{SelectedBG|Name:Text|Desc:Text}", "Warning~");
-		Win<UIEmployeeResearchSelect>(Place(t, "EmployeeList"), "employeeNode=Node buttonParent=Panel/Content/List",
-			"Panel/Content/{{Available|Button/Text|Scope}:Text|Notif~|List}", "Node{:Button|/{{Name|Image/Text}:Text|Image (1)/Image:Image|SelectedBG|"
-			+ "Emoticon/Emoticon:Image|BG:Image|{Tech|Usability|Aesthetic|Marketing|Motivation}/{Ammount:Text|BarBG/Bar:Image}}}");
+		Win<UIEmployeeResearchSelect>(Place(t, "EmployeeList"), "employeeNode=Node buttonParent=Panel/Content/List", Staff);
 		UiMarketing2 w = Win<UiMarketing2>(t, "selectemployee=EmployeeList selectmarketing=MarketingPanel/SelectMarketing detailpanel1=Panel1 detailpanel2=Panel2",
 			"{Panel1|Panel2}/Panel/{Title:Text|Content/DemographyContent/Content|Content/ActiveMarketing/Scroll/ScrollHelper/Content/{0|1}/"
 			+ "{Image:Image|{MarketingName|Content/Variant|Content/Date|Score/Value|Proggress/Value}:Text|Proggress/Frame/Fill:Image}}");
 		w.gameObject.SetActive(true);
 		return w;
 	}
+
+	/// <summary>The children of the staff picker UIEmployeeResearchSelect.</summary>
+	static readonly string[] Staff = { "Panel/Content/{{Available|Button/Text|Scope}:Text|Notif~|List}", "Node{:Button|/{{Name|Image/Text}:Text|Image (1)/Image:Image|SelectedBG|"
+		+ "Emoticon/Emoticon:Image|BG:Image|{Tech|Usability|Aesthetic|Marketing|Motivation}/{Ammount:Text|BarBG/Bar:Image}}}" };
 
 	/// <summary>The staff picker (UIEmployeeResearchSelect2) of a feature, contract or research window, closed.</summary>
 	static void Picker(Transform window)
