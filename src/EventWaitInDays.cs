@@ -31,8 +31,8 @@ public class EventWaitInDays : ActionTask
     {
         _beginday = GameManager.GameInstance.Date;
         _beginday = _beginday.AddDays(daytowait + UnityEngine.Random.Range(0, randomdayoffset));
-        // As in WaitInDays, a week counts as 4 days and random offsets exclude their upper bound.
-        _beginday = _beginday.AddDays((weektowait + UnityEngine.Random.Range(0, randomweekoffset)) * 4);
+        // As in WaitInDays, a week is 7 days and random offsets exclude their upper bound.
+        _beginday = _beginday.AddDays((weektowait + UnityEngine.Random.Range(0, randomweekoffset)) * 7);
         _beginday = _beginday.AddMonths(monthtowait + UnityEngine.Random.Range(0, randommonthoffset));
         _beginday = _beginday.AddYears(yeartowait + UnityEngine.Random.Range(0, randomyearoffset));
         GameManager.Instance.seteventdate(EventName,_beginday);

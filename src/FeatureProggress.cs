@@ -73,7 +73,7 @@ public class FeatureProggress
         }
     }
     /// <summary>
-    /// Feature points are not copied, so the copy's totals start at 0.
+    /// The feature points gathered so far carry over to the copy.
     /// </summary>
     public FeatureProggress(FeatureProggress copy)
     {
@@ -96,6 +96,9 @@ public class FeatureProggress
         this.Proggress = copy.Proggress;
         this._basetime = copy.Basetime;
         this.Activityhelper = copy.Activityhelper;
+        this._featurepoint = copy._featurepoint;
+        this._featurepoinu = copy._featurepoinu;
+        this._featurepoina = copy._featurepoina;
     }
 
     public int FeatureID

@@ -142,6 +142,7 @@ public class GameTests
 		g.Userincrement = 30;
 		g.Useroffset = 0.5f;
 		g.MarketShareIncrement[0].regionincrement[1].demographyincrement[2] = 0.25f;
+		g.FeatureOnProgress.Add(new FeatureProggress(10001, new System.Collections.Generic.List<string> { g.CompanyProperties.Employees[0].Employeename }, new float[] { 3, 3, 4 }, new ActivityProgress(g.Date, g.Date.AddDays(300)), null, null, FeatureToolCategory.GatheringRequirement, g.Date.AddDays(1800), 5, 5, 5));
 		Boot.RunDays(DateTime.DaysInMonth(1, 1));
 
 		Assert.Same(g, SaveLoad.savedGames[0]);
@@ -153,6 +154,7 @@ public class GameTests
 		Game back = SaveLoad.savedGames[1];
 		Company c = g.CompanyProperties, bc = back.CompanyProperties;
 		Assert.Equal(2, back.Eventresponse[eventname.raise]);
+		Assert.True(back.FeatureOnProgress.Single().Featurepoint >= 5);
 		Assert.Equal(new[] { g.Userincrement, g.Useroffset, g.MarketShareIncrement[0].regionincrement[1].demographyincrement[2] }, new[] { back.Userincrement, back.Useroffset, back.MarketShareIncrement[0].regionincrement[1].demographyincrement[2] });
 		SaveLoad.currentgame = 1;
 		GameManager.Instance.updateMarketShare();	// as continuing the backup does

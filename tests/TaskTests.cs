@@ -166,7 +166,7 @@ public class TaskTests
 		DateTime day0 = g.Date;
 		FSM fsm = new FSM();
 		fsm.AddState("Quick", new QuickWait { daytowait = 3 });
-		fsm.AddState("Event", new EventWaitInDays { EventName = eventname.hacked, daytowait = 2 });
+		fsm.AddState("Event", new EventWaitInDays { EventName = eventname.hacked, daytowait = 0, weektowait = 1 });
 		fsm.AddState("Days", new WaitInDays { daytowait = 1, weektowait = 1 });	// a week is 7 days
 		fsm.AddState("Seconds", new WaitInSecond { timeToWait = 2 });
 		fsm.AddState("Done", new EventDone { ev = eventname.hacked });
@@ -179,9 +179,9 @@ public class TaskTests
 
 		Assert.Equal(day0.AddDays(3), g.EventDate);
 		Assert.Equal(new[] { "Quick", "Event" }, new[] { after(2), after(1) });
-		Assert.Equal(day0.AddDays(5), GameManager.Instance.geteventdate(eventname.hacked));
-		Assert.Equal(new[] { "Event", "Days" }, new[] { after(1), after(1) });
-		Assert.Equal(day0.AddDays(13), g.EventDate);
+		Assert.Equal(day0.AddDays(10), GameManager.Instance.geteventdate(eventname.hacked));
+		Assert.Equal(new[] { "Event", "Days" }, new[] { after(6), after(1) });
+		Assert.Equal(day0.AddDays(18), g.EventDate);
 		Assert.Equal(new[] { "Days", "Seconds" }, new[] { after(7), after(1) });
 		Host.Advance(1.8f);
 		Assert.Equal("Seconds", o.currentStateName);
