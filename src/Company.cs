@@ -519,8 +519,8 @@ public class Company
 
 
     #region helper
-    public bool containfurniture(furnituretype tes) {
-        return FurnitureList.Any(x=>DataStore.Instance.FurnitureList[x.furnitureindex].FunitureType == tes);
+    public bool containfurniture(furnituretype type) {
+        return FurnitureList.Any(x=>DataStore.Instance.FurnitureList[x.furnitureindex].FunitureType == type);
     }
 
     public bool containFeature(Feature temp)
@@ -682,9 +682,9 @@ public class furnituredatehelper {
     public int furnitureindex;
     public DateTime datejoined;
 
-    public furnituredatehelper(int furnitureindex, DateTime daaaate) {
+    public furnituredatehelper(int furnitureindex, DateTime datejoined) {
         this.furnitureindex = furnitureindex;
-        this.datejoined = daaaate;
+        this.datejoined = datejoined;
     }
 }
 [System.Serializable]

@@ -179,13 +179,13 @@ public class Competitor: Company {
 
     public void addfeature(int feature, float score)
     {
-        Feature tempREs = DataStore.Instance.getFeaturebyID(feature);
+        Feature featuredata = DataStore.Instance.getFeaturebyID(feature);
         float finalscoretech = UnityEngine.Random.Range(score - Scoreoffest, score + Scoreoffest);
         float usability = UnityEngine.Random.Range(score - scoreoffest, score + Scoreoffest);
         float finalscoreaesthetic = UnityEngine.Random.Range((score - Scoreoffest), (score + Scoreoffest));
-        float finalscore = (finalscoretech * tempREs.BarAnswerT + usability * tempREs.BarAnswerU + finalscoreaesthetic * tempREs.BarAnswerA) / (tempREs.BarAnswerT + tempREs.BarAnswerU + tempREs.BarAnswerA);
+        float finalscore = (finalscoretech * featuredata.BarAnswerT + usability * featuredata.BarAnswerU + finalscoreaesthetic * featuredata.BarAnswerA) / (featuredata.BarAnswerT + featuredata.BarAnswerU + featuredata.BarAnswerA);
         CompanyFeatures.Add(new FeatureResult(feature, null, null, finalscoretech, usability, finalscoreaesthetic, finalscore));
-        foreach (int n in tempREs.nextFeature)
+        foreach (int n in featuredata.nextFeature)
         {
             if (!AvailableFeatures.Contains(n) && !CompanyFeatures.Any(x => x.featureID == n))
                 AvailableFeatures.Add(n);

@@ -634,8 +634,8 @@ public class DataStore : MonoBehaviour
 		System.Random random = new System.Random();
 		// Random.Next(n) excludes n, so with Length-1 the last declared Gender value is never
 		// chosen.
-		Gender randomBar = (Gender) values.GetValue(random.Next(values.Length-1));
-		return getrandomchara (randomBar);
+		Gender randomgender = (Gender) values.GetValue(random.Next(values.Length-1));
+		return getrandomchara (randomgender);
 	}
 
 
@@ -897,12 +897,12 @@ public class DataStore : MonoBehaviour
 	/// <param name="name">Name.</param>
 	public Vacation getVacation(string name)
 	{
-		List<Vacation> trainits = (from x in VacationList
+		List<Vacation> vacations = (from x in VacationList
 			where
 			x.name == name
 			select x).ToList ();
-		if (trainits.Count > 0) {
-			return trainits [0];
+		if (vacations.Count > 0) {
+			return vacations [0];
 		} else {
 			return new Vacation ();
 		}
@@ -914,12 +914,12 @@ public class DataStore : MonoBehaviour
 	/// <param name="name">Name.</param>
 	public HireAds gethire(string name)
 	{
-		List<HireAds> trainits = (from x in HireMethod
+		List<HireAds> hires = (from x in HireMethod
 			where
 				x.Name == name
 			select x).ToList ();
-		if (trainits.Count > 0) {
-			return trainits [0];
+		if (hires.Count > 0) {
+			return hires [0];
 		} else {
 			return new HireAds ();
 		}
