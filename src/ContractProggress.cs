@@ -306,12 +306,12 @@ public class ContractProggress
         }
         GameManager.Instance.senddata("ContractCancel",ContractName);
     }
-    public void reducemotivation(float a)
+    public void reducemotivation(float amount)
     {
         foreach (string x in _employee)
         {
-            // Subtracts the same amount a from each assigned employee.
-            GameManager.Instance.getemployeebyname(x).Motivation.Value-=a;
+            // Subtracts the same amount from each assigned employee.
+            GameManager.Instance.getemployeebyname(x).Motivation.Value-=amount;
         }
     }
 

@@ -607,39 +607,39 @@ public class GameProggress : MonoBehaviour
   {
     featureresultqueue.Add(feat);
   }
-  public void addresult(ContractProggress feat)
+  public void addresult(ContractProggress prog)
   {
-    contractresultqueue.Add(feat);
+    contractresultqueue.Add(prog);
   }
 
-  public void addresult(FeatureToolTrainingProggress feat)
+  public void addresult(FeatureToolTrainingProggress prog)
   {
-    featuretoolresultqueue.Add(feat);
+    featuretoolresultqueue.Add(prog);
   }
 
-  public void addresult(MarketingProggress feat)
+  public void addresult(MarketingProggress prog)
   {
-    marketingresultqueue.Add(feat);
+    marketingresultqueue.Add(prog);
   }
 
-  public void addresult(ResearchProggress feat)
+  public void addresult(ResearchProggress prog)
   {
-    researchresultqueue.Add(feat);
+    researchresultqueue.Add(prog);
   }
 
-  public void addresult(VacationProggress feat)
+  public void addresult(VacationProggress prog)
   {
-    vacationresultqueue.Add(feat);
+    vacationresultqueue.Add(prog);
   }
 
-  public void addresult(TrainingProggress feat)
+  public void addresult(TrainingProggress prog)
   {
-    trainingresultqueue.Add(feat);
+    trainingresultqueue.Add(prog);
   }
 
-  public void addresult(HireProggress feat)
+  public void addresult(HireProggress prog)
   {
-    hireresultqueue.Add(feat);
+    hireresultqueue.Add(prog);
   }
   #endregion
   #region SET RESULT DETAIL
