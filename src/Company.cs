@@ -651,10 +651,10 @@ public class Company
     }
 
     private void updaterating() {
-        _companyrating = (float)Companycontract.Sum(x => x.Contractrating * x.ContractDifficulty * x.CustomerRating ) / Companycontract.Sum(x => x.ContractDifficulty * x.CustomerRating );
+        _companyrating = Companycontract.Sum(x => x.Contractrating * x.ContractDifficulty * x.CustomerRating ) / Companycontract.Sum(x => x.ContractDifficulty * x.CustomerRating );
     }
     public float getdummyrating(contractresult cn) {
-        return (float)(Companycontract.Sum(x => x.Contractrating * x.ContractDifficulty * x.CustomerRating) + (cn.ContractDifficulty * cn.Contractrating * cn.CustomerRating))/ (Companycontract.Sum(x=>x.ContractDifficulty * x.CustomerRating)+ (cn.ContractDifficulty * cn.CustomerRating));
+        return (Companycontract.Sum(x => x.Contractrating * x.ContractDifficulty * x.CustomerRating) + (cn.ContractDifficulty * cn.Contractrating * cn.CustomerRating))/ (Companycontract.Sum(x=>x.ContractDifficulty * x.CustomerRating)+ (cn.ContractDifficulty * cn.CustomerRating));
     }
 
     /// <summary>
