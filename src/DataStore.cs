@@ -675,8 +675,7 @@ public class DataStore : MonoBehaviour
 		}else{
 			temp = 0;
 		}
-		int rndm = Random.Range (temp, charadata0.Count);
-			return charadata0 [rndm].spriteimage;
+			return charadata0 [Random.Range (temp, charadata0.Count)].spriteimage;
 		
 	}
 	/// <summary>

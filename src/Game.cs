@@ -118,8 +118,7 @@ public class Game
 
 
 		// Generic event dates are drawn once, when the game is created, and carried into copies.
-		List<DateTime> generic = GameProperties.Instance.getrandomgenericevent ();
-		foreach (var item in generic) {
+		foreach (var item in GameProperties.Instance.getrandomgenericevent ()) {
 						GenericEventdate.Add(item);		
 				}
 		

@@ -209,9 +209,7 @@ public class PixelGridUtilities
             return;
         }
 
-        Renderer[] renderers = t.GetComponentsInChildren<Renderer>(includeInactive);
-        
-        foreach(Renderer r in renderers)
+        foreach(Renderer r in t.GetComponentsInChildren<Renderer>(includeInactive))
         {
             MakePositionPP(r.transform, relativeToCamera, pixelsToUnits);
         }
@@ -232,7 +230,6 @@ public class PixelGridUtilities
 		
 		// Viewport (0,0) is the camera's bottom-left corner, so the grid lines up with the screen
 		// edge rather than the world origin.
-		Vector3 anchorPosition = camera.ViewportToWorldPoint(Vector3.zero);
-		return anchorPosition;
+		return camera.ViewportToWorldPoint(Vector3.zero);
 	}
 }
