@@ -634,8 +634,7 @@ public class DataStore : MonoBehaviour
 		System.Random random = new System.Random();
 		// Random.Next(n) excludes n, so with Length-1 the last declared Gender value is never
 		// chosen.
-		Gender randomgender = (Gender) values.GetValue(random.Next(values.Length-1));
-		return getrandomchara (randomgender);
+		return getrandomchara ((Gender) values.GetValue(random.Next(values.Length-1)));
 	}
 
 
