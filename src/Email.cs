@@ -31,9 +31,9 @@ public class Email : ActionTask {
 	/// path.
 	/// </summary>
 	protected override void OnExecute() {
-		NPCData no = DataStore.Instance.getnpc(Sendername);
+		NPCData npc = DataStore.Instance.getnpc(Sendername);
 		Debug.Log("Email :"+Sendername+"|"+Subject+"|"+Message);
-		GameManager.Instance.SendEmail(no.NPCName,no.NPCSprite,no.NPCEmail,response,Subject,TagConverter.TagConvert(Message));
+		GameManager.Instance.SendEmail(npc.NPCName,npc.NPCSprite,npc.NPCEmail,response,Subject,TagConverter.TagConvert(Message));
 		base.OnExecute();
 		EndAction(true);
 	}
