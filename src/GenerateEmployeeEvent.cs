@@ -10,8 +10,7 @@ public class GenerateEmployeeEvent : ActionTask {
 	/// </summary>
 	protected override void OnExecute() {
 		int rate=5;
-		Employee e=GameManager.Instance.generateEmployee2(rate,null);
-		blackboard.SetValue("generate",e);
+		blackboard.SetValue("generate",GameManager.Instance.generateEmployee2(rate,null));
 		Debug.Log(blackboard.GetValue<Employee>("generate").Employeename);
 		base.OnExecute();
 		EndAction(true);
