@@ -16,16 +16,16 @@ public class logoanimation : MonoBehaviour {
 		sp.color = new Color(sp.color.r,sp.color.g,sp.color.b,0);
 	}
 	
-	GetComponent<Transform>().DOScale(1.2f,1.5f).SetUpdate(true).OnComplete(tes);
+	GetComponent<Transform>().DOScale(1.2f,1.5f).SetUpdate(true).OnComplete(settle);
 	// From() fades in from alpha 0, on unscaled time like the scale tweens, so it runs while timeScale is 0.
 	GetComponent<SpriteRenderer>().DOFade(0f, 1.9f).From().SetUpdate(true);
 	}
 
-	void tes(){
-        GetComponent<Transform>().DOScale(0.95f, 0.4f).SetUpdate(true).OnComplete(tes3);
+	void settle(){
+        GetComponent<Transform>().DOScale(0.95f, 0.4f).SetUpdate(true).OnComplete(fadeinchildren);
 	}
 	
-	void tes3(){
+	void fadeinchildren(){
 	foreach (SpriteRenderer sp in tes2.GetComponentsInChildren<SpriteRenderer>())
 	{
         sp.DOFade(1, 1).SetUpdate(true);;
