@@ -7,33 +7,33 @@ using UnityEngine;
 /// </summary>
 public class FlipMotion : MonoBehaviour
 {
-    splineMove tes;
+    splineMove smove;
     void Start()
     {
-        tes = GetComponent<splineMove>();
+        smove = GetComponent<splineMove>();
     }
     void Update()
     {
         // The tes flag inverts the mapping, so the same direction of travel gives the opposite
         // scale; equal X leaves the scale unchanged.
-        if(!tes.tes && tes.pathContainer != null)
+        if(!smove.tes && smove.pathContainer != null)
         {
-            if(tes.pathContainer.waypoints.Length > tes.currentPoint && transform.position.x < tes.pathContainer.waypoints[tes.currentPoint].position.x)
+            if(smove.pathContainer.waypoints.Length > smove.currentPoint && transform.position.x < smove.pathContainer.waypoints[smove.currentPoint].position.x)
             {
                 transform.localScale = new Vector3(1f, 1f, 1f);
             }
-            else if (tes.pathContainer.waypoints.Length > tes.currentPoint && transform.position.x > tes.pathContainer.waypoints[tes.currentPoint].position.x)
+            else if (smove.pathContainer.waypoints.Length > smove.currentPoint && transform.position.x > smove.pathContainer.waypoints[smove.currentPoint].position.x)
             {
                 transform.localScale = new Vector3(-1f, 1f, 1f);
             }
         }
-        else if (tes.pathContainer != null)
+        else if (smove.pathContainer != null)
         {
-            if (tes.pathContainer.waypoints.Length > tes.currentPoint && transform.position.x < tes.pathContainer.waypoints[tes.currentPoint].position.x)
+            if (smove.pathContainer.waypoints.Length > smove.currentPoint && transform.position.x < smove.pathContainer.waypoints[smove.currentPoint].position.x)
             {
                 transform.localScale = new Vector3(-1f, 1f, 1f);
             }
-            else if (tes.pathContainer.waypoints.Length > tes.currentPoint && transform.position.x > tes.pathContainer.waypoints[tes.currentPoint].position.x)
+            else if (smove.pathContainer.waypoints.Length > smove.currentPoint && transform.position.x > smove.pathContainer.waypoints[smove.currentPoint].position.x)
             {
                 transform.localScale = new Vector3(1f, 1f, 1f);
             }
