@@ -35,7 +35,7 @@ public class EmployeeBehavior : MonoBehaviour {
 	public bool Donework{get{return donework;}set{donework=value;}}
 	public bool Beam2{get{return beam2;}set{beam2=value;}}
 
-	private int tes;
+	private int walkroll;
 
 	public EmployeeBehavior Current{
 		get{
@@ -145,8 +145,8 @@ public class EmployeeBehavior : MonoBehaviour {
 			case stats.Walking:
 				anim.SetInteger ("State", 1);
 				// Roll in [0, walkcounter); below 30 means another walk, else back to the desk.
-				tes = Random.Range ((int)0, (int)walkcounter);
-				if (tes  < 30) {
+				walkroll = Random.Range ((int)0, (int)walkcounter);
+				if (walkroll  < 30) {
 					smove.SetPath (route.WalkingRoute [Random.Range (0, route.WalkingRoute.Length)]);
 					walkcounter *= 2.5f;
 				} else {
