@@ -62,14 +62,14 @@ public class BulbAnimation : MonoBehaviour
     {
         // Stops the idle tweens on this transform so they do not fight the click motion.
         DOTween.Kill(transform);
-        transform.DOMoveY(transform.position.y + 1, 0.5f).OnComplete(Miber);
+        transform.DOMoveY(transform.position.y + 1, 0.5f).OnComplete(flyaway);
         transform.DOScale(transform.localScale * 1.25f, 0.5f);
         transform.GetChild(0).DOScale(1.5f, 0.25f).SetEase(Ease.OutBack);
     }
 
-    void Miber()
+    void flyaway()
     {
-        // Miber flies the bulb to a fixed world point and shrinks it to zero scale.
+        // Flies the bulb to a fixed world point and shrinks it to zero scale.
         transform.DOMove(new Vector3(10, 6, 0), 0.3f).SetEase(Ease.Linear);
         transform.DOScale(0, 0.3f);
     }
