@@ -528,28 +528,28 @@ public class UIResult : MonoBehaviour
         checkqueue();
     }
 
-    public void setDetail(FeatureToolTrainingProggress mark)
+    public void setDetail(FeatureToolTrainingProggress tooltraining)
     {
         if (featurepanel == null)
             init();
         Debug.Log("Result");
 
-        mark.applyeffect();
+        tooltraining.applyeffect();
         GameManager.Instance.savegame();
-        GameManager.GameInstance.FeaturetoolTrainingOnProggress.Remove(mark);
+        GameManager.GameInstance.FeaturetoolTrainingOnProggress.Remove(tooltraining);
         GameManager.Instance.UpdateProggress();
         checkqueue();
     }
-    public void setDetail(ResearchProggress vaca)
+    public void setDetail(ResearchProggress research)
     {
         if (featurepanel == null)
             init();
-        researchName.GetComponent<Text>().text = vaca.ResearchID.Name;
-        researchdesc.GetComponent<Text>().text = vaca.ResearchID.Description;
-        researchName.GetComponent<Text>().text = vaca.ResearchID.Name;
+        researchName.GetComponent<Text>().text = research.ResearchID.Name;
+        researchdesc.GetComponent<Text>().text = research.ResearchID.Description;
+        researchName.GetComponent<Text>().text = research.ResearchID.Name;
         // ResearchDone must run before the feature scan, because needresearch is checked against
         // the updated state.
-        vaca.ResearchDone();
+        research.ResearchDone();
         List<string> unlockedf = new List<string>();
         List<string> unlockedr = new List<string>();
         List<string> unlockedt = new List<string>();
@@ -558,14 +558,14 @@ public class UIResult : MonoBehaviour
         foreach (var i in GameManager.GameInstance.CompanyProperties.AvailableFeatures)
         {
             f = DataStore.Instance.getFeaturebyID(i);
-            if (f.researchRequirement.Contains(vaca.ResearchID.name))
+            if (f.researchRequirement.Contains(research.ResearchID.name))
             {
                 if (!GameManager.Instance.needresearch(f))
                     unlockedf.Add(f.Name);
             }
         }
         // unlockedt always holds exactly one entry, so the tools section is always shown.
-        unlockedt.Add(vaca.ResearchID.unlockable + string.Empty);
+        unlockedt.Add(research.ResearchID.unlockable + string.Empty);
         if (unlockedf.Count > 0)
         {
             unlockfeature.gameObject.SetActive(true);
@@ -624,7 +624,7 @@ public class UIResult : MonoBehaviour
             unlocktool.gameObject.SetActive(false);
         }
         GameManager.Instance.savegame();
-        GameManager.GameInstance.ResearchOnProgress.Remove(vaca);
+        GameManager.GameInstance.ResearchOnProgress.Remove(research);
         GameManager.Instance.UpdateProggress();
     }
 

@@ -49,9 +49,9 @@ public class ResearchNode : MonoBehaviour
     /// <summary>
     /// Refreshes the name right away so a reused card shows the new research.
     /// </summary>
-    public void setresearch(Research feat)
+    public void setresearch(Research newresearch)
     {
-        research = feat;
+        research = newresearch;
         setContent();
     }
 
