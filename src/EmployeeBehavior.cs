@@ -145,7 +145,7 @@ public class EmployeeBehavior : MonoBehaviour {
 			case stats.Walking:
 				anim.SetInteger ("State", 1);
 				// Roll in [0, walkcounter); below 30 means another walk, else back to the desk.
-				walkroll = Random.Range ((int)0, (int)walkcounter);
+				walkroll = Random.Range (0, (int)walkcounter);
 				if (walkroll  < 30) {
 					smove.SetPath (route.WalkingRoute [Random.Range (0, route.WalkingRoute.Length)]);
 					walkcounter *= 2.5f;

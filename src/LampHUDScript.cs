@@ -70,7 +70,7 @@ public class LampHUDScript : MonoBehaviour {
 
         if (lamppercentage > temppercentage2)
         {
-            lamppercentage = (int)(temppercentage2 / 2);
+            lamppercentage = temppercentage2 / 2;
         }
 
         DOTween.To(()=>barproggress, x=> barproggress = x, temppercentage, GameProperties.Instance.daypersecond*1.5F).SetUpdate(true);
@@ -97,7 +97,7 @@ public class LampHUDScript : MonoBehaviour {
 
         if (lamppercentage > temppercentage2)
         {
-            lamppercentage = (int)(temppercentage2 / 2);
+            lamppercentage = temppercentage2 / 2;
         }
 
         DOTween.To(()=>barproggress, x=> barproggress = x, temppercentage, GameProperties.Instance.daypersecond*1.2F).SetUpdate(true);
@@ -122,7 +122,7 @@ public class LampHUDScript : MonoBehaviour {
 
         if (lamppercentage > temppercentage2)
         {
-            lamppercentage = (int)(temppercentage2 / 2);
+            lamppercentage = temppercentage2 / 2;
         }
 
         DOTween.To(()=>barproggress, x=> barproggress = x, temppercentage, GameProperties.Instance.daypersecond*1.5F).SetUpdate(true);
