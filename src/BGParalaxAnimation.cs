@@ -17,9 +17,8 @@ public class BGParalaxAnimation : MonoBehaviour {
 	void Start ()
 	{
 		direction = endpos - initpos;
-		float mag = direction.magnitude;
 		// initpos and endpos must differ, otherwise the magnitude is 0.
-		direction = direction / mag;
+		direction = direction / direction.magnitude;
 		animatemp = new Vector3[anima.Length];
 		for(int i = 0 ; i < anima.Length ; i++)
 		{
