@@ -70,7 +70,7 @@ public class UICompanyProfile : MonoBehaviour {
 		_stocklist.GetChild (0).gameObject.SetActive (true);
 		// Slot 0 is always the player's own company and takes the remaining share; investor rows
 		// start at child 1, so child i shows investor i-1.
-		_stocklist.GetChild(0).FindChild("Bar").FindChild("BarBG").FindChild("BarValue").GetComponent<Image>().fillAmount = (float)sum/100;
+		_stocklist.GetChild(0).FindChild("Bar").FindChild("BarBG").FindChild("BarValue").GetComponent<Image>().fillAmount = sum/100;
 		_stocklist.GetChild (0).FindChild ("Bar").FindChild ("Value").GetComponent<Text> ().text = Mathf.RoundToInt(sum) + "%";
 		_stocklist.GetChild (0).FindChild ("CompanyName").GetComponent<Text> ().text = GameManager.GameInstance.CompanyProperties.CompanyName;
 		// Rows beyond the investor count are hidden, so the list panel must have at least one
@@ -78,7 +78,7 @@ public class UICompanyProfile : MonoBehaviour {
 		for (int i = 1; i < _stocklist.childCount; i++) {
 			if (i-1 < GameManager.GameInstance.CompanyProperties.Companyinvestor.Count) {
 				_stocklist.GetChild (i).gameObject.SetActive (true);
-				_stocklist.GetChild (i).FindChild("Bar").FindChild("BarBG").FindChild("BarValue").GetComponent<Image>().fillAmount = (float)GameManager.GameInstance.CompanyProperties.Companyinvestor [i-1].share/100;
+				_stocklist.GetChild (i).FindChild("Bar").FindChild("BarBG").FindChild("BarValue").GetComponent<Image>().fillAmount = GameManager.GameInstance.CompanyProperties.Companyinvestor [i-1].share/100;
 				_stocklist.GetChild (i).FindChild ("Bar").FindChild ("Value").GetComponent<Text> ().text = Mathf.RoundToInt(GameManager.GameInstance.CompanyProperties.Companyinvestor [i-1].share) + "%";
 				_stocklist.GetChild (i).FindChild ("CompanyName").GetComponent<Text> ().text = DataStore.Instance.investordata [GameManager.GameInstance.CompanyProperties.Companyinvestor [i-1].investorindex].Name;
 			} else {

@@ -137,7 +137,7 @@ public class UIFurniture2 : MonoBehaviour {
         emptylist();
         for (int i=0;i< DataStore.Instance.FurnitureList.Count; i++)
         {
-            Transform temp = Instantiate(furniturenode) as Transform;
+            Transform temp = Instantiate(furniturenode);
             setprop(temp, DataStore.Instance.FurnitureList[i]);
             temp.SetParent(furnitureparent);
             temp.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);

@@ -799,7 +799,7 @@ public class UIHUD : MonoBehaviour {
 			if (i < GameManager.GameInstance.FeatureOnProgress.Count)
 			{
 				_parentList.GetChild(i).gameObject.SetActive(true);
-				_parentList.GetChild(i).FindChild("Bar").GetComponent<Image>().fillAmount = (float)GameManager.GameInstance.FeatureOnProgress[i].Activity.getProgress(GameManager.GameInstance.Date) / 100f;
+				_parentList.GetChild(i).FindChild("Bar").GetComponent<Image>().fillAmount = GameManager.GameInstance.FeatureOnProgress[i].Activity.getProgress(GameManager.GameInstance.Date) / 100f;
 				_parentList.GetChild(i).FindChild("Bar").FindChild("Content").GetComponent<Text>().text = DataStore.Instance.getFeaturebyID(GameManager.GameInstance.FeatureOnProgress[i].FeatureID).Name;
 				_parentList.GetChild(i).FindChild("Lamp").FindChild("Precentage").GetComponent<Text>().text = GameManager.GameInstance.FeatureOnProgress[i].Activity.getProgress(GameManager.GameInstance.Date) + "%";
 			}

@@ -198,8 +198,8 @@ public class UIMarketing : MonoBehaviour
 		button.FindChild("Image").FindChild("CharacterImage").GetComponent<Image>().sprite = GameManager.GameInstance.CompanyProperties.Employees[employ].Avatar;
 		button.FindChild("MarketingPoint").GetComponent<Text>().text = GameManager.GameInstance.CompanyProperties.Employees[employ].Stats["marketing"].Value + "/" + GameManager.GameInstance.CompanyProperties.Employees[employ].Stats["marketing"].Max;
 		button.FindChild("MotivationPoint").GetComponent<Text>().text = Mathf.RoundToInt(GameManager.GameInstance.CompanyProperties.Employees[employ].Motivation.Value) + "/" + GameManager.GameInstance.CompanyProperties.Employees[employ].Motivation.Max;
-		button.FindChild("MarketingBar").GetComponent<Image>().fillAmount = (float)GameManager.GameInstance.CompanyProperties.Employees[employ].Stats["marketing"].Value / GameManager.GameInstance.CompanyProperties.Employees[employ].Stats["marketing"].Max;
-		button.FindChild("MotivationBar").GetComponent<Image>().fillAmount = (float)GameManager.GameInstance.CompanyProperties.Employees[employ].Motivation.Value / GameManager.GameInstance.CompanyProperties.Employees[employ].Motivation.Max;
+		button.FindChild("MarketingBar").GetComponent<Image>().fillAmount = GameManager.GameInstance.CompanyProperties.Employees[employ].Stats["marketing"].Value / GameManager.GameInstance.CompanyProperties.Employees[employ].Stats["marketing"].Max;
+		button.FindChild("MotivationBar").GetComponent<Image>().fillAmount = GameManager.GameInstance.CompanyProperties.Employees[employ].Motivation.Value / GameManager.GameInstance.CompanyProperties.Employees[employ].Motivation.Max;
 	}
 
 	void removeEmployee(int a)

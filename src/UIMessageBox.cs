@@ -111,16 +111,16 @@ public class UIMessageBox : MonoBehaviour
 			employeei.GetComponent<Image>().sprite = can.Avatar;
 			employeesalary.GetComponent<Text>().text = can.Salary + "$ /Month";
 			
-			employeet.FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = (float)can.Stats["tech"].Value / can.Stats["tech"].Max;
+			employeet.FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = can.Stats["tech"].Value / can.Stats["tech"].Max;
 			employeet.FindChild("Ammount").GetComponent<Text>().text = can.Stats["tech"].Value + "/" + can.Stats["tech"].Max;
 			
-			employeeu.FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = (float)can.Stats["usability"].Value / can.Stats["usability"].Max;
+			employeeu.FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = can.Stats["usability"].Value / can.Stats["usability"].Max;
 			employeeu.FindChild("Ammount").GetComponent<Text>().text = can.Stats["usability"].Value + "/" + can.Stats["usability"].Max;
 			
-			emploeea.FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = (float)can.Stats["aesthetic"].Value / can.Stats["aesthetic"].Max;
+			emploeea.FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = can.Stats["aesthetic"].Value / can.Stats["aesthetic"].Max;
 			emploeea.FindChild("Ammount").GetComponent<Text>().text = can.Stats["aesthetic"].Value + "/" + can.Stats["aesthetic"].Max;
 
-			employeem.FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = (float)can.Stats["marketing"].Value / can.Stats["marketing"].Max;
+			employeem.FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = can.Stats["marketing"].Value / can.Stats["marketing"].Max;
 			employeem.FindChild("Ammount").GetComponent<Text>().text = can.Stats["marketing"].Value + "/" + can.Stats["marketing"].Max;
 
 			// Child 0 of the skills panel is not filled here; skill rows start at child 1, and
