@@ -65,14 +65,14 @@ public class UIPlay : MonoBehaviour
             {
                 // From makes each graphic start transparent and fade up to its current alpha;
                 // SetUpdate(true) keeps tweens running while timeScale is 0.
-                a.DOFade(0, 0.6f).From<Tweener>().SetUpdate(true);
+                a.DOFade(0, 0.6f).From().SetUpdate(true);
             }
             foreach (Text a in form.GetComponentsInChildren<Text>())
             {
-                a.DOFade(0, 0.6f).From<Tweener>().SetUpdate(true);
+                a.DOFade(0, 0.6f).From().SetUpdate(true);
             }
             // Scales past full size, then tes settles it back to 1 for a small bounce.
-            form.DOScale(1.1f, 0.3f).OnComplete(new TweenCallback(tes)).SetUpdate(true);
+            form.DOScale(1.1f, 0.3f).OnComplete(tes).SetUpdate(true);
         }
     }
 
@@ -80,13 +80,13 @@ public class UIPlay : MonoBehaviour
     {
         foreach (Image a in form.GetComponentsInChildren<Image>())
         {
-            a.DOFade(0, 0.6f).From<Tweener>().SetUpdate(true);
+            a.DOFade(0, 0.6f).From().SetUpdate(true);
         }
         foreach (Text a in form.GetComponentsInChildren<Text>())
         {
-            a.DOFade(0, 0.6f).From<Tweener>().SetUpdate(true);
+            a.DOFade(0, 0.6f).From().SetUpdate(true);
         }
-        form.DOScale(1.1f, 0.3f).OnComplete(new TweenCallback(tes)).SetUpdate(true);
+        form.DOScale(1.1f, 0.3f).OnComplete(tes).SetUpdate(true);
     }
 
     void tes()

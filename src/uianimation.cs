@@ -21,12 +21,12 @@ public class uianimation : MonoBehaviour
             // The InputBlocker image is left out so its alpha is never touched. The same goes for
             // input Placeholder texts below, which keep their own alpha.
             if (a.name != "InputBlocker")
-                a.DOFade(0f, 0.6f).From<Tweener>().SetUpdate(true);
+                a.DOFade(0f, 0.6f).From().SetUpdate(true);
         }
         foreach (Text a in this.transform.GetComponentsInChildren<Text>())
         {
             if (a.name != "Placeholder")
-                a.DOFade(0f, 0.6f).From<Tweener>().SetUpdate(true);
+                a.DOFade(0f, 0.6f).From().SetUpdate(true);
         }
 
         transform.DOScale(1.1f, 0.3f).OnComplete(tes).SetUpdate(true);
