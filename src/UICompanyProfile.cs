@@ -129,9 +129,9 @@ public class UICompanyProfile : MonoBehaviour {
 			t.DOFade(0, 0.6f).From().SetUpdate(true);
 		}
 
-		// The panel grows past full size and tes then settles it back to 1, giving an overshoot;
+		// The panel grows past full size and settle then settles it back to 1, giving an overshoot;
 		// OnDisable sets the scale to zero so the next opening starts from nothing.
-		transform.FindChild ("Panel").DOScale (1.1f, 0.3f).OnComplete (tes).SetUpdate (true);
+		transform.FindChild ("Panel").DOScale (1.1f, 0.3f).OnComplete (settle).SetUpdate (true);
 
         UpdateData();
         // The stock list reads sum, so UpdateData must run first; on the first opening sum would
@@ -142,7 +142,7 @@ public class UICompanyProfile : MonoBehaviour {
 		setselected (0);
 	}
 
-	void tes(){
+	void settle(){
 		transform.FindChild ("Panel").DOScale (1f, 0.1f).SetUpdate(true);
 	}
 

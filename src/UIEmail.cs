@@ -109,10 +109,10 @@ public class UIEmail : MonoBehaviour {
         foreach (Text im in TXT) {
             im.DOFade(0, 0.6f).From().SetUpdate(true);
         }
-        // Overshoots to 1.1, then tes settles it at 1.
-        transform.FindChild("Notif").DOScale(1.1f, 0.3f).SetUpdate(true).OnComplete(tes);
+        // Overshoots to 1.1, then settlenotif settles it at 1.
+        transform.FindChild("Notif").DOScale(1.1f, 0.3f).SetUpdate(true).OnComplete(settlenotif);
     }
-    private void tes() {
+    private void settlenotif() {
         transform.FindChild("Notif").DOScale(1, 0.1f).SetUpdate(true);
     }
     public void reademail() {
@@ -126,9 +126,9 @@ public class UIEmail : MonoBehaviour {
         foreach (Text im in TXT) {
             im.DOFade(0, 0.6f).From().SetUpdate(true);
         }
-        transform.FindChild("Panel").DOScale(1.1f, 0.3f).SetUpdate(true).OnComplete(tes2);
+        transform.FindChild("Panel").DOScale(1.1f, 0.3f).SetUpdate(true).OnComplete(settlepanel);
     }
-    private void tes2() {
+    private void settlepanel() {
         transform.FindChild("Panel").DOScale(1, 0.1f).SetUpdate(true);
     }
     /// <summary>

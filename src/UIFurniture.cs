@@ -142,11 +142,11 @@ public class UIFurniture : MonoBehaviour
         {
             t.DOFade(0,0.6f).From().SetUpdate(true);
         }
-        // Overshoots to 1.1 then settles to 1 in tes, giving a short pop.
-        transform.FindChild("Panel").DOScale(1.1f,0.3f).OnComplete(tes).SetUpdate(true);
+        // Overshoots to 1.1 then settles to 1 in settle, giving a short pop.
+        transform.FindChild("Panel").DOScale(1.1f,0.3f).OnComplete(settle).SetUpdate(true);
     }
 
-    void tes()
+    void settle()
     {
         transform.FindChild("Panel").DOScale(1, 0.1f).SetUpdate(true);
     }

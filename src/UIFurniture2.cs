@@ -44,13 +44,13 @@ public class UIFurniture2 : MonoBehaviour {
         {
             g.DOFade(0, 0.6f).From().SetUpdate(true);
         }
-        // Overshoots to 1.1 and then settles at 1 in tes, giving a small pop; OnDisable sets the
+        // Overshoots to 1.1 and then settles at 1 in settle, giving a small pop; OnDisable sets the
         // scale back to 0 so the pop starts from nothing each time.
-        transform.FindChild("Panel").DOScale(1.1f, 0.3f).SetUpdate(true).OnComplete(tes);
+        transform.FindChild("Panel").DOScale(1.1f, 0.3f).SetUpdate(true).OnComplete(settle);
 
         
     }
-    void tes()
+    void settle()
     {
         transform.FindChild("Panel").DOScale(1f, 0.1f).SetUpdate(true);
     }

@@ -27,10 +27,10 @@ public class UIMarketShare : MonoBehaviour {
         {
             txt.DOFade(0, 0.6f).From().SetUpdate(true);
         }
-        transform.FindChild("Panel").DOScale(1.1f, 0.3f).OnComplete(tes).SetUpdate(true);
+        transform.FindChild("Panel").DOScale(1.1f, 0.3f).OnComplete(settle).SetUpdate(true);
     }
 
-    void tes()
+    void settle()
     {
         transform.FindChild("Panel").DOScale(1, 0.1f).SetUpdate(true);
     }

@@ -73,11 +73,11 @@ public class UIMarketing : MonoBehaviour
 		{
 			item.DOFade(0, 0.6f).From().SetUpdate(true);
 		}
-		// Scales up to 1.1 then tes settles it at 1, giving a small overshoot on open.
-		transform.FindChild("MarketingTeamPanel").DOScale(1.1f, 0.3f).OnComplete(tes).SetUpdate(true);
+		// Scales up to 1.1 then settle settles it at 1, giving a small overshoot on open.
+		transform.FindChild("MarketingTeamPanel").DOScale(1.1f, 0.3f).OnComplete(settle).SetUpdate(true);
 	}
 
-	void tes()
+	void settle()
 	{
 		transform.FindChild("MarketingTeamPanel").DOScale(1f, 0.1f).SetUpdate(true);
 	}

@@ -71,8 +71,8 @@ public class UIPlay : MonoBehaviour
             {
                 a.DOFade(0, 0.6f).From().SetUpdate(true);
             }
-            // Scales past full size, then tes settles it back to 1 for a small bounce.
-            form.DOScale(1.1f, 0.3f).OnComplete(tes).SetUpdate(true);
+            // Scales past full size, then settle settles it back to 1 for a small bounce.
+            form.DOScale(1.1f, 0.3f).OnComplete(settle).SetUpdate(true);
         }
     }
 
@@ -86,10 +86,10 @@ public class UIPlay : MonoBehaviour
         {
             a.DOFade(0, 0.6f).From().SetUpdate(true);
         }
-        form.DOScale(1.1f, 0.3f).OnComplete(tes).SetUpdate(true);
+        form.DOScale(1.1f, 0.3f).OnComplete(settle).SetUpdate(true);
     }
 
-    void tes()
+    void settle()
     {
         form.DOScale(1f, 0.1f).SetUpdate(true);
     }

@@ -101,7 +101,7 @@ public class UITitleScript : MonoBehaviour
                         yes.DOFade(0, 0.6f).From().SetUpdate(true);
                     }
                     // Overshoots to 1.1 and then settles back to 1 for a small pop effect.
-                    _exit.FindChild("Confirm").DOScale(1.1f, 0.3f).SetUpdate(true).OnComplete(tes2);
+                    _exit.FindChild("Confirm").DOScale(1.1f, 0.3f).SetUpdate(true).OnComplete(settle);
                 }
                 break;
             case 4:
@@ -112,7 +112,7 @@ public class UITitleScript : MonoBehaviour
         }
     }
 
-    void tes2()
+    void settle()
     {
         _exit.FindChild("Confirm").DOScale(1, 0.1f).SetUpdate(true);
     }

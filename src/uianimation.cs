@@ -29,14 +29,14 @@ public class uianimation : MonoBehaviour
                 a.DOFade(0f, 0.6f).From().SetUpdate(true);
         }
 
-        transform.DOScale(1.1f, 0.3f).OnComplete(tes).SetUpdate(true);
+        transform.DOScale(1.1f, 0.3f).OnComplete(settle).SetUpdate(true);
 
 
 
 
     }
 
-    private void tes()
+    private void settle()
     {
 
         transform.DOScale(1.0f, 0.1f).SetUpdate(true);
