@@ -879,17 +879,17 @@ public class UIHUD : MonoBehaviour {
 
 	public void addinvestor()
 	{
-		// Despite its name, this value is a random index into investordata, and that index is what
+		// This value is a random index into investordata, and that index is what
 		// gets passed on.
-		int average = UnityEngine.Random.Range(0, DataStore.Instance.investordata.Count);
+		int investorindex = UnityEngine.Random.Range(0, DataStore.Instance.investordata.Count);
 		float min = 10f;
 		// The new investor's share is drawn between 10 and what remains after existing shares,
 		// with 10 kept back for each investor slot still open, this one included. For example,
 		// with 4 investor entries, 1 existing investor holding 30, and min 10: the upper bound is
 		// 100 - 30 - 10 * (4 - 1 + 1) = 30. The upper bound can fall below 10, and Random.Range
 		// does not check for an inverted range.
-		float pref = UnityEngine.Random.Range(min, 100f - GameManager.GameInstance.CompanyProperties.Companyinvestor.Sum(x => x.share) - min * (DataStore.Instance.investordata.Count - GameManager.GameInstance.CompanyProperties.Companyinvestor.Count + 1));
-		GameManager.Instance.addinvestor(average,pref);
+		float share = UnityEngine.Random.Range(min, 100f - GameManager.GameInstance.CompanyProperties.Companyinvestor.Sum(x => x.share) - min * (DataStore.Instance.investordata.Count - GameManager.GameInstance.CompanyProperties.Companyinvestor.Count + 1));
+		GameManager.Instance.addinvestor(investorindex,share);
 	}
 
 	private void setprop(Transform button, VacationProggress vacation)
