@@ -211,7 +211,7 @@ public class UiMarketing2 : MonoBehaviour
     Color getcontinentcolor(int region = -1)
     {
         float max = 0f;
-        float min = 0f;
+        float competitorshare = 0f;
         float temp = 0f;
         Color res = new Color();
         if(GameManager.GameInstance.CompanyProperties.CompanyFeatures.Count == 0)
@@ -230,19 +230,19 @@ public class UiMarketing2 : MonoBehaviour
         {
             for (int i = 0; i < GameManager.GameInstance.CompetitorList.Count; i++)
             {
-                min = GameManager.GameInstance.CompetitorList[i].getmarketshare(region);
+                competitorshare = GameManager.GameInstance.CompetitorList[i].getmarketshare(region);
                 // A strict comparison means a competitor that only ties the leader never takes the
                 // colour.
-                if (min > max)
+                if (competitorshare > max)
                 {
-                    temp = Mathf.Abs(min - max);
-                    max = min;
+                    temp = Mathf.Abs(competitorshare - max);
+                    max = competitorshare;
                     // competitorcolor needs at least as many entries as CompetitorList.
                     res = GameProperties.Instance.competitorcolor[i];
                 }
-                else if (max - min < temp)
+                else if (max - competitorshare < temp)
                 {
-                    temp = max - min;
+                    temp = max - competitorshare;
                 }
             }
         }
