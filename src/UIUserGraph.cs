@@ -54,16 +54,16 @@ public class UIUserGraph : MonoBehaviour
     {
         // Income and maintenance are multiplied by 4 and by the active users, to give a monthly
         // figure.
-        float tt = GameManager.GameInstance.CompanyProperties.CompanyFeatures.Sum(x => x.actualincome) * 4f * GameManager.Instance.usertemp;
-        float ut = GameManager.GameInstance.CompanyProperties.CompanyFeatures.Sum(x => x.actualmaintenance) * 4f * GameManager.Instance.usertemp;
-        float em = GameManager.Instance.payEmployeeSalary();
-        float rem = GameManager.GameInstance.CompanyProperties.getrentcost();
-        float ad = GameManager.GameInstance.CompanyProperties.Companymarketing.Sum(x => DataStore.Instance.MarketingList[x.marketingindex].dailyCost * 30f);
+        float featureincome = GameManager.GameInstance.CompanyProperties.CompanyFeatures.Sum(x => x.actualincome) * 4f * GameManager.Instance.usertemp;
+        float maintenance = GameManager.GameInstance.CompanyProperties.CompanyFeatures.Sum(x => x.actualmaintenance) * 4f * GameManager.Instance.usertemp;
+        float salary = GameManager.Instance.payEmployeeSalary();
+        float rent = GameManager.GameInstance.CompanyProperties.getrentcost();
+        float marketing = GameManager.GameInstance.CompanyProperties.Companymarketing.Sum(x => DataStore.Instance.MarketingList[x.marketingindex].dailyCost * 30f);
         // Percentage of the company not held by investors; the balance is scaled by it.
         float share = 100f - GameManager.GameInstance.CompanyProperties.Companyinvestor.Sum(x => x.share);
         max.GetComponent<Text>().text = "Highest User : " + GameManager.Instance.shortenNumber(GameManager.GameInstance.MaximumUser);
         curr.GetComponent<Text>().text = "Active User :" + GameManager.Instance.shortenNumber(GameManager.Instance.usertemp);
-        income.GetComponent<Text>().text = "Monthly Balance : " + GameManager.Instance.shortenNumber(((tt-ut-em-rem-ad)*share)/100f) + " $";
+        income.GetComponent<Text>().text = "Monthly Balance : " + GameManager.Instance.shortenNumber(((featureincome-maintenance-salary-rent-marketing)*share)/100f) + " $";
         
         for(int i =0; i < GameManager.GameInstance.Usergraph.Count;i++)
         {
