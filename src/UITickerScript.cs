@@ -100,9 +100,9 @@ public class UITickerScript : MonoBehaviour {
 
     bool noactivetweet()
     {
-        foreach(bool as1 in active)
+        foreach(bool slotactive in active)
         {
-            if (as1)
+            if (slotactive)
                 return false;
         }
         return true;
