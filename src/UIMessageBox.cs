@@ -35,7 +35,7 @@ public class messageboxnode
 /// </summary>
 public class UIMessageBox : MonoBehaviour
 {
-	Transform titletransform, contentransform, answerpanel, confirmbutton, detailbutton, imagetransform, hirepanel, employeename, employeesalary, employeet, employeeu, emploeea, employeem, employees, employeei;
+	Transform titletransform, contentransform, answerpanel, confirmbutton, detailbutton, imagetransform, hirepanel, employeename, employeesalary, employeet, employeeu, emploeea, employeem, employeeskills, employeei;
 	bool needanswer;
 	eventname ev;
 	int sound;
@@ -65,7 +65,7 @@ public class UIMessageBox : MonoBehaviour
 		employeename = tempfindtrf.FindChild("Image").FindChild("Name");
 		employeei = tempfindtrf.FindChild("Image").FindChild("CharaImage");
 		employeesalary = tempfindtrf.FindChild("Image").FindChild("Salary");
-		employees = tempfindtrf.FindChild("Skills");
+		employeeskills = tempfindtrf.FindChild("Skills");
 		tempfindtrf = tempfindtrf.FindChild("Stats");
 		employeet = tempfindtrf.FindChild("Tech");
 		employeeu = tempfindtrf.FindChild("Usability");
@@ -127,26 +127,26 @@ public class UIMessageBox : MonoBehaviour
 			// extra skills beyond the rows are not shown.
 			if (can.Skillslist.Count > 0)
 			{
-				for (int i = 1; i < employees.childCount; i++)
+				for (int i = 1; i < employeeskills.childCount; i++)
 				{
 					if (i - 1 < can.Skillslist.Count)
 					{
-						employees.GetChild(i).gameObject.SetActive(true);
-						employees.GetChild(i).GetComponent<Text>().text = "- "+DataStore.Instance.FeatureTool[can.Skillslist[i - 1]].FeatureToolName;
+						employeeskills.GetChild(i).gameObject.SetActive(true);
+						employeeskills.GetChild(i).GetComponent<Text>().text = "- "+DataStore.Instance.FeatureTool[can.Skillslist[i - 1]].FeatureToolName;
 					}
 					else
 					{
-						employees.GetChild(i).gameObject.SetActive(false);
+						employeeskills.GetChild(i).gameObject.SetActive(false);
 					}
 				}
 			}
 			else
 			{
-				employees.GetChild(1).gameObject.SetActive(true);
-				employees.GetChild(1).GetComponent<Text>().text = "- None";
-				for (int i = 2; i < employees.childCount; i++)
+				employeeskills.GetChild(1).gameObject.SetActive(true);
+				employeeskills.GetChild(1).GetComponent<Text>().text = "- None";
+				for (int i = 2; i < employeeskills.childCount; i++)
 				{
-					employees.GetChild(i).gameObject.SetActive(false);
+					employeeskills.GetChild(i).gameObject.SetActive(false);
 				}
 			}
 		}
