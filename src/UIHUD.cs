@@ -16,7 +16,7 @@ public class UIHUD : MonoBehaviour {
 	private DateTime[] proggress;
 	[SerializeField]
 	private Transform prop1, prop2, prop3;
-	private string inputtemp = string.Empty;
+	private string lasteventtext = string.Empty;
 	public LayerMask clickable;
 	public bool appear = false;
 	bool stopped = false;
@@ -1493,12 +1493,12 @@ public class UIHUD : MonoBehaviour {
 				// unchanged when the event list is empty.
 				prop1.FindChild("NextEvent").FindChild("Text").GetComponent<Text>().text = "Y" + GameManager.GameInstance.GenericEventdate[0].Year + " M" + GameManager.GameInstance.GenericEventdate[0].Month + " W" + Mathf.Clamp(Mathf.CeilToInt((float)GameManager.GameInstance.GenericEventdate[0].Day / 7f), 0, 4);
 			}
-			inputtemp = string.Empty;
+			lasteventtext = string.Empty;
 			foreach (eventname ev in GameManager.GameInstance.Lastgenericevent)
 			{
-				inputtemp += ev+"\n";
+				lasteventtext += ev+"\n";
 			}
-			prop1.FindChild("LastEventList").GetComponent<Text>().text = inputtemp;
+			prop1.FindChild("LastEventList").GetComponent<Text>().text = lasteventtext;
 		}
 		if (prop2 != null)
 		{
