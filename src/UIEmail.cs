@@ -99,14 +99,12 @@ public class UIEmail : MonoBehaviour {
 
         GameManager.Instance.PauseGame();
 
-        Image[] IMG = transform.FindChild("Notif").GetComponentsInChildren<Image>();
-        foreach (Image im in IMG) {
+        foreach (Image im in transform.FindChild("Notif").GetComponentsInChildren<Image>()) {
             // From() starts each element at alpha 0 and fades it up to its current alpha, which
             // OnDisable reset to 1.
             im.DOFade(0, 0.6f).From().SetUpdate(true);
         }
-        Text[] TXT = transform.FindChild("Notif").GetComponentsInChildren<Text>();
-        foreach (Text im in TXT) {
+        foreach (Text im in transform.FindChild("Notif").GetComponentsInChildren<Text>()) {
             im.DOFade(0, 0.6f).From().SetUpdate(true);
         }
         // Overshoots to 1.1, then settlenotif settles it at 1.
@@ -118,12 +116,10 @@ public class UIEmail : MonoBehaviour {
     public void reademail() {
         GameManager.Instance.playsongs(soundtype.buttonclick);
         transform.FindChild("Panel").gameObject.SetActive(true);
-        Image[] IMG = transform.FindChild("Panel").GetComponentsInChildren<Image>();
-        foreach (Image im in IMG) {
+        foreach (Image im in transform.FindChild("Panel").GetComponentsInChildren<Image>()) {
             im.DOFade(0, 0.6f).From().SetUpdate(true);
         }
-        Text[] TXT = transform.FindChild("Panel").GetComponentsInChildren<Text>();
-        foreach (Text im in TXT) {
+        foreach (Text im in transform.FindChild("Panel").GetComponentsInChildren<Text>()) {
             im.DOFade(0, 0.6f).From().SetUpdate(true);
         }
         transform.FindChild("Panel").DOScale(1.1f, 0.3f).SetUpdate(true).OnComplete(settlepanel);
@@ -141,22 +137,18 @@ public class UIEmail : MonoBehaviour {
         // Both parts are left at scale 0 and full alpha so the next OnEnable or reademail starts
         // its pop-in from the same state.
         transform.FindChild("Notif").localScale = new Vector3(0, 0, 0);
-        Image[] IMG = transform.FindChild("Notif").GetComponentsInChildren<Image>();
-        foreach (Image im in IMG) {
+        foreach (Image im in transform.FindChild("Notif").GetComponentsInChildren<Image>()) {
             im.color = new Color(im.color.r, im.color.g, im.color.b, 1);
         }
-        Text[] TXT = transform.FindChild("Notif").GetComponentsInChildren<Text>();
-        foreach (Text im in TXT) {
+        foreach (Text im in transform.FindChild("Notif").GetComponentsInChildren<Text>()) {
             im.color = new Color(im.color.r, im.color.g, im.color.b, 1);
         }
 
         transform.FindChild("Panel").localScale = new Vector3(0, 0, 0);
-        Image[] IMG2 = transform.FindChild("Panel").GetComponentsInChildren<Image>();
-        foreach (Image im in IMG2) {
+        foreach (Image im in transform.FindChild("Panel").GetComponentsInChildren<Image>()) {
             im.color = new Color(im.color.r, im.color.g, im.color.b, 1);
         }
-        Text[] TXT2 = transform.FindChild("Panel").GetComponentsInChildren<Text>();
-        foreach (Text im in TXT2) {
+        foreach (Text im in transform.FindChild("Panel").GetComponentsInChildren<Text>()) {
             im.color = new Color(im.color.r, im.color.g, im.color.b, 1);
         }
         Cursor.SetCursor(GameProperties.Instance.customization.normalcursor, new Vector2(21, 10), CursorMode.Auto);
