@@ -25,8 +25,7 @@ public class UIStockScript : MonoBehaviour
 
     void Start()
     {
-        float[] share = new float[] { 0.1f, 0.1f, 0.1f, 0.1f, 0.1f, 0.1f, 0.1f, 0.1f, 0.1f, 0.1f };
-        setChart(share);
+        setChart(new float[] { 0.1f, 0.1f, 0.1f, 0.1f, 0.1f, 0.1f, 0.1f, 0.1f, 0.1f, 0.1f });
     }
 
     public void setChart(float[] share)
