@@ -16,7 +16,7 @@ public class UIHUD : MonoBehaviour {
 	private DateTime[] proggress;
 	[SerializeField]
 	private Transform prop1, prop2, prop3;
-	private string inputtemp = string.Empty;
+	private string lasteventtext = string.Empty;
 	public LayerMask clickable;
 	public bool appear = false;
 	bool stopped = false;
@@ -799,7 +799,7 @@ public class UIHUD : MonoBehaviour {
 			if (i < GameManager.GameInstance.FeatureOnProgress.Count)
 			{
 				_parentList.GetChild(i).gameObject.SetActive(true);
-				_parentList.GetChild(i).FindChild("Bar").GetComponent<Image>().fillAmount = (float)GameManager.GameInstance.FeatureOnProgress[i].Activity.getProgress(GameManager.GameInstance.Date) / 100f;
+				_parentList.GetChild(i).FindChild("Bar").GetComponent<Image>().fillAmount = GameManager.GameInstance.FeatureOnProgress[i].Activity.getProgress(GameManager.GameInstance.Date) / 100f;
 				_parentList.GetChild(i).FindChild("Bar").FindChild("Content").GetComponent<Text>().text = DataStore.Instance.getFeaturebyID(GameManager.GameInstance.FeatureOnProgress[i].FeatureID).Name;
 				_parentList.GetChild(i).FindChild("Lamp").FindChild("Precentage").GetComponent<Text>().text = GameManager.GameInstance.FeatureOnProgress[i].Activity.getProgress(GameManager.GameInstance.Date) + "%";
 			}
@@ -879,17 +879,17 @@ public class UIHUD : MonoBehaviour {
 
 	public void addinvestor()
 	{
-		// Despite its name, this value is a random index into investordata, and that index is what
+		// This value is a random index into investordata, and that index is what
 		// gets passed on.
-		int average = UnityEngine.Random.Range(0, DataStore.Instance.investordata.Count);
+		int investorindex = UnityEngine.Random.Range(0, DataStore.Instance.investordata.Count);
 		float min = 10f;
 		// The new investor's share is drawn between 10 and what remains after existing shares,
 		// with 10 kept back for each investor slot still open, this one included. For example,
 		// with 4 investor entries, 1 existing investor holding 30, and min 10: the upper bound is
 		// 100 - 30 - 10 * (4 - 1 + 1) = 30. The upper bound can fall below 10, and Random.Range
 		// does not check for an inverted range.
-		float pref = UnityEngine.Random.Range(min, 100f - GameManager.GameInstance.CompanyProperties.Companyinvestor.Sum(x => x.share) - min * (DataStore.Instance.investordata.Count - GameManager.GameInstance.CompanyProperties.Companyinvestor.Count + 1));
-		GameManager.Instance.addinvestor(average,pref);
+		float share = UnityEngine.Random.Range(min, 100f - GameManager.GameInstance.CompanyProperties.Companyinvestor.Sum(x => x.share) - min * (DataStore.Instance.investordata.Count - GameManager.GameInstance.CompanyProperties.Companyinvestor.Count + 1));
+		GameManager.Instance.addinvestor(investorindex,share);
 	}
 
 	private void setprop(Transform button, VacationProggress vacation)
@@ -1493,12 +1493,12 @@ public class UIHUD : MonoBehaviour {
 				// unchanged when the event list is empty.
 				prop1.FindChild("NextEvent").FindChild("Text").GetComponent<Text>().text = "Y" + GameManager.GameInstance.GenericEventdate[0].Year + " M" + GameManager.GameInstance.GenericEventdate[0].Month + " W" + Mathf.Clamp(Mathf.CeilToInt((float)GameManager.GameInstance.GenericEventdate[0].Day / 7f), 0, 4);
 			}
-			inputtemp = string.Empty;
+			lasteventtext = string.Empty;
 			foreach (eventname ev in GameManager.GameInstance.Lastgenericevent)
 			{
-				inputtemp += ev+"\n";
+				lasteventtext += ev+"\n";
 			}
-			prop1.FindChild("LastEventList").GetComponent<Text>().text = inputtemp;
+			prop1.FindChild("LastEventList").GetComponent<Text>().text = lasteventtext;
 		}
 		if (prop2 != null)
 		{

@@ -73,11 +73,11 @@ public class UIMarketing : MonoBehaviour
 		{
 			item.DOFade(0, 0.6f).From().SetUpdate(true);
 		}
-		// Scales up to 1.1 then tes settles it at 1, giving a small overshoot on open.
-		transform.FindChild("MarketingTeamPanel").DOScale(1.1f, 0.3f).OnComplete(tes).SetUpdate(true);
+		// Scales up to 1.1 then settle settles it at 1, giving a small overshoot on open.
+		transform.FindChild("MarketingTeamPanel").DOScale(1.1f, 0.3f).OnComplete(settle).SetUpdate(true);
 	}
 
-	void tes()
+	void settle()
 	{
 		transform.FindChild("MarketingTeamPanel").DOScale(1f, 0.1f).SetUpdate(true);
 	}
@@ -198,8 +198,8 @@ public class UIMarketing : MonoBehaviour
 		button.FindChild("Image").FindChild("CharacterImage").GetComponent<Image>().sprite = GameManager.GameInstance.CompanyProperties.Employees[employ].Avatar;
 		button.FindChild("MarketingPoint").GetComponent<Text>().text = GameManager.GameInstance.CompanyProperties.Employees[employ].Stats["marketing"].Value + "/" + GameManager.GameInstance.CompanyProperties.Employees[employ].Stats["marketing"].Max;
 		button.FindChild("MotivationPoint").GetComponent<Text>().text = Mathf.RoundToInt(GameManager.GameInstance.CompanyProperties.Employees[employ].Motivation.Value) + "/" + GameManager.GameInstance.CompanyProperties.Employees[employ].Motivation.Max;
-		button.FindChild("MarketingBar").GetComponent<Image>().fillAmount = (float)GameManager.GameInstance.CompanyProperties.Employees[employ].Stats["marketing"].Value / GameManager.GameInstance.CompanyProperties.Employees[employ].Stats["marketing"].Max;
-		button.FindChild("MotivationBar").GetComponent<Image>().fillAmount = (float)GameManager.GameInstance.CompanyProperties.Employees[employ].Motivation.Value / GameManager.GameInstance.CompanyProperties.Employees[employ].Motivation.Max;
+		button.FindChild("MarketingBar").GetComponent<Image>().fillAmount = GameManager.GameInstance.CompanyProperties.Employees[employ].Stats["marketing"].Value / GameManager.GameInstance.CompanyProperties.Employees[employ].Stats["marketing"].Max;
+		button.FindChild("MotivationBar").GetComponent<Image>().fillAmount = GameManager.GameInstance.CompanyProperties.Employees[employ].Motivation.Value / GameManager.GameInstance.CompanyProperties.Employees[employ].Motivation.Max;
 	}
 
 	void removeEmployee(int a)

@@ -35,7 +35,7 @@ public class messageboxnode
 /// </summary>
 public class UIMessageBox : MonoBehaviour
 {
-	Transform titletransform, contentransform, answerpanel, confirmbutton, detailbutton, imagetransform, hirepanel, employeename, employeesalary, employeet, employeeu, emploeea, employeem, employees, employeei;
+	Transform titletransform, contentransform, answerpanel, confirmbutton, detailbutton, imagetransform, hirepanel, employeename, employeesalary, employeet, employeeu, emploeea, employeem, employeeskills, employeei;
 	bool needanswer;
 	eventname ev;
 	int sound;
@@ -65,7 +65,7 @@ public class UIMessageBox : MonoBehaviour
 		employeename = tempfindtrf.FindChild("Image").FindChild("Name");
 		employeei = tempfindtrf.FindChild("Image").FindChild("CharaImage");
 		employeesalary = tempfindtrf.FindChild("Image").FindChild("Salary");
-		employees = tempfindtrf.FindChild("Skills");
+		employeeskills = tempfindtrf.FindChild("Skills");
 		tempfindtrf = tempfindtrf.FindChild("Stats");
 		employeet = tempfindtrf.FindChild("Tech");
 		employeeu = tempfindtrf.FindChild("Usability");
@@ -111,42 +111,42 @@ public class UIMessageBox : MonoBehaviour
 			employeei.GetComponent<Image>().sprite = can.Avatar;
 			employeesalary.GetComponent<Text>().text = can.Salary + "$ /Month";
 			
-			employeet.FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = (float)can.Stats["tech"].Value / can.Stats["tech"].Max;
+			employeet.FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = can.Stats["tech"].Value / can.Stats["tech"].Max;
 			employeet.FindChild("Ammount").GetComponent<Text>().text = can.Stats["tech"].Value + "/" + can.Stats["tech"].Max;
 			
-			employeeu.FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = (float)can.Stats["usability"].Value / can.Stats["usability"].Max;
+			employeeu.FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = can.Stats["usability"].Value / can.Stats["usability"].Max;
 			employeeu.FindChild("Ammount").GetComponent<Text>().text = can.Stats["usability"].Value + "/" + can.Stats["usability"].Max;
 			
-			emploeea.FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = (float)can.Stats["aesthetic"].Value / can.Stats["aesthetic"].Max;
+			emploeea.FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = can.Stats["aesthetic"].Value / can.Stats["aesthetic"].Max;
 			emploeea.FindChild("Ammount").GetComponent<Text>().text = can.Stats["aesthetic"].Value + "/" + can.Stats["aesthetic"].Max;
 
-			employeem.FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = (float)can.Stats["marketing"].Value / can.Stats["marketing"].Max;
+			employeem.FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = can.Stats["marketing"].Value / can.Stats["marketing"].Max;
 			employeem.FindChild("Ammount").GetComponent<Text>().text = can.Stats["marketing"].Value + "/" + can.Stats["marketing"].Max;
 
 			// Child 0 of the skills panel is not filled here; skill rows start at child 1, and
 			// extra skills beyond the rows are not shown.
 			if (can.Skillslist.Count > 0)
 			{
-				for (int i = 1; i < employees.childCount; i++)
+				for (int i = 1; i < employeeskills.childCount; i++)
 				{
 					if (i - 1 < can.Skillslist.Count)
 					{
-						employees.GetChild(i).gameObject.SetActive(true);
-						employees.GetChild(i).GetComponent<Text>().text = "- "+DataStore.Instance.FeatureTool[can.Skillslist[i - 1]].FeatureToolName;
+						employeeskills.GetChild(i).gameObject.SetActive(true);
+						employeeskills.GetChild(i).GetComponent<Text>().text = "- "+DataStore.Instance.FeatureTool[can.Skillslist[i - 1]].FeatureToolName;
 					}
 					else
 					{
-						employees.GetChild(i).gameObject.SetActive(false);
+						employeeskills.GetChild(i).gameObject.SetActive(false);
 					}
 				}
 			}
 			else
 			{
-				employees.GetChild(1).gameObject.SetActive(true);
-				employees.GetChild(1).GetComponent<Text>().text = "- None";
-				for (int i = 2; i < employees.childCount; i++)
+				employeeskills.GetChild(1).gameObject.SetActive(true);
+				employeeskills.GetChild(1).GetComponent<Text>().text = "- None";
+				for (int i = 2; i < employeeskills.childCount; i++)
 				{
-					employees.GetChild(i).gameObject.SetActive(false);
+					employeeskills.GetChild(i).gameObject.SetActive(false);
 				}
 			}
 		}
