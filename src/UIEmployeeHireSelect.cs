@@ -95,12 +95,12 @@ public class UIEmployeeHireSelect : MonoBehaviour {
         button.FindChild("Aesthetic").FindChild("Ammount").GetComponent<Text>().text = employ.Stats["aesthetic"].Value + " / " + employ.Stats["aesthetic"].Max;
         button.FindChild("Usability").FindChild("Ammount").GetComponent<Text>().text = employ.Stats["usability"].Value + " / " + employ.Stats["usability"].Max;
         button.FindChild("Marketing").FindChild("Ammount").GetComponent<Text>().text = employ.Stats["marketing"].Value + " / " + employ.Stats["marketing"].Max;
-        // The float cast stops integer division; a stat of 3 with max 10 fills 0.3. A max of 0
+        // The fill is stat / max; a stat of 3 with max 10 fills 0.3. A max of 0
         // gives infinity or NaN.
-        button.FindChild("Tech").FindChild("Bar").GetComponent<Image>().fillAmount = (float)employ.Stats["tech"].Value / employ.Stats["tech"].Max;
-        button.FindChild("Aesthetic").FindChild("Bar").GetComponent<Image>().fillAmount = (float)employ.Stats["aesthetic"].Value / employ.Stats["aesthetic"].Max;
-        button.FindChild("Usability").FindChild("Bar").GetComponent<Image>().fillAmount = (float)employ.Stats["usability"].Value / employ.Stats["usability"].Max;
-        button.FindChild("Marketing").FindChild("Bar").GetComponent<Image>().fillAmount = (float)employ.Stats["marketing"].Value / employ.Stats["marketing"].Max;
+        button.FindChild("Tech").FindChild("Bar").GetComponent<Image>().fillAmount = employ.Stats["tech"].Value / employ.Stats["tech"].Max;
+        button.FindChild("Aesthetic").FindChild("Bar").GetComponent<Image>().fillAmount = employ.Stats["aesthetic"].Value / employ.Stats["aesthetic"].Max;
+        button.FindChild("Usability").FindChild("Bar").GetComponent<Image>().fillAmount = employ.Stats["usability"].Value / employ.Stats["usability"].Max;
+        button.FindChild("Marketing").FindChild("Bar").GetComponent<Image>().fillAmount = employ.Stats["marketing"].Value / employ.Stats["marketing"].Max;
         button.FindChild("Salary").GetComponent<Text>().text = "$ " + employ.Salary + " / Month";
     }
 
@@ -259,10 +259,10 @@ public class UIEmployeeHireSelect : MonoBehaviour {
             transform.FindChild("Content").FindChild("StatPanel").FindChild("Stats").FindChild("Aesthetic").FindChild("Ammount").GetComponent<Text>().text = EmployeeGenerate[a].Stats["aesthetic"].Value + "/" + EmployeeGenerate[a].Stats["aesthetic"].Max;
             transform.FindChild("Content").FindChild("StatPanel").FindChild("Stats").FindChild("Usability").FindChild("Ammount").GetComponent<Text>().text = EmployeeGenerate[a].Stats["usability"].Value + "/" + EmployeeGenerate[a].Stats["usability"].Max;
             transform.FindChild("Content").FindChild("StatPanel").FindChild("Stats").FindChild("Marketing").FindChild("Ammount").GetComponent<Text>().text = EmployeeGenerate[a].Stats["marketing"].Value + "/" + EmployeeGenerate[a].Stats["marketing"].Max;
-            transform.FindChild("Content").FindChild("StatPanel").FindChild("Stats").FindChild("Tech").FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = (float)EmployeeGenerate[a].Stats["tech"].Value / EmployeeGenerate[a].Stats["tech"].Max;
-            transform.FindChild("Content").FindChild("StatPanel").FindChild("Stats").FindChild("Aesthetic").FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = (float)EmployeeGenerate[a].Stats["aesthetic"].Value / EmployeeGenerate[a].Stats["aesthetic"].Max;
-            transform.FindChild("Content").FindChild("StatPanel").FindChild("Stats").FindChild("Usability").FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = (float)EmployeeGenerate[a].Stats["usability"].Value / EmployeeGenerate[a].Stats["usability"].Max;
-            transform.FindChild("Content").FindChild("StatPanel").FindChild("Stats").FindChild("Marketing").FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = (float)EmployeeGenerate[a].Stats["marketing"].Value / EmployeeGenerate[a].Stats["marketing"].Max;
+            transform.FindChild("Content").FindChild("StatPanel").FindChild("Stats").FindChild("Tech").FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = EmployeeGenerate[a].Stats["tech"].Value / EmployeeGenerate[a].Stats["tech"].Max;
+            transform.FindChild("Content").FindChild("StatPanel").FindChild("Stats").FindChild("Aesthetic").FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = EmployeeGenerate[a].Stats["aesthetic"].Value / EmployeeGenerate[a].Stats["aesthetic"].Max;
+            transform.FindChild("Content").FindChild("StatPanel").FindChild("Stats").FindChild("Usability").FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = EmployeeGenerate[a].Stats["usability"].Value / EmployeeGenerate[a].Stats["usability"].Max;
+            transform.FindChild("Content").FindChild("StatPanel").FindChild("Stats").FindChild("Marketing").FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = EmployeeGenerate[a].Stats["marketing"].Value / EmployeeGenerate[a].Stats["marketing"].Max;
             transform.FindChild("Content").FindChild("StatPanel").FindChild("Image").FindChild("Salary").GetComponent<Text>().text = "$ " + EmployeeGenerate[a].Salary + " / Month";
             updateskills(a);
         }

@@ -79,7 +79,7 @@ public class UIEmployeeResearchSelect : MonoBehaviour
 
         for (int i = 0; i < GameManager.GameInstance.CompanyProperties.Employees.Count; i++)
         {
-            Transform button = (Transform)Instantiate(employeeNode);
+            Transform button = Instantiate(employeeNode);
 
             setprop(button, GameManager.GameInstance.CompanyProperties.Employees[i]);
 
@@ -361,7 +361,7 @@ public class UIEmployeeResearchSelect : MonoBehaviour
             {
                 GameManager.Instance.playsongs(soundtype.locked);
                 button.FindChild("SelectedBG").gameObject.SetActive(false);
-                ((Image)button.FindChild("BG").GetComponent<Image>()).color =Color.white;
+                button.FindChild("BG").GetComponent<Image>().color =Color.white;
                 button.FindChild("Image").FindChild("Text").GetComponent<Text>().text = "Free";
                 selectedEmployee.Remove(employeeIndex);
 
@@ -380,7 +380,7 @@ public class UIEmployeeResearchSelect : MonoBehaviour
                 {
                     GameManager.Instance.playsongs(soundtype.click);
                     button.FindChild("SelectedBG").gameObject.SetActive(true);
-                    ((Image)button.FindChild("BG").GetComponent<Image>()).color =new Color(120f/255f,197f/255f,229f/255f,1f);
+                    button.FindChild("BG").GetComponent<Image>().color =new Color(120f/255f,197f/255f,229f/255f,1f);
                     button.FindChild("Image").FindChild("Text").GetComponent<Text>().text = "Selected";
 
                     selectedEmployee.Add(employeeIndex);

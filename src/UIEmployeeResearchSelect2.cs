@@ -83,7 +83,7 @@ public class UIEmployeeResearchSelect2 : MonoBehaviour
 
         for (var i = 0; i < GameManager.GameInstance.CompanyProperties.Employees.Count; i++)
         {
-            Transform button = (Transform)Instantiate(node);
+            Transform button = Instantiate(node);
 
             setprop(button, GameManager.GameInstance.CompanyProperties.Employees[i]);
 

@@ -197,11 +197,11 @@ public class UIEmployeeSelect : MonoBehaviour
         _detailTransform.FindChild("UsabilityPoint").GetComponent<Text>().text = employ.Stats["usability"].Value + "/" + employ.Stats["usability"].Max;
         _detailTransform.FindChild("MarketingPoint").GetComponent<Text>().text = employ.Stats["marketing"].Value + "/" + employ.Stats["marketing"].Max;
         _detailTransform.FindChild("MotivationPoint").GetComponent<Text>().text = Mathf.RoundToInt(employ.Motivation.Value) + "/" + employ.Motivation.Max;
-        _detailTransform.FindChild("TechBar").GetComponent<Image>().fillAmount = (float)employ.Stats["tech"].Value / employ.Stats["tech"].Max;
-        _detailTransform.FindChild("AestheticBar").GetComponent<Image>().fillAmount = (float)employ.Stats["aesthetic"].Value / employ.Stats["aesthetic"].Max;
-        _detailTransform.FindChild("UsabilityBar").GetComponent<Image>().fillAmount = (float)employ.Stats["usability"].Value / employ.Stats["usability"].Max;
-        _detailTransform.FindChild("MarketingBar").GetComponent<Image>().fillAmount = (float)employ.Stats["marketing"].Value / employ.Stats["marketing"].Max;
-        _detailTransform.FindChild("MotivationBar").GetComponent<Image>().fillAmount = (float)employ.Motivation.Value / employ.Motivation.Max;
+        _detailTransform.FindChild("TechBar").GetComponent<Image>().fillAmount = employ.Stats["tech"].Value / employ.Stats["tech"].Max;
+        _detailTransform.FindChild("AestheticBar").GetComponent<Image>().fillAmount = employ.Stats["aesthetic"].Value / employ.Stats["aesthetic"].Max;
+        _detailTransform.FindChild("UsabilityBar").GetComponent<Image>().fillAmount = employ.Stats["usability"].Value / employ.Stats["usability"].Max;
+        _detailTransform.FindChild("MarketingBar").GetComponent<Image>().fillAmount = employ.Stats["marketing"].Value / employ.Stats["marketing"].Max;
+        _detailTransform.FindChild("MotivationBar").GetComponent<Image>().fillAmount = employ.Motivation.Value / employ.Motivation.Max;
     }
 
     private void setDetail(int index)
@@ -287,11 +287,11 @@ public class UIEmployeeSelect : MonoBehaviour
         StatsPanel.FindChild("Motivation").FindChild("Value").GetComponent<Text>().text = Mathf.RoundToInt(employ.Motivation.Value) + "/" + employ.Motivation.Max;
         // A Max of 0 gives a division by zero in float, which yields NaN or infinity rather than
         // an exception.
-        StatsPanel.FindChild("Tech").FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = (float)employ.Stats["tech"].Value / employ.Stats["tech"].Max;
-        StatsPanel.FindChild("Aesthetic").FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = (float)employ.Stats["aesthetic"].Value / employ.Stats["aesthetic"].Max;
-        StatsPanel.FindChild("Usability").FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = (float)employ.Stats["usability"].Value / employ.Stats["usability"].Max;
-        StatsPanel.FindChild("Marketing").FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = (float)employ.Stats["marketing"].Value / employ.Stats["marketing"].Max;
-        StatsPanel.FindChild("Motivation").FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = (float)employ.Motivation.Value / employ.Motivation.Max;
+        StatsPanel.FindChild("Tech").FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = employ.Stats["tech"].Value / employ.Stats["tech"].Max;
+        StatsPanel.FindChild("Aesthetic").FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = employ.Stats["aesthetic"].Value / employ.Stats["aesthetic"].Max;
+        StatsPanel.FindChild("Usability").FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = employ.Stats["usability"].Value / employ.Stats["usability"].Max;
+        StatsPanel.FindChild("Marketing").FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = employ.Stats["marketing"].Value / employ.Stats["marketing"].Max;
+        StatsPanel.FindChild("Motivation").FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = employ.Motivation.Value / employ.Motivation.Max;
 
         _detailTransform.Find("Image").FindChild("CharacterImage").GetComponent<Image>().sprite = employ.Avatar;
 

@@ -550,9 +550,9 @@ public class UIFeature3 : MonoBehaviour {
 	void updateGraph() {
 		float[] hasil = new float[3];
 		float total = _tech + _usability + _aesthetic;
-		hasil [0] = (float)_tech / total;
-		hasil [1] = (float)_usability / total;
-		hasil [2] = (float)_aesthetic / total;
+		hasil [0] = _tech / total;
+		hasil [1] = _usability / total;
+		hasil [2] = _aesthetic / total;
 
 		answer.FindChild ("Content").FindChild ("TechChart").GetComponent<Image> ().fillAmount = hasil [0];
 		// The usability chart is filled to tech + usability so it stacks over the tech chart. The
@@ -596,9 +596,9 @@ public class UIFeature3 : MonoBehaviour {
 		float total = _tech + _usability + _aesthetic;
 		// The shares are scaled to sum to 10. Sliders of 6, 3 and 1 give 6, 3 and 1, and sliders
 		// of 5, 5 and 5 give 3.33 each.
-		hasil [0] = (float)_tech / total * 10;
-		hasil [1] = (float)_usability / total * 10;
-		hasil [2] = (float)_aesthetic / total * 10;
+		hasil [0] = _tech / total * 10;
+		hasil [1] = _usability / total * 10;
+		hasil [2] = _aesthetic / total * 10;
 
 		FeatureProggress bc = new FeatureProggress (selectedfeature.FeatureID,selectemployee.GetComponent<UIEmployeeResearchSelect2> ().GetSelectedEmployee(),hasil);
 

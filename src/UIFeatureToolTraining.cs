@@ -88,7 +88,7 @@ public class UIFeatureToolTraining : MonoBehaviour {
         //set content here
         for (int i = 0; i < DataStore.Instance.FeatureTool.Count; i++)
         {
-            Transform temp = Instantiate(featuretoolnode) as Transform;
+            Transform temp = Instantiate(featuretoolnode);
             setnode(temp,i);
             temp.SetParent(parentlist);
             temp.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);

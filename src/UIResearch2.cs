@@ -56,7 +56,7 @@ public class UIResearch2 : MonoBehaviour
             {
                 // setprop writes the cost onto the button label, so the "Abandon" label must be
                 // set after it.
-                Transform node = (Transform)Instantiate(researchnode);
+                Transform node = Instantiate(researchnode);
                 setprop(node, search[i]);
                 node.SetParent(researchlist2);
                 // Reset to 1 because reparenting can carry over a different scale.
