@@ -39,12 +39,10 @@ public class UIEmployeeHireSelect : MonoBehaviour {
     }
 
     private void OnEnable() {
-        Image[] IMG = GetComponentsInChildren<Image>();
-        foreach (Image im in IMG) {
+        foreach (Image im in GetComponentsInChildren<Image>()) {
             im.DOFade(0, 0.6f).From().SetUpdate(true);
         }
-        Text[] TXT = GetComponentsInChildren<Text>();
-        foreach (Text im in TXT) {
+        foreach (Text im in GetComponentsInChildren<Text>()) {
             im.DOFade(0, 0.6f).From().SetUpdate(true);
         }
         transform.DOScale(1.1f, 0.3f).SetUpdate(true).OnComplete(tes);
@@ -54,12 +52,10 @@ public class UIEmployeeHireSelect : MonoBehaviour {
     }
     private void OnDisable() {
         transform.localScale = new Vector3(0, 0, 0);
-        Image[] IMG2 = GetComponentsInChildren<Image>();
-        foreach (Image im in IMG2) {
+        foreach (Image im in GetComponentsInChildren<Image>()) {
             im.color = new Color(im.color.r, im.color.g, im.color.b, 1);
         }
-        Text[] TXT2 = GetComponentsInChildren<Text>();
-        foreach (Text im in TXT2) {
+        foreach (Text im in GetComponentsInChildren<Text>()) {
             im.color = new Color(im.color.r, im.color.g, im.color.b, 1);
         }
     }

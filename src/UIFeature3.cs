@@ -600,9 +600,7 @@ public class UIFeature3 : MonoBehaviour {
 		hasil [1] = _usability / total * 10;
 		hasil [2] = _aesthetic / total * 10;
 
-		FeatureProggress bc = new FeatureProggress (selectedfeature.FeatureID,selectemployee.GetComponent<UIEmployeeResearchSelect2> ().GetSelectedEmployee(),hasil);
-
-		settoolsdone2 (bc);
+		settoolsdone2 (new FeatureProggress (selectedfeature.FeatureID,selectemployee.GetComponent<UIEmployeeResearchSelect2> ().GetSelectedEmployee(),hasil));
 
 	}
 	public void settoolsdone2(FeatureProggress bc){

@@ -32,13 +32,11 @@ public class UITraining2 : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
-        Image[] ims = transform.FindChild("Panel").GetComponentsInChildren<Image>();
-        foreach (Image im in ims)
+        foreach (Image im in transform.FindChild("Panel").GetComponentsInChildren<Image>())
         {
             im.DOFade(0f, 0.6f).From().SetUpdate(true);
         }
-        Text[] tes = transform.FindChild("Panel").GetComponentsInChildren<Text>();
-        foreach (Text te in tes)
+        foreach (Text te in transform.FindChild("Panel").GetComponentsInChildren<Text>())
         {
             te.DOFade(0f, 0.6f).From().SetUpdate(true);
         }
@@ -55,13 +53,11 @@ public class UITraining2 : MonoBehaviour
     /// </summary>
     void OnDisable()
     {
-        Image[] ims = transform.FindChild("Panel").GetComponentsInChildren<Image>();
-        foreach (Image im in ims)
+        foreach (Image im in transform.FindChild("Panel").GetComponentsInChildren<Image>())
         {
             im.color = new Color(im.color.r, im.color.g, im.color.b, 1f);
         }
-        Text[] tes = transform.FindChild("Panel").GetComponentsInChildren<Text>();
-        foreach (Text te in tes)
+        foreach (Text te in transform.FindChild("Panel").GetComponentsInChildren<Text>())
         {
             te.color = new Color(te.color.r, te.color.g, te.color.b, 1f);
         }
