@@ -45,10 +45,10 @@ public class UITraining : MonoBehaviour
         {
             yes.DOFade(0, 0.6f).From().SetUpdate(true);
         }
-        transform.FindChild("Panel").DOScale(1.1f, 0.3f).SetUpdate(true).OnComplete(tes);
+        transform.FindChild("Panel").DOScale(1.1f, 0.3f).SetUpdate(true).OnComplete(scaleback);
     }
 
-    void tes()
+    void scaleback()
     {
         transform.FindChild("Panel").DOScale(1, 0.1f).SetUpdate(true);
     }

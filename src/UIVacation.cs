@@ -92,9 +92,9 @@ public class UIVacation : MonoBehaviour
         foreach (Text a in transform.FindChild("Panel").GetComponentsInChildren<Text>())
             a.DOFade(0f, 0.6f).From<Tweener>().SetUpdate(true);
 
-        // The panel overshoots to 1.1 and then settles to 1.0 in tes. The scale starts from
+        // The panel overshoots to 1.1 and then settles to 1.0 in scaleback. The scale starts from
         // whatever OnDisable left, which is zero.
-        transform.FindChild("Panel").DOScale(1.1f, 0.3f).OnComplete(tes).SetUpdate(true);
+        transform.FindChild("Panel").DOScale(1.1f, 0.3f).OnComplete(scaleback).SetUpdate(true);
 
       
 
@@ -104,7 +104,7 @@ public class UIVacation : MonoBehaviour
         ChangeVacation(0);
     }
 
-    private void tes()
+    private void scaleback()
     {
 
         transform.FindChild("Panel").DOScale(1.0f, 0.1f).SetUpdate(true);
