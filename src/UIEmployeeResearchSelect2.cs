@@ -143,9 +143,9 @@ public class UIEmployeeResearchSelect2 : MonoBehaviour
             maxdiff = Math.Min(maxdiff, -0.1f);
             int time = 0;
 
-            float statindex = 1;
+            float skill = 1;
             float probability = 0;
-            statindex = GameManager.GameInstance.CompanyProperties.Employees[index].Stats[type].Value;
+            skill = GameManager.GameInstance.CompanyProperties.Employees[index].Stats[type].Value;
 
             // Lower and upper estimates of work output from motivation; with motivation 50 and
             // mindiff -2 the lower estimate is 50 * (25 + 1) / 2 = 650.
@@ -154,7 +154,7 @@ public class UIEmployeeResearchSelect2 : MonoBehaviour
 
             // The required points are scaled by the employee's stat in the research's type; a stat
             // of 50 doubles them and a stat of 200 halves them.
-            point *= (100f/ statindex);
+            point *= (100f/ skill);
             if (recommendation_a >= point)
             {
                 probability = 1;

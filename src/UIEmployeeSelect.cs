@@ -71,15 +71,15 @@ public class UIEmployeeSelect : MonoBehaviour
         checkunlock();
         UpdateEmployeeList();
 
-        foreach (var VARIABLE in transform.FindChild("Panel").GetComponentsInChildren<Image>())
+        foreach (var img in transform.FindChild("Panel").GetComponentsInChildren<Image>())
         {
             // From() animates from alpha 0 up to each graphic's current alpha; OnDisable restores
             // alpha 1 so the next opening starts from full opacity again.
-            VARIABLE.DOFade(0, 0.6f).From().SetUpdate(true);
+            img.DOFade(0, 0.6f).From().SetUpdate(true);
         }
-        foreach (var VARIABLE in transform.FindChild("Panel").GetComponentsInChildren<Text>())
+        foreach (var txt in transform.FindChild("Panel").GetComponentsInChildren<Text>())
         {
-            VARIABLE.DOFade(0, 0.6f).From().SetUpdate(true);
+            txt.DOFade(0, 0.6f).From().SetUpdate(true);
         }
         // Overshoot to 1.1 then scaleback settles to 1, giving a small pop; it starts from the zero
         // scale that OnDisable leaves behind.
@@ -129,13 +129,13 @@ public class UIEmployeeSelect : MonoBehaviour
         GameManager.Instance.ResumeGame();
         Selected = 0;
         transform.FindChild("Panel").localScale = new Vector3(0f, 0f, 0f);
-        foreach (var VARIABLE in transform.FindChild("Panel").GetComponentsInChildren<Image>())
+        foreach (var img in transform.FindChild("Panel").GetComponentsInChildren<Image>())
         {
-            VARIABLE.color = new Color(VARIABLE.color.r, VARIABLE.color.g, VARIABLE.color.b, 1);
+            img.color = new Color(img.color.r, img.color.g, img.color.b, 1);
         }
-        foreach (var VARIABLE in transform.FindChild("Panel").GetComponentsInChildren<Text>())
+        foreach (var txt in transform.FindChild("Panel").GetComponentsInChildren<Text>())
         {
-            VARIABLE.color = new Color(VARIABLE.color.r, VARIABLE.color.g, VARIABLE.color.b, 1);
+            txt.color = new Color(txt.color.r, txt.color.g, txt.color.b, 1);
         }
         // The hotspot (21, 10) is in pixels of the cursor texture.
         Cursor.SetCursor(GameProperties.Instance.customization.normalcursor, new Vector2(21, 10), CursorMode.Auto);
@@ -232,8 +232,8 @@ public class UIEmployeeSelect : MonoBehaviour
         if (GameManager.GameInstance.CompanyProperties.Employees.Count > index)
         {
             employ = GameManager.GameInstance.CompanyProperties.Employees[index];
-            int dd = buttonParent.childCount;
-            for (int i = 0; i < dd; i++)
+            int count = buttonParent.childCount;
+            for (int i = 0; i < count; i++)
             {
                 // Clears every row's highlight before marking the chosen one, so at most one row
                 // looks selected.
@@ -241,7 +241,7 @@ public class UIEmployeeSelect : MonoBehaviour
                 buttonParent.GetChild(i).FindChild("BG").GetComponent<Image>().color = Color.white;
             }
             // Guards against the row count differing from the employee count.
-            if (index < dd)
+            if (index < count)
             {
                 buttonParent.GetChild(index).FindChild("SelectedBG").gameObject.SetActive(true);
                 buttonParent.GetChild(index).FindChild("BG").GetComponent<Image>().color = new Color(0.471f, 0.773f, 0.898f, 1f);

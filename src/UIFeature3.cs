@@ -603,7 +603,7 @@ public class UIFeature3 : MonoBehaviour {
 		settoolsdone2 (new FeatureProggress (selectedfeature.FeatureID,selectemployee.GetComponent<UIEmployeeResearchSelect2> ().GetSelectedEmployee(),hasil));
 
 	}
-	public void settoolsdone2(FeatureProggress bc){
+	public void settoolsdone2(FeatureProggress progress){
 		// A company with no focus category cannot start a non-generic feature. In that case no
 		// cash is spent and no staff are assigned.
 		if (GameManager.GameInstance.CompanyProperties.Companytype == featurecategory.generic && selectedfeature.category != featurecategory.generic) {
@@ -619,7 +619,7 @@ public class UIFeature3 : MonoBehaviour {
 				GameManager.GameInstance.CompanyProperties.Employees [i].Activity = "Working On Development";
 			}
 			updateGraph ();
-			GameManager.GameInstance.FeatureOnProgress.Add (bc);
+			GameManager.GameInstance.FeatureOnProgress.Add (progress);
 			GameManager.Instance.UpdateProggress ();
 			GameManager.Instance.savegame ();
 			featuretool.gameObject.SetActive (false);

@@ -239,9 +239,9 @@ public class UIFeatureContractResult : MonoBehaviour {
 
 
     yield return new WaitForSecondsRealtime(0.3f);
-    Feature test = DataStore.Instance.getFeaturebyID(Featureresult.featureID);
+    Feature feature = DataStore.Instance.getFeaturebyID(Featureresult.featureID);
     // Income per user per month scales with score / 10. For example, 2.00 × 7 / 10 = $1.40.
-    resultdetail.FindChild("Income").FindChild("Value").GetComponent<Text>().text = "$" + Math.Round((test.IncomePerUserPerMonth * Featureresult.score / 10), 2);
+    resultdetail.FindChild("Income").FindChild("Value").GetComponent<Text>().text = "$" + Math.Round((feature.IncomePerUserPerMonth * Featureresult.score / 10), 2);
     yield return new WaitForSecondsRealtime(0.3f);
     resultdetail.FindChild("Maintenance").FindChild("Value").GetComponent<Text>().text = "$" + Math.Round(Featureresult.actualmaintenance, 2);
     yield return new WaitForSecondsRealtime(0.3f);
@@ -396,8 +396,8 @@ public class UIFeatureContractResult : MonoBehaviour {
     }
 
     resultdetail.FindChild("Score").FindChild("Value").GetComponent<Text>().text = string.Empty + (System.Math.Floor(Featureresult.score * 10) / 10);
-    Feature test = DataStore.Instance.getFeaturebyID(Featureresult.featureID);
-    resultdetail.FindChild("Income").FindChild("Value").GetComponent<Text>().text = "$" + Math.Round((test.IncomePerUserPerMonth * Featureresult.score / 10), 2);
+    Feature feature = DataStore.Instance.getFeaturebyID(Featureresult.featureID);
+    resultdetail.FindChild("Income").FindChild("Value").GetComponent<Text>().text = "$" + Math.Round((feature.IncomePerUserPerMonth * Featureresult.score / 10), 2);
     resultdetail.FindChild("Maintenance").FindChild("Value").GetComponent<Text>().text = "$" + Math.Round(Featureresult.actualmaintenance, 2);
     // false: the review is written at once and dialogdone is set true.
     setfeaturereview(false);

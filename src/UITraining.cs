@@ -37,13 +37,13 @@ public class UITraining : MonoBehaviour
     {
         // Fades every image and text in from transparent on each opening, using unscaled time so
         // it plays while paused.
-        foreach (Image yes in transform.FindChild("Panel").GetComponentsInChildren<Image>())
+        foreach (Image img in transform.FindChild("Panel").GetComponentsInChildren<Image>())
         {
-           yes.DOFade(0, 0.6f).From().SetUpdate(true);
+           img.DOFade(0, 0.6f).From().SetUpdate(true);
         }
-        foreach (Text yes in transform.FindChild("Panel").GetComponentsInChildren<Text>())
+        foreach (Text txt in transform.FindChild("Panel").GetComponentsInChildren<Text>())
         {
-            yes.DOFade(0, 0.6f).From().SetUpdate(true);
+            txt.DOFade(0, 0.6f).From().SetUpdate(true);
         }
         transform.FindChild("Panel").DOScale(1.1f, 0.3f).SetUpdate(true).OnComplete(scaleback);
     }
@@ -58,13 +58,13 @@ public class UITraining : MonoBehaviour
         // Scale is reset to zero and alpha restored so the next opening animates from a known
         // state.
         transform.FindChild("Panel").localScale = new Vector3(0, 0, 0);
-        foreach (Image yes in transform.FindChild("Panel").GetComponentsInChildren<Image>())
+        foreach (Image img in transform.FindChild("Panel").GetComponentsInChildren<Image>())
         {
-            yes.color = new Color(yes.color.r, yes.color.g, yes.color.b, 1);
+            img.color = new Color(img.color.r, img.color.g, img.color.b, 1);
         }
-        foreach (Text yes in transform.FindChild("Panel").GetComponentsInChildren<Text>())
+        foreach (Text txt in transform.FindChild("Panel").GetComponentsInChildren<Text>())
         {
-            yes.color = new Color(yes.color.r, yes.color.g, yes.color.b, 1);
+            txt.color = new Color(txt.color.r, txt.color.g, txt.color.b, 1);
         }
 
         // Restores the normal cursor; the hotspot is 21, 10 pixels.

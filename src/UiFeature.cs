@@ -46,9 +46,9 @@ public class UIFeature : MonoBehaviour
 
     public void UpdateAllDetail()
     {
-        foreach (var VARIABLE in GetComponentsInChildren<FeatureNode>())
+        foreach (var node in GetComponentsInChildren<FeatureNode>())
         {
-            VARIABLE.UpdateNodeData();
+            node.UpdateNodeData();
         }
     }
 
@@ -85,12 +85,12 @@ public class UIFeature : MonoBehaviour
         // Does nothing unless at least one employee is selected.
         if (_employeelist.GetComponent<UIEmployeeResearchSelect>().GetSelectedEmployeeindex().Count > 0)
         {
-            foreach (var VARIABLE in _employeelist.GetComponent<UIEmployeeResearchSelect>().GetSelectedEmployeeindex())
+            foreach (var index in _employeelist.GetComponent<UIEmployeeResearchSelect>().GetSelectedEmployeeindex())
             {
                 // Marks the chosen staff busy, so the staff screen hides their actions and shows
                 // this activity text.
-                GameManager.GameInstance.CompanyProperties.Employees[VARIABLE].Available = false;
-                GameManager.GameInstance.CompanyProperties.Employees[VARIABLE].Activity = "Working On Development";
+                GameManager.GameInstance.CompanyProperties.Employees[index].Available = false;
+                GameManager.GameInstance.CompanyProperties.Employees[index].Activity = "Working On Development";
             }
 
             float[] scopeId = new float[3];

@@ -47,9 +47,9 @@ public class UiFeature2 : MonoBehaviour
         {
             detail.FindChild("Unlock").gameObject.SetActive(true);
             string temp = string.Empty;
-            foreach (int hello in feature.nextFeature)
+            foreach (int id in feature.nextFeature)
             {
-                temp += "- " + hello + "\n";
+                temp += "- " + id + "\n";
             }
             detail.FindChild("Unlock").FindChild("Ammount").GetComponent<Text>().text = temp;
         }
@@ -93,10 +93,10 @@ public class UiFeature2 : MonoBehaviour
     private void updateGraph()
     {
         float[] temp = new float[3];
-        float hello = _tech + _usability + _aesthetic;
-        temp[0] = _tech / hello;
-        temp[1] = _usability / hello;
-        temp[2] = _aesthetic / hello;
+        float total = _tech + _usability + _aesthetic;
+        temp[0] = _tech / total;
+        temp[1] = _usability / total;
+        temp[2] = _aesthetic / total;
         // The charts are stacked fills. Tech fills to its own share and usability fills to tech
         // plus usability. The aesthetic share is the rest, shown by whatever lies behind them.
         answer.FindChild("Content").FindChild("TechChart").GetComponent<Image>().fillAmount = temp[0];
@@ -169,11 +169,11 @@ public class UiFeature2 : MonoBehaviour
                 GameManager.GameInstance.CompanyProperties.Employees[index].Activity = "Working On Development";
             }
             float[] temp = new float[3];
-            float hello = _tech + _usability + _aesthetic;
+            float total = _tech + _usability + _aesthetic;
             // The shares are scaled to points out of 10. For example, 5/5/5 gives about 3.33 each.
-            temp[0] = _tech / hello * 10f;
-            temp[1] = _usability / hello * 10f;
-            temp[2] = _aesthetic / hello * 10f;
+            temp[0] = _tech / total * 10f;
+            temp[1] = _usability / total * 10f;
+            temp[2] = _aesthetic / total * 10f;
 
 
             // The cost is taken straight from Cash here, with no funds check.
