@@ -36,11 +36,11 @@ public class UIEmployeeResearchSelect2 : MonoBehaviour
     /// Running sums of motivation, tech, usability, aesthetic and marketing for the current
     /// selection; adding and removing must use the same stats or the totals drift.
     /// </summary>
-    float m = 0;
-    float t = 0;
-    float u = 0;
-    float a = 0;
-    float m2 = 0;
+    float motivation = 0;
+    float tech = 0;
+    float usability = 0;
+    float aesthetic = 0;
+    float marketing = 0;
 
     string type;
 
@@ -102,20 +102,20 @@ public class UIEmployeeResearchSelect2 : MonoBehaviour
         }
 
         // Totals reset here together with the selection list so both start empty.
-        m = 0;
-        t = 0;
-        u = 0;
-        a = 0;
-        m2 = 0;
+        motivation = 0;
+        tech = 0;
+        usability = 0;
+        aesthetic = 0;
+        marketing = 0;
     }
 
     void setstats()
     {
-        stats.FindChild("Motivation").GetComponent<Text>().text = Mathf.RoundToInt(m)+"";
-        stats.FindChild("Technology").GetComponent<Text>().text = t+"";
-        stats.FindChild("Usability").GetComponent<Text>().text = u + "";
-        stats.FindChild("Aesthetic").GetComponent<Text>().text = a + "";
-        stats.FindChild("Marketing").GetComponent<Text>().text = m2 + "";
+        stats.FindChild("Motivation").GetComponent<Text>().text = Mathf.RoundToInt(motivation)+"";
+        stats.FindChild("Technology").GetComponent<Text>().text = tech+"";
+        stats.FindChild("Usability").GetComponent<Text>().text = usability + "";
+        stats.FindChild("Aesthetic").GetComponent<Text>().text = aesthetic + "";
+        stats.FindChild("Marketing").GetComponent<Text>().text = marketing + "";
         selectedcount.GetComponent<Text>().text = "Selected Employee = " + selectedEmployee.Count + " / "+selected;
     }
 
@@ -229,11 +229,11 @@ public class UIEmployeeResearchSelect2 : MonoBehaviour
             {
                 bt.FindChild("Selected").gameObject.SetActive(false);
                 selectedEmployee.Remove(index);
-                m -= GameManager.GameInstance.CompanyProperties.Employees[index].Motivation.Value;
-                t -= GameManager.GameInstance.CompanyProperties.Employees[index].Stats["tech"].Value;
-                u -= GameManager.GameInstance.CompanyProperties.Employees[index].Stats["usability"].Value;
-                a -= GameManager.GameInstance.CompanyProperties.Employees[index].Stats["aesthetic"].Value;
-                m2 -= GameManager.GameInstance.CompanyProperties.Employees[index].Stats["marketing"].Value;
+                motivation -= GameManager.GameInstance.CompanyProperties.Employees[index].Motivation.Value;
+                tech -= GameManager.GameInstance.CompanyProperties.Employees[index].Stats["tech"].Value;
+                usability -= GameManager.GameInstance.CompanyProperties.Employees[index].Stats["usability"].Value;
+                aesthetic -= GameManager.GameInstance.CompanyProperties.Employees[index].Stats["aesthetic"].Value;
+                marketing -= GameManager.GameInstance.CompanyProperties.Employees[index].Stats["marketing"].Value;
 
                 if (isresearch)
                 {
@@ -246,11 +246,11 @@ public class UIEmployeeResearchSelect2 : MonoBehaviour
             {
                 bt.FindChild("Selected").gameObject.SetActive(true);
                 selectedEmployee.Add(index);
-                m += GameManager.GameInstance.CompanyProperties.Employees[index].Motivation.Value;
-                t += GameManager.GameInstance.CompanyProperties.Employees[index].Stats["tech"].Value;
-                u += GameManager.GameInstance.CompanyProperties.Employees[index].Stats["usability"].Value;
-                a += GameManager.GameInstance.CompanyProperties.Employees[index].Stats["aesthetic"].Value;
-                m2 += GameManager.GameInstance.CompanyProperties.Employees[index].Stats["marketing"].Value;
+                motivation += GameManager.GameInstance.CompanyProperties.Employees[index].Motivation.Value;
+                tech += GameManager.GameInstance.CompanyProperties.Employees[index].Stats["tech"].Value;
+                usability += GameManager.GameInstance.CompanyProperties.Employees[index].Stats["usability"].Value;
+                aesthetic += GameManager.GameInstance.CompanyProperties.Employees[index].Stats["aesthetic"].Value;
+                marketing += GameManager.GameInstance.CompanyProperties.Employees[index].Stats["marketing"].Value;
 
                 notif.gameObject.SetActive(false);
 
