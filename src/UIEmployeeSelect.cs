@@ -71,19 +71,19 @@ public class UIEmployeeSelect : MonoBehaviour
         checkunlock();
         UpdateEmployeeList();
 
-        foreach (var VARIABLE in transform.FindChild("Panel").GetComponentsInChildren<Image>())
+        foreach (var img in transform.FindChild("Panel").GetComponentsInChildren<Image>())
         {
             // From() animates from alpha 0 up to each graphic's current alpha; OnDisable restores
             // alpha 1 so the next opening starts from full opacity again.
-            VARIABLE.DOFade(0, 0.6f).From().SetUpdate(true);
+            img.DOFade(0, 0.6f).From().SetUpdate(true);
         }
-        foreach (var VARIABLE in transform.FindChild("Panel").GetComponentsInChildren<Text>())
+        foreach (var txt in transform.FindChild("Panel").GetComponentsInChildren<Text>())
         {
-            VARIABLE.DOFade(0, 0.6f).From().SetUpdate(true);
+            txt.DOFade(0, 0.6f).From().SetUpdate(true);
         }
-        // Overshoot to 1.1 then tes settles to 1, giving a small pop; it starts from the zero
+        // Overshoot to 1.1 then scaleback settles to 1, giving a small pop; it starts from the zero
         // scale that OnDisable leaves behind.
-        transform.FindChild("Panel").DOScale(1.1f, 0.3f).OnComplete(tes).SetUpdate(true);
+        transform.FindChild("Panel").DOScale(1.1f, 0.3f).OnComplete(scaleback).SetUpdate(true);
     }
 
     /// <summary>
@@ -118,7 +118,7 @@ public class UIEmployeeSelect : MonoBehaviour
         }
     }
 
-    void tes()
+    void scaleback()
     {
         transform.FindChild("Panel").DOScale(1f, 0.1f).SetUpdate(true);
     }
@@ -129,13 +129,13 @@ public class UIEmployeeSelect : MonoBehaviour
         GameManager.Instance.ResumeGame();
         Selected = 0;
         transform.FindChild("Panel").localScale = new Vector3(0f, 0f, 0f);
-        foreach (var VARIABLE in transform.FindChild("Panel").GetComponentsInChildren<Image>())
+        foreach (var img in transform.FindChild("Panel").GetComponentsInChildren<Image>())
         {
-            VARIABLE.color = new Color(VARIABLE.color.r, VARIABLE.color.g, VARIABLE.color.b, 1);
+            img.color = new Color(img.color.r, img.color.g, img.color.b, 1);
         }
-        foreach (var VARIABLE in transform.FindChild("Panel").GetComponentsInChildren<Text>())
+        foreach (var txt in transform.FindChild("Panel").GetComponentsInChildren<Text>())
         {
-            VARIABLE.color = new Color(VARIABLE.color.r, VARIABLE.color.g, VARIABLE.color.b, 1);
+            txt.color = new Color(txt.color.r, txt.color.g, txt.color.b, 1);
         }
         // The hotspot (21, 10) is in pixels of the cursor texture.
         Cursor.SetCursor(GameProperties.Instance.customization.normalcursor, new Vector2(21, 10), CursorMode.Auto);
@@ -197,11 +197,11 @@ public class UIEmployeeSelect : MonoBehaviour
         _detailTransform.FindChild("UsabilityPoint").GetComponent<Text>().text = employ.Stats["usability"].Value + "/" + employ.Stats["usability"].Max;
         _detailTransform.FindChild("MarketingPoint").GetComponent<Text>().text = employ.Stats["marketing"].Value + "/" + employ.Stats["marketing"].Max;
         _detailTransform.FindChild("MotivationPoint").GetComponent<Text>().text = Mathf.RoundToInt(employ.Motivation.Value) + "/" + employ.Motivation.Max;
-        _detailTransform.FindChild("TechBar").GetComponent<Image>().fillAmount = (float)employ.Stats["tech"].Value / employ.Stats["tech"].Max;
-        _detailTransform.FindChild("AestheticBar").GetComponent<Image>().fillAmount = (float)employ.Stats["aesthetic"].Value / employ.Stats["aesthetic"].Max;
-        _detailTransform.FindChild("UsabilityBar").GetComponent<Image>().fillAmount = (float)employ.Stats["usability"].Value / employ.Stats["usability"].Max;
-        _detailTransform.FindChild("MarketingBar").GetComponent<Image>().fillAmount = (float)employ.Stats["marketing"].Value / employ.Stats["marketing"].Max;
-        _detailTransform.FindChild("MotivationBar").GetComponent<Image>().fillAmount = (float)employ.Motivation.Value / employ.Motivation.Max;
+        _detailTransform.FindChild("TechBar").GetComponent<Image>().fillAmount = employ.Stats["tech"].Value / employ.Stats["tech"].Max;
+        _detailTransform.FindChild("AestheticBar").GetComponent<Image>().fillAmount = employ.Stats["aesthetic"].Value / employ.Stats["aesthetic"].Max;
+        _detailTransform.FindChild("UsabilityBar").GetComponent<Image>().fillAmount = employ.Stats["usability"].Value / employ.Stats["usability"].Max;
+        _detailTransform.FindChild("MarketingBar").GetComponent<Image>().fillAmount = employ.Stats["marketing"].Value / employ.Stats["marketing"].Max;
+        _detailTransform.FindChild("MotivationBar").GetComponent<Image>().fillAmount = employ.Motivation.Value / employ.Motivation.Max;
     }
 
     private void setDetail(int index)
@@ -232,8 +232,8 @@ public class UIEmployeeSelect : MonoBehaviour
         if (GameManager.GameInstance.CompanyProperties.Employees.Count > index)
         {
             employ = GameManager.GameInstance.CompanyProperties.Employees[index];
-            int dd = buttonParent.childCount;
-            for (int i = 0; i < dd; i++)
+            int count = buttonParent.childCount;
+            for (int i = 0; i < count; i++)
             {
                 // Clears every row's highlight before marking the chosen one, so at most one row
                 // looks selected.
@@ -241,7 +241,7 @@ public class UIEmployeeSelect : MonoBehaviour
                 buttonParent.GetChild(i).FindChild("BG").GetComponent<Image>().color = Color.white;
             }
             // Guards against the row count differing from the employee count.
-            if (index < dd)
+            if (index < count)
             {
                 buttonParent.GetChild(index).FindChild("SelectedBG").gameObject.SetActive(true);
                 buttonParent.GetChild(index).FindChild("BG").GetComponent<Image>().color = new Color(0.471f, 0.773f, 0.898f, 1f);
@@ -287,11 +287,11 @@ public class UIEmployeeSelect : MonoBehaviour
         StatsPanel.FindChild("Motivation").FindChild("Value").GetComponent<Text>().text = Mathf.RoundToInt(employ.Motivation.Value) + "/" + employ.Motivation.Max;
         // A Max of 0 gives a division by zero in float, which yields NaN or infinity rather than
         // an exception.
-        StatsPanel.FindChild("Tech").FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = (float)employ.Stats["tech"].Value / employ.Stats["tech"].Max;
-        StatsPanel.FindChild("Aesthetic").FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = (float)employ.Stats["aesthetic"].Value / employ.Stats["aesthetic"].Max;
-        StatsPanel.FindChild("Usability").FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = (float)employ.Stats["usability"].Value / employ.Stats["usability"].Max;
-        StatsPanel.FindChild("Marketing").FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = (float)employ.Stats["marketing"].Value / employ.Stats["marketing"].Max;
-        StatsPanel.FindChild("Motivation").FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = (float)employ.Motivation.Value / employ.Motivation.Max;
+        StatsPanel.FindChild("Tech").FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = employ.Stats["tech"].Value / employ.Stats["tech"].Max;
+        StatsPanel.FindChild("Aesthetic").FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = employ.Stats["aesthetic"].Value / employ.Stats["aesthetic"].Max;
+        StatsPanel.FindChild("Usability").FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = employ.Stats["usability"].Value / employ.Stats["usability"].Max;
+        StatsPanel.FindChild("Marketing").FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = employ.Stats["marketing"].Value / employ.Stats["marketing"].Max;
+        StatsPanel.FindChild("Motivation").FindChild("BarBG").FindChild("Bar").GetComponent<Image>().fillAmount = employ.Motivation.Value / employ.Motivation.Max;
 
         _detailTransform.Find("Image").FindChild("CharacterImage").GetComponent<Image>().sprite = employ.Avatar;
 
