@@ -129,7 +129,7 @@ public class UICompanyProfile : MonoBehaviour {
 			t.DOFade(0, 0.6f).From().SetUpdate(true);
 		}
 
-		// The panel grows past full size and settle then settles it back to 1, giving an overshoot;
+		// The panel grows past full size and settle then brings it back to 1, giving an overshoot;
 		// OnDisable sets the scale to zero so the next opening starts from nothing.
 		transform.FindChild ("Panel").DOScale (1.1f, 0.3f).OnComplete (settle).SetUpdate (true);
 

@@ -107,7 +107,7 @@ public class UIEmail : MonoBehaviour {
         foreach (Text im in transform.FindChild("Notif").GetComponentsInChildren<Text>()) {
             im.DOFade(0, 0.6f).From().SetUpdate(true);
         }
-        // Overshoots to 1.1, then settlenotif settles it at 1.
+        // Overshoots to 1.1, then settlenotif brings it back to 1.
         transform.FindChild("Notif").DOScale(1.1f, 0.3f).SetUpdate(true).OnComplete(settlenotif);
     }
     private void settlenotif() {

@@ -45,9 +45,9 @@ public class UIEmployeeHireSelect : MonoBehaviour {
         foreach (Text im in GetComponentsInChildren<Text>()) {
             im.DOFade(0, 0.6f).From().SetUpdate(true);
         }
-        transform.DOScale(1.1f, 0.3f).SetUpdate(true).OnComplete(scaleback);
+        transform.DOScale(1.1f, 0.3f).SetUpdate(true).OnComplete(settle);
     }
-    private void scaleback() {
+    private void settle() {
         transform.DOScale(1, 0.1f).SetUpdate(true);
     }
     private void OnDisable() {

@@ -69,7 +69,7 @@ public class UIEmployeeResearchSelect2 : MonoBehaviour
         }
         
         // SetUpdate(true) keeps these tweens running while Time.timeScale is 0.
-        transform.FindChild("Panel").DOScale(1.1f, 0.3f).OnComplete(scaleback).SetUpdate(true) ;
+        transform.FindChild("Panel").DOScale(1.1f, 0.3f).OnComplete(settle).SetUpdate(true) ;
 
         UpdateEmployeeList();
     }
@@ -386,7 +386,7 @@ public class UIEmployeeResearchSelect2 : MonoBehaviour
         return temp;
     }
 
-    void scaleback()
+    void settle()
     {
         transform.FindChild("Panel").DOScale(1f, 0.1f).SetUpdate(true);
 

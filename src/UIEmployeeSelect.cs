@@ -81,9 +81,9 @@ public class UIEmployeeSelect : MonoBehaviour
         {
             txt.DOFade(0, 0.6f).From().SetUpdate(true);
         }
-        // Overshoot to 1.1 then scaleback settles to 1, giving a small pop; it starts from the zero
+        // Overshoot to 1.1 then settle brings it back to 1, giving a small pop; it starts from the zero
         // scale that OnDisable leaves behind.
-        transform.FindChild("Panel").DOScale(1.1f, 0.3f).OnComplete(scaleback).SetUpdate(true);
+        transform.FindChild("Panel").DOScale(1.1f, 0.3f).OnComplete(settle).SetUpdate(true);
     }
 
     /// <summary>
@@ -118,7 +118,7 @@ public class UIEmployeeSelect : MonoBehaviour
         }
     }
 
-    void scaleback()
+    void settle()
     {
         transform.FindChild("Panel").DOScale(1f, 0.1f).SetUpdate(true);
     }

@@ -142,7 +142,7 @@ public class UIFurniture : MonoBehaviour
         {
             t.DOFade(0,0.6f).From().SetUpdate(true);
         }
-        // Overshoots to 1.1 then settles to 1 in settle, giving a short pop.
+        // Overshoots to 1.1 then settle brings it back to 1, giving a short pop.
         transform.FindChild("Panel").DOScale(1.1f,0.3f).OnComplete(settle).SetUpdate(true);
     }
 

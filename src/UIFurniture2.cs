@@ -44,7 +44,7 @@ public class UIFurniture2 : MonoBehaviour {
         {
             g.DOFade(0, 0.6f).From().SetUpdate(true);
         }
-        // Overshoots to 1.1 and then settles at 1 in settle, giving a small pop; OnDisable sets the
+        // Overshoots to 1.1 and then settle brings it back to 1, giving a small pop; OnDisable sets the
         // scale back to 0 so the pop starts from nothing each time.
         transform.FindChild("Panel").DOScale(1.1f, 0.3f).SetUpdate(true).OnComplete(settle);
 

@@ -57,9 +57,9 @@ public class UIHire : MonoBehaviour {
             {
                 txt.DOFade(0, 0.6f).From().SetUpdate(true);
             }
-            // Scale tween overshoots to 1.1 and scaleback settles it back to 1. SetUpdate(true) runs it
+            // Scale tween overshoots to 1.1 and settle brings it back to 1. SetUpdate(true) runs it
             // on unscaled time, since timeScale was just set to 0.
-            transform.FindChild("Panel").DOScale(1.1f, 0.3f).OnComplete(scaleback).SetUpdate(true);
+            transform.FindChild("Panel").DOScale(1.1f, 0.3f).OnComplete(settle).SetUpdate(true);
         }
         
     }
@@ -80,7 +80,7 @@ public class UIHire : MonoBehaviour {
         Cursor.SetCursor(GameProperties.Instance.customization.normalcursor, new Vector2(21, 10), CursorMode.Auto);
     }
 
-    void scaleback()
+    void settle()
     {
         transform.FindChild("Panel").DOScale(1, 0.1f).SetUpdate(true);
     }

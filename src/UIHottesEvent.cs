@@ -27,7 +27,7 @@ public class UIHottesEvent : MonoBehaviour {
 		foreach(Text a in transform.FindChild("Panel").GetComponentsInChildren<Text>()){
 			a.DOFade (0, 0.6f).From().SetUpdate(true);
 		}
-		// Grows from the zero scale OnDisable leaves to 1.1, then settle settles it to 1.
+		// Grows from the zero scale OnDisable leaves to 1.1, then settle brings it back to 1.
 		transform.FindChild("Panel").DOScale(1.1f, 0.3f).OnComplete(settle).SetUpdate(true);
 	}
 

@@ -73,7 +73,7 @@ public class UIMarketing : MonoBehaviour
 		{
 			item.DOFade(0, 0.6f).From().SetUpdate(true);
 		}
-		// Scales up to 1.1 then settle settles it at 1, giving a small overshoot on open.
+		// Scales up to 1.1 then settle brings it back to 1, giving a small overshoot on open.
 		transform.FindChild("MarketingTeamPanel").DOScale(1.1f, 0.3f).OnComplete(settle).SetUpdate(true);
 	}
 

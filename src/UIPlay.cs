@@ -71,7 +71,7 @@ public class UIPlay : MonoBehaviour
             {
                 a.DOFade(0, 0.6f).From().SetUpdate(true);
             }
-            // Scales past full size, then settle settles it back to 1 for a small bounce.
+            // Scales past full size, then settle brings it back to 1 for a small bounce.
             form.DOScale(1.1f, 0.3f).OnComplete(settle).SetUpdate(true);
         }
     }

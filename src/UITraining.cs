@@ -45,10 +45,10 @@ public class UITraining : MonoBehaviour
         {
             txt.DOFade(0, 0.6f).From().SetUpdate(true);
         }
-        transform.FindChild("Panel").DOScale(1.1f, 0.3f).SetUpdate(true).OnComplete(scaleback);
+        transform.FindChild("Panel").DOScale(1.1f, 0.3f).SetUpdate(true).OnComplete(settle);
     }
 
-    void scaleback()
+    void settle()
     {
         transform.FindChild("Panel").DOScale(1, 0.1f).SetUpdate(true);
     }

@@ -42,7 +42,7 @@ public class UITraining2 : MonoBehaviour
         }
     }
 
-    void scaleback()
+    void tes()
     {
         transform.FindChild("Panel").DOScale(new Vector3(1f,1f,1f), 0.1f).SetUpdate(true);
     }

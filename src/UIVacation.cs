@@ -88,13 +88,13 @@ public class UIVacation : MonoBehaviour
         // to 1, so every later opening starts from full opacity. SetUpdate(true) runs the tweens
         // on unscaled time, so they still play while the game is paused or slowed.
         foreach (Image a in transform.FindChild("Panel").GetComponentsInChildren<Image>())
-            a.DOFade(0f, 0.6f).From<Tweener>().SetUpdate(true);
+            a.DOFade(0f, 0.6f).From().SetUpdate(true);
         foreach (Text a in transform.FindChild("Panel").GetComponentsInChildren<Text>())
-            a.DOFade(0f, 0.6f).From<Tweener>().SetUpdate(true);
+            a.DOFade(0f, 0.6f).From().SetUpdate(true);
 
-        // The panel overshoots to 1.1 and then settles to 1.0 in scaleback. The scale starts from
+        // The panel overshoots to 1.1 and then settle brings it back to 1.0. The scale starts from
         // whatever OnDisable left, which is zero.
-        transform.FindChild("Panel").DOScale(1.1f, 0.3f).OnComplete(scaleback).SetUpdate(true);
+        transform.FindChild("Panel").DOScale(1.1f, 0.3f).OnComplete(settle).SetUpdate(true);
 
       
 
@@ -104,7 +104,7 @@ public class UIVacation : MonoBehaviour
         ChangeVacation(0);
     }
 
-    private void scaleback()
+    private void settle()
     {
 
         transform.FindChild("Panel").DOScale(1.0f, 0.1f).SetUpdate(true);

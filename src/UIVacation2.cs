@@ -166,7 +166,7 @@ public class UIVacation2 : MonoBehaviour
 
 
 
-    void scaleback()
+    void tes()
     {
         transform.FindChild("Panel").DOScale(new Vector3(1f, 1f, 1f), 0.1f).SetUpdate(true);
     }
