@@ -45,7 +45,7 @@ public class UIPlay : MonoBehaviour
 
 
         // Double quotes are stripped from the generated name before title-casing.
-        foundername = new RandomNameGenerator().CreateRandomGuyName().Replace(Char.ToString('"'), string.Empty);
+        foundername = new RandomNameGenerator().CreateRandomGuyName().Replace("\"", string.Empty);
         foundername = GameManager.Instance.ToTitleCase (foundername);
         // The company name uses the first space-separated word, e.g. "John Smith" gives "John's
         // Company".

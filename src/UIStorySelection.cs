@@ -28,8 +28,8 @@ public class UIStorySelection : MonoBehaviour
     void Awake()
     {
         _choiceButton = new Transform[4];
-        _desc = transform.FindChild("Panel").transform.FindChild("Description");
-        _cont = transform.FindChild("Panel").transform.FindChild("ContinueButton");
+        _desc = transform.FindChild("Panel").FindChild("Description");
+        _cont = transform.FindChild("Panel").FindChild("ContinueButton");
         _pageNumberText = transform.FindChild("Panel").FindChild("PageNumber");
         _startingPanel = transform.FindChild("StartingPanel");
         _confirm = transform.FindChild("Confirm");

@@ -47,7 +47,7 @@ public class uianimation : MonoBehaviour
 
         // The object is reset to scale zero and full alpha, so the next OnEnable tween starts from
         // a known state.
-        base.transform.localScale = new Vector3(0, 0, 0);
+        transform.localScale = new Vector3(0, 0, 0);
         foreach (Image a in this.transform.GetComponentsInChildren<Image>())
         {
             if (a.name != "InputBlocker")
